@@ -1,0 +1,58 @@
+using System.Xml.Serialization;
+
+namespace JALVERA.Common.BL
+{
+    public class CellLinks
+    {
+        private int m_CellHeightPortrait;
+        private int m_CellHeightLandscape;
+        private int m_CellFullWidthPortrait;
+        private int m_CellFullWidthLandscape;
+        private CellProperties m_LinkPortrait;
+        private CellProperties m_LinkLandscape;
+
+        public CellLinks()
+        {
+        }
+
+        [XmlAttribute]
+        public int CellHeightPortrait
+        {
+            get { return this.m_CellHeightPortrait; }
+            set { m_CellHeightPortrait = value; }
+        }
+
+        [XmlAttribute]
+        public int CellHeightLandscape
+        {
+            get { return this.m_CellHeightLandscape; }
+            set { m_CellHeightLandscape = value; }
+        }
+
+        public int CellFullWidthPortrait
+        {
+            get { return this.m_CellFullWidthPortrait; }
+            set { m_CellFullWidthPortrait = value; }
+        }
+
+        [XmlAttribute]
+        public int CellFullWidthLandscape
+        {
+            get { return this.m_CellFullWidthLandscape; }
+            set { m_CellFullWidthLandscape = value; }
+        }
+
+
+        public CellProperties LinkPortrait
+        {
+            get { return this.m_LinkPortrait; }
+            set { m_LinkPortrait = value; }
+        }
+
+        public CellProperties LinkLandscape
+        {
+            get { return this.m_LinkLandscape; }
+            set { m_LinkLandscape = value; }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+namespace JALVERA.Common.BL
+{
+    using System;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// PDF link; OpenInBrowser false by default when the attribute is absent.
+    /// </summary>
+    [Serializable]
+    public class PDFLink
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public PDFLink()
+        {
+        }
+        #endregion
+
+
+        #region Public Properties
+        #region Id
+        /// <summary>
+        /// ID
+        /// </summary> 
+        [XmlAttribute]
+        public int Id { get; set; }
+        #endregion
+
+        #region Url
+        /// <summary>
+        /// Url
+        /// </summary>
+        [XmlAttribute]
+        public string Url { get; set; }
+        #endregion
+
+        #region OpenInBrowser
+        /// <summary>
+        /// OpenInBrowser
+        /// </summary>
+        [XmlAttribute]
+        public bool OpenInBrowser { get; set; }
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+
+using Android.OS;
+using Android.Widget;
+using Android.Content;
+using Android.App;
+using Android.Views;
+
+using Android.Support.V4.App;
+using JALVERA.Common.BL.Managers;
+
+namespace JALVERA.Droid.Controls
+{
+	/// <summary>
+	/// List dialog for choosing a gestation week. It has no parameterless constructor, so
+	/// re-creation by the fragment manager after rotation cannot rebuild it this way.
+	/// </summary>
+	public class GestationWeekDialogFragment : Android.Support.V4.App.DialogFragment
+	{
+        private string[] items = null;
+        private string dialogTitle = string.Empty;
+        private string dialogCancel = string.Empty;
+        private string dialogOK = string.Empty;
+        private string msListDialogDisplayText = string.Empty;
+        private TextView pageTitle = null;
+
+        private string msSelectedText = string.Empty;
+        /// <summary>
+        /// -1 means nothing has been clicked yet. OK then reports an empty string.
+        /// </summary>
+        private int msSelectedValue = -1;
+
+        public event EventHandler<MyEventArgs> HasChanged;
+
+        public GestationWeekDialogFragment(string psListDialogDisplayText, string psTitle, string psCancel, string psOK)
+        {
+            msListDialogDisplayText = psListDialogDisplayText;
+            dialogTitle = psTitle;
+            dialogCancel = psCancel;
+            dialogOK = psOK;
+        }
+
+        public override Dialog OnCreateDialog(Bundle savedState)
+        {
+            LayoutInflater inflater = (LayoutInflater)this.Activity.GetSystemService(Context.LayoutInflaterService);
+            View view = inflater.Inflate(Resource.Layout.blankdialog, null);
+
+            pageTitle = view.FindViewById<TextView>(Resource.Id.BlankPageTitle);
+            pageTitle.Text = dialogTitle;
+
+            ListView  lvBlank = (ListView)view.FindViewById(Resource.Id.ListView);
+            items = GestationManager.GetGestationStringList();
+            // The row of the previously chosen text is checked and scrolled to, but msSelectedText
+            // stays empty until the user taps a row.
+            int position = GestationManager.FindGestationArrayPosition(msListDialogDisplayText);
+
+            ArrayAdapter<string> adapter = new ArrayAdapter<string>(Activity, Resource.Layout.customlistitem, items);
+            lvBlank.Adapter = adapter;
+            lvBlank.SetSelection(position);
+            lvBlank.Selected = true;
+            lvBlank.SetItemChecked(position, true);
+
+            // Stores both the index and the text of the tapped row. Any failure is swallowed, so
+            // the selection stays as it was.
+            lvBlank.ItemClick += (sender, args) =>
+            {
+                try
+                {
+                    msSelectedValue = args.Position;
+                    msSelectedText = string.Empty;
+                    if (msSelectedValue >= 0)
+                    {
+                        msSelectedText = items[msSelectedValue];
+                    }
+                }
+                catch
+                {
+                }
+            };
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(Activity, Resource.Style.CustomTheme_Dialog);
+            builder.SetView(view)
+            .SetNegativeButton(dialogCancel, delegate
+            {
+            })
+            .SetPositiveButton(dialogOK, delegate
+            {
+                // Always reports a change (true), even when the text is empty.
+                UpdateDisplay(msSelectedText);
+            });
+            return builder.Create();
+        }
+
+        void UpdateDisplay(string psSelectedValue)
+        {
+            MyEventArgs args = new MyEventArgs(true, psSelectedValue);
+            this.OnHasChanged(args);
+        }
+
+        void ListClicked(object sender, DialogClickEventArgs args)
+        {
+            AlertDialog alert = (AlertDialog)sender;
+            msSelectedValue = args.Which;
+
+            msSelectedText = string.Empty;
+            if (msSelectedValue >= 0)
+            {
+                msSelectedText = items[msSelectedValue];
+            }
+        }
+        public virtual void OnHasChanged(MyEventArgs e)
+        {
+            if (HasChanged != null)
+                HasChanged(this, e);
+        }
+	}
+}
