@@ -2,7 +2,7 @@ using System;
 
 namespace jalvera.droidapp.local
 {
-	public class Constants
+	public partial class Constants
 	{
 		public Constants ()
 		{
@@ -42,9 +42,9 @@ namespace jalvera.droidapp.local
 			public const int KgsWidthNormal = 55;
 		}
 
-		public static class FontSizes
+		public static partial class FontSizes
 		{
-			public static class Phone
+			public static partial class Phone
 			{
 				public const int PageTrim = 16;
 				public const int HeaderListName = 18;
@@ -62,7 +62,7 @@ namespace jalvera.droidapp.local
 				public const int AdditionalValueTrim = 11;
 			}
 
-			public static class Tablet
+			public static partial class Tablet
 			{
 				public const int ScreenHeader = 21;
 				public const int PageTrim = 24;
@@ -90,7 +90,7 @@ namespace jalvera.droidapp.local
 			public const string BilirubinUnits = "BilirubinUnits";
 		}
 
-		public static class Application 
+		public static partial class Application 
 		{
 			public const string Name = "PICU Calculator Lite";
 			public const string ShortName = "";

@@ -24,7 +24,7 @@ namespace jalvera.droidapp.common.activities
 {
 	[Activity(Label = "@string/ApplicationLabel")]
 	
-	public class HomeActivity : FragmentActivity
+	public partial class HomeActivity : FragmentActivity
 	{
 		/// <summary>
 		/// 999 marks a settings page that is not in the drawer. It must stay outside the range of
