@@ -15,6 +15,8 @@ using JALVERA.Common;
 using JALVERA.Common.BL;
 using JALVERA.Droid.Helpers;
 
+using Dialog = Android.App.Dialog;
+
 namespace JALVERA.Droid.Controls
 {
     /// <summary>
