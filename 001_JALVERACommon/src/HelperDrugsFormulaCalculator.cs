@@ -10,7 +10,7 @@ namespace JALVERA.Common
     /// Fills dose templates with patient values and produces the display texts for age, weight and
     /// titles. Every member is static, so the class holds no state between calls.
     /// </summary>
-    public class HelperDrugsFormulaCalculator
+    public partial class HelperDrugsFormulaCalculator
     {
 
         /// <summary>
@@ -201,126 +201,6 @@ namespace JALVERA.Common
         }
 
 
-        /// <summary>
-        /// Returns age in days, using 365.5 days per year and 30.5 days per month. It returns -1
-        /// when all three entered fields are empty, and -99 when the date of birth is in the
-        /// future. For example, 1 Yr 2 Mth 3 Day gives 365.5 + 61 + 3 = 429.5.
-        /// </summary>
-        public static double CalcAgeInDays(bool pbChkBtnAgeYMD, string psTxtfldYear, string psTxtfldMonth, string psTxtfldDay, DateTime pdteComboBoxDOB)
-        {
-            double lddAgeInDays = 0;
-            if (pbChkBtnAgeYMD)
-            {
-                if (psTxtfldYear == "" && psTxtfldMonth == "" && psTxtfldDay == "")
-                {
-                    return -1;
-                }
-                // An empty field or "0" adds nothing. Any other non-numeric text throws.
-                if (psTxtfldYear != "" && psTxtfldYear != "0")
-                {
-                    lddAgeInDays += Convert.ToDouble(psTxtfldYear) * 365.5;
-                }
-                if (psTxtfldMonth != "" && psTxtfldMonth != "0")
-                {
-                    lddAgeInDays += Convert.ToDouble(psTxtfldMonth) * 30.5;
-                }
-                if (psTxtfldDay != "" && psTxtfldDay != "0")
-                {
-                    lddAgeInDays += Convert.ToDouble(psTxtfldDay);
-                }
-            }
-            else
-            {
-                int lintYears = 0;
-                int lintMonths = 0;
-                int lintDays = 0;
-
-                int liInDobYears = pdteComboBoxDOB.Year;
-                int liInDobMonths = pdteComboBoxDOB.Month;
-                int liInDobDays = pdteComboBoxDOB.Day;
-
-                bool lbDobOK = false;
-
-                //? Determine the number of years
-                //? We must make sure that this difference isn't negative so we should build it carefully
-                if (pdteComboBoxDOB > DateTime.Today)
-                    return -99;
-
-                // Counts the largest number of whole years from the DOB that does not pass today.
-                // Each step rebuilds the date from the DOB, so month-end clamping by AddYears and
-                // AddMonths happens against the original day. For example, a DOB of Jan 31 plus 1
-                // month is the last day of February.
-                while (!lbDobOK)
-                {
-                    //? Try adding 1 year to DOB
-                    DateTime ldteYearInc = new DateTime(liInDobYears, liInDobMonths, liInDobDays);
-
-                    ldteYearInc = ldteYearInc.AddYears(lintYears + 1);
-                    ldteYearInc = ldteYearInc.AddMonths(lintMonths);
-                    ldteYearInc = ldteYearInc.AddDays(lintDays);
-
-                    if (ldteYearInc <= DateTime.Today)
-                        lintYears += 1;
-                    else
-                        lbDobOK = true;
-                }
-
-                //? Try adding 1 month to DOB
-                lbDobOK = false;
-
-                // Months are counted on top of the fixed years, so this count stays below 12.
-                while (!lbDobOK)
-                {
-                    DateTime ldteMonthsInc = new DateTime(liInDobYears, liInDobMonths, liInDobDays);
-
-                    ldteMonthsInc = ldteMonthsInc.AddYears(lintYears);
-                    ldteMonthsInc = ldteMonthsInc.AddMonths(lintMonths + 1);
-                    ldteMonthsInc = ldteMonthsInc.AddDays(lintDays);
-
-                    if (ldteMonthsInc <= DateTime.Today)
-                        lintMonths += 1;
-                    else
-                        lbDobOK = true;
-                }
-
-                //? Try adding 1 day to DOB
-                lbDobOK = false;
-
-                // Days are counted on top of years and months. The result is a whole number, and a
-                // DOB of today gives 0.
-                while (!lbDobOK)
-                {
-                    DateTime ldteDaysInc = new DateTime(liInDobYears, liInDobMonths, liInDobDays);
-
-                    ldteDaysInc = ldteDaysInc.AddYears(lintYears);
-                    ldteDaysInc = ldteDaysInc.AddMonths(lintMonths);
-                    ldteDaysInc = ldteDaysInc.AddDays(lintDays + 1);
-
-                    if (ldteDaysInc <= DateTime.Today)
-                        lintDays += 1;
-                    else
-                        lbDobOK = true;
-                }
-
-                //? Set the Age_Years, Age_Months, Age_Days
-                lddAgeInDays = (Convert.ToDouble(lintYears) * 365.5) + (Convert.ToDouble(lintMonths) * 30.5) + Convert.ToDouble(lintDays);
-
-            }
-            return lddAgeInDays;
-
-
-        }
-
-        public static string CalcGender(bool pbFemaleBoxChecked)
-        {
-            string lsSex = "Male";
-            if (pbFemaleBoxChecked)
-            {
-                lsSex = "Female";
-            }
-            return lsSex;
-        }
-
         public static string GetEstimatedWeightText(string psEstimateWeightCode, bool pbYMDChecked, bool pbFemaleChecked, string psYearText, string psMonthText, string psDayText, DateTime pdteDOB)
         {
             double ldAgeInDays = CalcAgeInDays(pbYMDChecked, psYearText, psMonthText, psDayText, pdteDOB);
@@ -328,45 +208,6 @@ namespace JALVERA.Common
             double ldWeightInKgs = 0;
             ldWeightInKgs = WeightManager.CalculateWeight(psEstimateWeightCode, ldAgeInDays, lsSex);
             return ldWeightInKgs.ToString();
-
-        }
-
-        /// <summary>
-        /// Formats a day count as years, months and days, and leaves out zero parts. Exactly 0
-        /// returns the quoted text "'Day 0'".
-        /// </summary>
-        public static string ConvertDaystoText(double psDays)
-        {
-            string strOut = string.Empty;
-            int intYears = 0;
-            int intMonths = 0;
-            int intDays = 0;
-
-
-            double dblDays = psDays;
-            if (dblDays == 0)
-                return "'Day 0'";
-
-            if (dblDays != 0)
-                intYears = Convert.ToInt32((psDays / 365.5) - 0.49999);
-
-            dblDays = psDays - (intYears * 365.5);
-            if (dblDays != 0)
-                intMonths = Convert.ToInt32((dblDays / 30.5) - 0.49999);
-            dblDays = dblDays - (intMonths * 30.5);
-            if (dblDays != 0)
-                intDays = Convert.ToInt32((dblDays) - 0.49999);
-
-            if (intYears != 0)
-                strOut += String.Format(" {0} Yr" + Helper.isPluralStr(intYears.ToString()), intYears);
-
-            if (intMonths != 0)
-                strOut += String.Format(" {0} Mth" + Helper.isPluralStr(intMonths.ToString()), intMonths);
-
-            if (intDays != 0)
-                strOut += String.Format(" {0} Day" + Helper.isPluralStr(intDays.ToString()), intDays);
-
-            return strOut.Trim();
 
         }
 
@@ -530,39 +371,6 @@ namespace JALVERA.Common
             return (String.Format("{0} {1} [{2}]", lsEstText, lsWeightText, psDrugPreparation).Trim());
 
 
-        }
-
-        /// <summary>
-        /// A kg or estimated entry is used directly. Otherwise pounds and ounces are converted.
-        /// Empty or "0" fields count as 0. Pounds and ounces are parsed as whole numbers, so "7.5"
-        /// throws.
-        /// </summary>
-        public static double CalcWeightInKgs(bool pbWeightKgsChecked, bool pbWeightEstChecked, string psWeightKgs, string psWeightLbs, string psWeightOzs)
-        {
-            double ldWeightInKgs = 0;
-            if (pbWeightKgsChecked || pbWeightEstChecked)
-            {
-                if (psWeightKgs != "" && psWeightKgs != "0")
-                    ldWeightInKgs = Convert.ToDouble(psWeightKgs);
-            }
-            else
-            {
-
-                double ldWeightInLbs = 0;
-                double ldWeightInOzs = 0;
-
-                if (psWeightLbs != "" && psWeightLbs != "0")
-                    ldWeightInLbs = Convert.ToInt32(psWeightLbs);
-                if (psWeightOzs != "" && psWeightOzs != "0")
-                    ldWeightInOzs = Convert.ToInt32(psWeightOzs);
-
-
-                ldWeightInKgs = Helper.ConvertPoundsOncesToKiloGrams(ldWeightInLbs, ldWeightInOzs);
-
-
-            }
-
-            return ldWeightInKgs;
         }
 
         /// <summary>
@@ -977,30 +785,6 @@ namespace JALVERA.Common
             return objAddVal;
         }
 
-        /// <summary>
-        /// The break leaves only the inner loop, so a later criteria entry with the same dosage
-        /// number overrides an earlier match. With no match, an empty AdditionalValue is returned.
-        /// </summary>
-        public static AdditionalValue GetAdditionalValueFromArray(int piNumber, int piDosageNumber, List<AdditionalCriteria> parrAdditionalCriterias)
-        {
-            AdditionalValue objAddVal = new AdditionalValue();
-
-            foreach (AdditionalCriteria item in parrAdditionalCriterias)
-            {
-                if (piDosageNumber == item.DosageNumber)
-                {
-                    foreach (AdditionalValue avitem in item.AdditionValues)
-                    {
-                        if (avitem.Number == piNumber)
-                        {
-                            objAddVal = avitem;
-                            break;
-                        }
-                    }
-                }
-            }
-            return objAddVal;
-        }
 
     }
 }

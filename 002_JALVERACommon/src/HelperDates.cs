@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace JALVERA.Common
 {
-    public class HelperDates
+    public partial class HelperDates
     {
         /// <summary>
         /// Convert from a numeric value for days into a user-friendly string
@@ -97,20 +97,6 @@ namespace JALVERA.Common
             miDays = intDays;
             miHours = intHours;
         }
-
-        /// <summary>
-        /// 17 days gives 2 weeks and 3 days. Negative input truncates toward zero in the same way
-        /// as the hours split above.
-        /// </summary>
-        public static void GetWekksDaysFromTotalDays(int piAgeDays, out int miWeeks, out int miDays)
-        {
-            int intWeeks = Convert.ToInt32(piAgeDays / 7);
-            int intDays = piAgeDays - (intWeeks * 7);
-
-            miWeeks = intWeeks;
-            miDays = intDays;
-        }
-
 
     }
 }

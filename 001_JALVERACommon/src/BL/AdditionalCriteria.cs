@@ -5,25 +5,6 @@ using System.Xml.Serialization;
 
 namespace JALVERA.Common.BL
 {
-    public class AdditionalCriteria
-    {
-        public AdditionalCriteria()
-        {
-            NewCalcDosage = new CalcDosage();
-            AdditionValues = new List<AdditionalValue>();
-            hasBeenUpdated = false;
-            hasCommonValues = false;
-        }
-
-        public int DosageNumber { get; set; }
-        public List<AdditionalValue> AdditionValues { get; set; }
-
-        public Boolean hasBeenUpdated { get; set; }
-        public CalcDosage NewCalcDosage { get; set; }
-        public Boolean hasCommonValues { get; set; }
-    }
-
-
     public class AdditionalValue
     {
         public AdditionalValue()

@@ -4,23 +4,6 @@ using System.Xml.Serialization;
 
 namespace JALVERA.Common.BL
 {
-    /// <summary>
-    /// Action bar menu state; SelectedIndex -1 means no item is selected.
-    /// </summary>
-    [Serializable]
-    public class ActionBarMenu
-    {
-        public ActionBarMenu()
-        {
-            // Initialise 
-            Items = new List<ActionBarMenuItem>();
-            SelectedIndex = -1;
-        }
-
-        public List<ActionBarMenuItem> Items { get; set; }
-        public int SelectedIndex { get; set; }
-    }
-
     [Serializable()]
     public class ActionBarMenuItem
     {

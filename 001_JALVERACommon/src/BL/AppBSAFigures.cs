@@ -16,27 +16,4 @@ namespace JALVERA.Common.BL
         public string ErrorMessage { get; set; }
 
     }
-
-    public class BSARange
-    {
-        public BSARange()
-        {
-
-        }
-        public BSARange(string psWeightRangeMin, string psWeightRangeMax, string psBSA)
-        {
-            WeightRangeMin = psWeightRangeMin;
-            WeightRangeMax = psWeightRangeMax;
-            BSA = psBSA;
-        }
-
-        [XmlAttribute]
-        public string WeightRangeMin { get; set; }
-
-        [XmlAttribute]
-        public string WeightRangeMax { get; set; }
-
-        [XmlAttribute]
-        public string BSA { get; set; }
-    }
 }

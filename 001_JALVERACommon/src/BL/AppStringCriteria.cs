@@ -66,23 +66,4 @@ namespace JALVERA.Common.BL
             set { m_Checked = value; }
         }
     }
-
-    /// <summary>
-    /// Wrapper for additional criteria that can also be written to XML through Serialise.
-    /// </summary>
-    public class AppAdditionalCriterias
-    {
-        public AppAdditionalCriterias()
-        {
-            // Initialise list
-            AdditionalCriterias = new List<AdditionalCriteria>();
-        }
-
-        public List<AdditionalCriteria> AdditionalCriterias { get; set; }
-
-        public string Serialise()
-        {
-            return XMLUtility.SerialiseToXML(this);
-        }
-    }
 }

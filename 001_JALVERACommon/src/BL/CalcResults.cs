@@ -3,10 +3,8 @@ using System.Xml.Serialization;
 
 namespace JALVERA.Common.BL
 {
-    public class CalcResults
+    public partial class CalcResults
     {
-        private double m_AgeInDays;   
-        private double m_WeightInKgs;
         private string m_Sex = "";
         private List<ClassCalcDosage> m_ClassCalcDosages;
 
@@ -32,16 +30,6 @@ namespace JALVERA.Common.BL
         {
             get { return m_ClassCalcDosages; }
             set { m_ClassCalcDosages = value; }
-        }
-
-        public CalcResults()
-        {
-            m_AgeInDays = 0;
-            m_WeightInKgs = 0;
-            m_Sex = "";
-
-            ClassCalcDosages = new List<ClassCalcDosage>();
-
         }
     }
 }

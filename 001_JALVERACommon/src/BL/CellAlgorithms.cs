@@ -2,15 +2,8 @@ using System.Xml.Serialization;
 
 namespace JALVERA.Common.BL
 {
-    public class CellAlgorithms
+    public partial class CellAlgorithms
     {
-        private int m_CellHeightPortrait;
-        private int m_CellHeightLandscape;
-        private CellProperties m_AlgorithmPortrait;
-        private CellProperties m_AlgorithmLandscape;
-        private CellProperties m_TextPortrait;
-        private CellProperties m_TextLandscape;
-
         public CellAlgorithms()
         {
         }

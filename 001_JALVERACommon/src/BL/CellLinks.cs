@@ -2,15 +2,8 @@ using System.Xml.Serialization;
 
 namespace JALVERA.Common.BL
 {
-    public class CellLinks
+    public partial class CellLinks
     {
-        private int m_CellHeightPortrait;
-        private int m_CellHeightLandscape;
-        private int m_CellFullWidthPortrait;
-        private int m_CellFullWidthLandscape;
-        private CellProperties m_LinkPortrait;
-        private CellProperties m_LinkLandscape;
-
         public CellLinks()
         {
         }

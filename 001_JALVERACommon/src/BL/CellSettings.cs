@@ -6,7 +6,7 @@ namespace JALVERA.Common.BL
     /// <summary>
     /// Object to display the Cell component data
     /// </summary>
-    public class CellSettings
+    public partial class CellSettings
     {
 
         #region Private variables
@@ -14,12 +14,10 @@ namespace JALVERA.Common.BL
         /// Pixel sizes are kept per orientation in pairs, so each Portrait value has a matching
         /// Landscape value that callers choose between by orientation.
         /// </summary>
-        private int m_FullWidthPortrait;
         private int m_FullWidthLandscape;
         private int m_CellHeightPortrait;
         private int m_CellHeightLandscape;
 
-        private int m_RowOneHeightPortrait;
         private int m_RowOneHeightLandscape;
         /// <summary>
         /// Spacing used between the first-row views; its use is decided by the layout code that
@@ -36,7 +34,6 @@ namespace JALVERA.Common.BL
         private int m_RowFourHeightPortrait;
         private int m_RowFourHeightLandscape;
 
-        private int m_RowHeightAdditionalValuesPortrait;
         private int m_RowHeightAdditionalValuesLandscape;
         /// <summary>
         /// Second spacing value, separate from GapBetweenViews1 so the two view groups can be
@@ -48,7 +45,6 @@ namespace JALVERA.Common.BL
         /// Per-field layout for portrait; these stay null until set in code or filled from XML, so
         /// readers must allow for a missing entry.
         /// </summary>
-        private CellProperties m_DrugPortrait;
         private CellProperties m_DosePortrait;
         private CellProperties m_RoutePortrait;
         private CellProperties m_FormulaPortrait;
@@ -59,7 +55,6 @@ namespace JALVERA.Common.BL
         private CellProperties m_HeaderPortrait;
         private CellProperties m_FooterPortrait;
 
-        private CellProperties m_AdditionalValue1Portrait;
         private CellProperties m_AdditionalValue2Portrait;
 
 
@@ -67,7 +62,6 @@ namespace JALVERA.Common.BL
         /// Landscape counterparts of the portrait fields above, one for each portrait field, also
         /// null until set.
         /// </summary>
-        private CellProperties m_DrugLandscape;
         private CellProperties m_DoseLandscape;
         private CellProperties m_RouteLandscape;
         private CellProperties m_FormulaLandscape;

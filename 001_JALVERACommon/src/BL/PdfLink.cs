@@ -7,7 +7,7 @@ namespace JALVERA.Common.BL
     /// PDF link; OpenInBrowser false by default when the attribute is absent.
     /// </summary>
     [Serializable]
-    public class PDFLink
+    public partial class PDFLink
     {
         #region Constructors
 
@@ -21,21 +21,6 @@ namespace JALVERA.Common.BL
 
 
         #region Public Properties
-        #region Id
-        /// <summary>
-        /// ID
-        /// </summary> 
-        [XmlAttribute]
-        public int Id { get; set; }
-        #endregion
-
-        #region Url
-        /// <summary>
-        /// Url
-        /// </summary>
-        [XmlAttribute]
-        public string Url { get; set; }
-        #endregion
 
         #region OpenInBrowser
         /// <summary>

@@ -42,15 +42,10 @@ namespace JALVERA.Common.BL
 
 	}
 
-	[System.Serializable]
-	public class PDFLink
+	public partial class PDFLink
 	{
 		private int id;
 		private string url;
-
-		public PDFLink()
-		{
-		}
 
 		/// <summary>
 		/// Id and Url serialize as XML attributes, not child elements.

@@ -6,19 +6,12 @@ namespace JALVERA.Common.BL
     /// Holds one patient's inputs with the dosages computed for them; a new instance starts at zero
     /// age, zero weight, an empty sex and an empty dosage list.
     /// </summary>
-    public class CalcResults
+    public partial class CalcResults
     {
         private double m_AgeInDays = 0;
-        public double AgeInDays { get { return m_AgeInDays; } set { m_AgeInDays = value; } }
 
         private double m_WeightInKgs = 0;
-		public double WeightInKgs { get { return m_WeightInKgs; } set { m_WeightInKgs = value; } }
 
-		private string m_Sex = "";
-		public string Sex { get { return m_Sex; } set { m_Sex = value; } }
-
-        private List<ClassCalcDosage> m_ClassCalcDosages;
-        public List<ClassCalcDosage> ClassCalcDosages { get { return m_ClassCalcDosages; } set { m_ClassCalcDosages = value; } }
 
 
         public CalcResults() 

@@ -5,7 +5,7 @@ using System.Linq;
 using JALVERA.Common.BL;
 namespace JALVERA.Common.DAL
 {
-	public static class DataManager
+	public static partial class DataManager
 	{
 		/// <summary>
 		/// Rows run from week 23 day 0 to week 42 day 0 in order, one per day, with week and day
@@ -362,97 +362,6 @@ namespace JALVERA.Common.DAL
 			}
 			return oWHOWeightFigures;
 		}
-		/// <summary>
-		/// Rows are weight ranges given as strings with three decimals and end-inclusive bounds
-		/// like 1.249 followed by 1.250. Values between those bounds, or above 100.000, match no
-		/// row.
-		/// </summary>
-		public static BSAFigures GetBSAFigures()
-		{
-			BSAFigures oBSAFigures = new BSAFigures();
-			try {
-				List<BSARange> oBSARanges = new List<BSARange>();
-				oBSARanges.Add (new BSARange("0.000","1.249","0.100"));
-				oBSARanges.Add (new BSARange("1.250","1.749","0.130"));
-				oBSARanges.Add (new BSARange("1.750","2.249","0.160"));
-				oBSARanges.Add (new BSARange("2.250","2.749","0.190"));
-
-				
-				oBSARanges.Add (new BSARange("2.750","3.249","0.210"));
-				oBSARanges.Add (new BSARange("3.250","3.749","0.240"));
-				oBSARanges.Add (new BSARange("3.750","4.249","0.260"));
-
-				
-				oBSARanges.Add (new BSARange("4.250","4.749","0.280"));
-				oBSARanges.Add (new BSARange("4.750","5.249","0.300"));
-				oBSARanges.Add (new BSARange("5.250","5.749","0.320"));
-				oBSARanges.Add (new BSARange("5.750","6.249","0.340"));
-
-				
-				oBSARanges.Add (new BSARange("6.250","6.749","0.360"));
-				oBSARanges.Add (new BSARange("6.750","7.249","0.380"));
-				oBSARanges.Add (new BSARange("7.250","7.749","0.400"));
-				oBSARanges.Add (new BSARange("7.750","8.249","0.420"));
-				oBSARanges.Add (new BSARange("8.250","8.749","0.440"));
-				oBSARanges.Add (new BSARange("8.750","9.249","0.460"));
-
-				
-				
-				oBSARanges.Add (new BSARange("9.250","9.749","0.470"));
-				oBSARanges.Add (new BSARange("9.750","10.499","0.490"));
-
-				
-				oBSARanges.Add (new BSARange("10.500","11.499","0.530"));
-				oBSARanges.Add (new BSARange("11.500","12.499","0.560"));
-				oBSARanges.Add (new BSARange("12.500","13.499","0.590"));
-				oBSARanges.Add (new BSARange("13.500","14.499","0.620"));
-				oBSARanges.Add (new BSARange("14.500","15.499","0.650"));
-
-				oBSARanges.Add (new BSARange("15.500","16.499","0.680"));
-				oBSARanges.Add (new BSARange("16.500","17.499","0.710"));
-				oBSARanges.Add (new BSARange("17.500","18.499","0.740"));
-				oBSARanges.Add (new BSARange("18.500","19.499","0.770"));
-				oBSARanges.Add (new BSARange("19.500","20.499","0.790"));
-
-				
-				oBSARanges.Add (new BSARange("20.500","21.499","0.820"));
-				oBSARanges.Add (new BSARange("21.500","22.499","0.850"));
-				oBSARanges.Add (new BSARange("22.500","23.499","0.870"));
-				oBSARanges.Add (new BSARange("23.500","24.499","0.900"));
-				oBSARanges.Add (new BSARange("24.500","25.499","0.920"));
-				oBSARanges.Add (new BSARange("25.500","26.499","0.950"));
-				oBSARanges.Add (new BSARange("26.500","27.499","0.970"));
-				// Range widths grow here from 1 to 2, then 5, then 6 units, so the result changes
-				// less often at higher weights.
-				oBSARanges.Add (new BSARange("27.500","29.499","1.000"));
-				oBSARanges.Add (new BSARange("29.500","34.499","1.100"));
-
-				
-				oBSARanges.Add (new BSARange("34.500","38.499","1.200"));
-				oBSARanges.Add (new BSARange("38.500","43.499","1.300"));
-				oBSARanges.Add (new BSARange("43.500","48.499","1.400"));
-
-				
-				oBSARanges.Add (new BSARange("48.500","53.499","1.500"));
-				oBSARanges.Add (new BSARange("53.500","58.499","1.600"));
-
-
-				oBSARanges.Add (new BSARange("58.500","64.499","1.700"));
-				oBSARanges.Add (new BSARange("64.500","69.499","1.800"));
-				oBSARanges.Add (new BSARange("69.500","75.499","1.900"));
-				oBSARanges.Add (new BSARange("75.500","81.499","2.000"));
-				oBSARanges.Add (new BSARange("81.500","87.499","2.100"));
-				oBSARanges.Add (new BSARange("87.500","93.499","2.200"));
-				oBSARanges.Add (new BSARange("93.500","100.000","2.300"));
-				
-				oBSAFigures.BSARanges = oBSARanges;
-			} catch (Exception ex)  {
-				oBSAFigures.ErrorMessage =  Helper.GetFullExceptionMessage(ex);
-			}
-			return oBSAFigures;
-		}
-				
-				
 		public static AppUIControls GetUIControls(string psDirectoryPrefix)
 		{
 			AppUIControls oAppUIControls = new AppUIControls();
@@ -508,45 +417,6 @@ namespace JALVERA.Common.DAL
 			oUIPerspective.InfoMessage = "UIPerspective not found";
 			return oUIPerspective;
 		}
-		public static AppNotes GetNotes(string psDirectoryPrefix)
-		{
-			AppNotes oAppNotes = new AppNotes();
-			string lsXMLPath =  string.Format("{0}{1}",psDirectoryPrefix,"notes.xml");
-			try {
-				using (System.IO.TextReader reader = new System.IO.StreamReader(lsXMLPath)) {
-					XmlSerializer s = new XmlSerializer(typeof(AppNotes));
-					oAppNotes = (AppNotes)s.Deserialize(reader);
-				}				
-			} catch  { }
-			return oAppNotes;
-		}
-		public static Note GetNote(string psDirectoryPrefix, int piID)
-		{
-			Note oNote = new Note();
-			AppNotes oAppNotes = GetNotes(psDirectoryPrefix);
-			// Returns the first note with this ID. If none matches, a new empty Note is returned
-			// rather than null, so callers cannot tell a miss apart by null.
-			foreach (Note item in oAppNotes.Notes) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oNote;
-		}
-		public static AppSettings GetSettings(string psDirectoryPrefix)
-		{
-			AppSettings oAppSettings = new AppSettings();
-			string lsXMLPath = string.Format("{0}{1}",psDirectoryPrefix,"settings.xml");
-			try {
-				using (System.IO.TextReader reader = new System.IO.StreamReader(lsXMLPath)) {
-					XmlSerializer s = new XmlSerializer(typeof(AppSettings));
-					oAppSettings = (AppSettings)s.Deserialize(reader);
-				}				
-			} catch {
-				
-			}
-			return oAppSettings;
-		}
 		public static Setting GetSetting(string psDirectoryPrefix, int piID)
 		{
 			Setting oSetting = new Setting();
@@ -558,131 +428,6 @@ namespace JALVERA.Common.DAL
 			}
 			return oSetting;
 		}
-		
-		public static AppPodcasts GetPodcasts(string psDirectoryPrefix)
-		{
-			AppPodcasts oAppPodcasts = new AppPodcasts();
-			string lsXMLPath =  string.Format("{0}{1}",psDirectoryPrefix,"podcasts.xml");
-			try {
-				using (System.IO.TextReader reader = new System.IO.StreamReader(lsXMLPath)) {
-					XmlSerializer s = new XmlSerializer(typeof(AppPodcasts));
-					oAppPodcasts = (AppPodcasts)s.Deserialize(reader);
-				}				
-			} catch  {
-			}
-			return oAppPodcasts;
-		}
-		public static Podcast GetPodcast(string psDirectoryPrefix, int piID)
-		{
-			Podcast oPodcast = new Podcast();
-			AppPodcasts oAppPodcasts = GetPodcasts(psDirectoryPrefix);
-			foreach (Podcast item in oAppPodcasts.Podcasts) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oPodcast;
-		}
-				
-		public static AppOtherApps GetOtherApps(string psDirectoryPrefix, string psIgnoreAppList, bool pbShowGoogleApps)
-		{
-			AppOtherApps oAppOtherApps = new AppOtherApps();
-			string lsXMLPath =  string.Format("{0}{1}",psDirectoryPrefix,"otherapps.xml");
-			try {
-				using (System.IO.TextReader reader = new System.IO.StreamReader(lsXMLPath)) {
-					XmlSerializer s = new XmlSerializer(typeof(AppOtherApps));
-					oAppOtherApps = (AppOtherApps)s.Deserialize(reader);
-					
-					// if they aren't interested in applications they already have .. remove them
-					if (psIgnoreAppList != string.Empty) {
-						// Only one app is dropped: psIgnoreAppList is compared whole against each
-						// AppleID, not split into a list, and if several entries share that
-						// AppleID only the last one found is removed.
-						int lnIndex = -1;
-						int i = 0;
-						foreach (OtherApp item in oAppOtherApps.OtherApps) {
-							var oApp = item as OtherApp;
-							if (oApp.AppleID == psIgnoreAppList) {
-								lnIndex = i;
-							}
-							i++;
-						}
-						// Removal happens after the loop because removing from a List while
-						// enumerating it with foreach throws InvalidOperationException.
-						if (lnIndex > -1) { oAppOtherApps.OtherApps.RemoveAt(lnIndex); }
-					}
-					
-					// if they aren't interestd in Google Apps then remove those URLS
-					if (! pbShowGoogleApps) {
-						foreach (OtherApp item in oAppOtherApps.OtherApps) {
-							var oApp = item as OtherApp;
-							oApp.UrlGoogle = string.Empty;
-						}
-					}
-				}				
-			} catch  {
-			}
-			return oAppOtherApps;
-		}		
-		public static AppOtherApps GetOtherApps(string psDirectoryPrefix, string psIgnoreAppList, bool pbShowGoogleApps, string psSortBy)
-		{
-			AppOtherApps oAppOtherApps = new AppOtherApps();
-			// The list is sorted only after filtering, so the ignored app never takes part in the
-			// order. Any psSortBy other than "Apple" or "Android" leaves the file order untouched.
-			oAppOtherApps = GetOtherApps(psDirectoryPrefix, psIgnoreAppList, pbShowGoogleApps);
-			switch (psSortBy) {
-			case "Apple":
-				// OrderBy is a stable sort, so entries with equal OrderApple keep their file
-				// order. If the XML load failed and OtherApps is null, this throws.
-				oAppOtherApps.OtherApps = oAppOtherApps.OtherApps.OrderBy(f => f.OrderApple).ToList();
-				break;
-			case "Android":
-				oAppOtherApps.OtherApps = oAppOtherApps.OtherApps.OrderBy(f => f.OrderAndroid).ToList();
-				break;
-				
-			}
-			return oAppOtherApps;
-		}
-		public static OtherApp GetOtherApp(string psDirectoryPrefix, int piID)
-		{
-			OtherApp oOtherApp = new OtherApp();
-			// Passing "" and true loads every app with its Google link intact, so an ID lookup can
-			// find any app in the file.
-			AppOtherApps oAppOtherApps = GetOtherApps(psDirectoryPrefix,"",true);
-			foreach (OtherApp item in oAppOtherApps.OtherApps) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oOtherApp;
-		}
-		
-		
-		public static AppSocialMedias GetSocialMedias(string psDirectoryPrefix)
-		{
-			AppSocialMedias oAppSocialMedias = new AppSocialMedias();
-			string lsXMLPath =  string.Format("{0}{1}",psDirectoryPrefix,"socialmedia.xml");
-			try {
-				using (System.IO.TextReader reader = new System.IO.StreamReader(lsXMLPath)) {
-					XmlSerializer s = new XmlSerializer(typeof(AppSocialMedias));
-					oAppSocialMedias = (AppSocialMedias)s.Deserialize(reader);
-				}				
-			} catch  {
-			}
-			return oAppSocialMedias;
-		}
-		public static SocialMedia GetSocialMedia(string psDirectoryPrefix, int piID)
-		{
-			SocialMedia oSocialMedia = new SocialMedia();
-			AppSocialMedias oAppSocialMedias = GetSocialMedias(psDirectoryPrefix);
-			foreach (SocialMedia item in oAppSocialMedias.SocialMedias) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oSocialMedia;
-		}
-
 		public static AppContributors GetContributors(string psDirectoryPrefix, string psAppleId)
 		{
 			AppContributors oAppContributors = new AppContributors();
@@ -740,18 +485,6 @@ namespace JALVERA.Common.DAL
 			}
 			return oAppContributors;
 		}
-		public static Contributor GetContributor(string psDirectoryPrefix, string psAppleID, int piID)
-		{
-			Contributor oContributor = new Contributor();
-			AppContributors oAppContributors = GetContributors(psDirectoryPrefix,psAppleID);
-			foreach (Contributor item in oAppContributors.Contributors) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oContributor;
-		}
-		
 		
 		public static AppSupports GetSupports(string psDirectoryPrefix, string psXMLFileName, string psExcludeList)
 		{
@@ -777,19 +510,6 @@ namespace JALVERA.Common.DAL
 			} catch  {
 			}
 			return oAppSupports;
-		}
-		public static Support GetSupport(string psDirectoryPrefix, string psXMLFileName, int piID)
-		{
-			Support oSupport = new Support();
-			// Passing "" keeps every support entry except any with an empty name, so lookups by ID
-			// can reach the rest.
-			AppSupports oAppSupports = GetSupports(psDirectoryPrefix,psXMLFileName,"");
-			foreach (Support item in oAppSupports.Supports) {
-				if (item.ID == piID) {
-					return item;
-				}
-			}
-			return oSupport;
 		}
 	}
 }

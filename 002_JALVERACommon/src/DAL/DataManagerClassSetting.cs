@@ -10,7 +10,7 @@ namespace JALVERA.Common.DAL
     /// Every file path is psDirectoryPrefix followed directly by the file name, so the prefix must
     /// end with a directory separator.
     /// </summary>
-    public static class DataManagerClassSetting
+    public static partial class DataManagerClassSetting
     {
         /// <summary>
         /// Never returns null. On a read or parse failure it returns a fresh AppClassSettings whose

@@ -11,7 +11,7 @@ using System.Security;
 namespace JALVERA.Common.BL.Managers
 {
     #region Class Header Manager
-    public class ClassHeaderManager
+    public partial class ClassHeaderManager
     {
         #region Get Class Header Data
         public static AppClassHeaders GetAppClassHeader(string psDirectoryPrefix, string psAppId, bool pbIsTester)

@@ -11,7 +11,7 @@ using System.Security;
 
 namespace JALVERA.Common.BL.Managers
 {
-    public static class SettingManager
+    public static partial class SettingManager
     {
 
         #region Events
@@ -19,42 +19,13 @@ namespace JALVERA.Common.BL.Managers
         /// The lock guards only the start of the request; completion happens later in the callback.
         /// </summary>
         private static object locker = new object();
-        private static bool isUpdating = false;
-        public static event EventHandler UpdateStarted = delegate { };
-        public static event EventHandler UpdateFinished = delegate { };
         #endregion
 
-        #region Properties
-        private static string msDefaultDirectory
-        {
-            get
-            {
-                return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"/";
-            }
-        }
-
-        public static bool IsUpdating
-        {
-            get
-            {
-                return isUpdating;
-            }
-            set
-            {
-                isUpdating = value;
-            }
-        }
-        #endregion
 
         #region Function methods
         public static AppSettings GetSettings()
         {
             return DataManager.GetSettings(msDefaultDirectory);
-        }
-
-        public static AppSettings GetSettings(string psDirectoryPrefix)
-        {
-            return DataManager.GetSettings(psDirectoryPrefix);
         }
 
         public static Setting GetSetting(int id)
@@ -91,62 +62,6 @@ namespace JALVERA.Common.BL.Managers
             }
 
             return myAppSettings;
-        }
-
-        /// <summary>
-        /// Downloads settings.xml with no images. UpdateFinished always fires, and Success is true
-        /// only after the file is written.
-        /// </summary>
-        public static void Update()
-        {
-            lock (locker)
-            {
-                isUpdating = true;
-                UpdateStarted(null, EventArgs.Empty);
-
-                var args = new UpdateFinishedEventArgs(UpdateType.Setting, "", false);
-                var manager = new SiteParser();
-
-                manager.GetSetting("settings.xml", "http://appdata.example/Data/", () =>
-                {
-                    var obj = manager.SettingData;
-
-                    if (obj != null)
-                    {
-                        if (WriteToSystem(obj))
-                        {
-                            args.Success = true;
-                        }
-                    }
-
-                    UpdateFinished(null, args);
-                    // Cleared after the finished event has been raised.
-                    isUpdating = false;
-                });
-            }
-        }
-
-        /// <summary>
-        /// Overwrites settings.xml in the documents folder. Returns false on any exception.
-        /// </summary>
-        static bool WriteToSystem(AppSettings obj)
-        {
-            var success = false;
-            try
-            {
-                var directory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-                var serializer = new XmlSerializer(typeof(AppSettings));
-                TextWriter writer = new StreamWriter(directory + "/settings.xml");
-                serializer.Serialize(writer, obj);
-                writer.Close();
-                success = true;
-            }
-            catch (Exception)
-            {
-                //Do nothing
-            }
-
-            return success;
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace JALVERA.Common.BL.Managers
     /// All members are static. This class reads App classes either from the data store or from an
     /// XML stream.
     /// </summary>
-    public class ClassManager
+    public partial class ClassManager
     {
 
         /// <summary>
@@ -104,19 +104,6 @@ namespace JALVERA.Common.BL.Managers
             }
         }
 
-
-        public static AppClass PopulateAppClass(Stream psFileStreamContents, string psClassName)
-        {
-            try
-            {
-                return PopulateAppClass(psFileStreamContents);
-            }
-            catch (Exception eX)
-            {
-                Console.WriteLine("Error : {0}", eX.Message);
-                return null;
-            }
-        }
 
         /// <summary>
         /// Parses the whole stream as one AppClasses document. On failure it returns null rather

@@ -12,7 +12,7 @@ namespace JALVERA.Common.BL.Managers
 	/// <summary>
 	/// Static manager that loads the stored app settings and refreshes them from a download.
 	/// </summary>
-	public static class SettingManager
+	public static partial class SettingManager
 	{
 		//New style of event declaration to handle thread problems (see MSDN)
 		static event EventHandler _UpdateStarted = delegate { };
@@ -33,7 +33,6 @@ namespace JALVERA.Common.BL.Managers
 		}
 
 
-		static object locker = new object();
 
 		#region properties
 
@@ -59,39 +58,12 @@ namespace JALVERA.Common.BL.Managers
 
 		#region gets
 
-		public static AppSettings GetSettings(){
-			return DataManager.GetSettings (msDefaultDirectory);
-		}
-
 		public static AppSettings GetSettings(string psDirectoryPrefix){
 			return DataManager.GetSettings (psDirectoryPrefix);
 		}
 
-		public static Setting GetSetting(int id){
-			return DataManager.GetSetting (msDefaultDirectory,id);
-		}
-
-		public static Setting GetSetting(string psDirectoryPrefix, int id){
-			return DataManager.GetSetting (psDirectoryPrefix,id);
-		}
-
 		#endregion gets
 
-
-
-		// Force Updates when on
-		public static AppSettings ForceGetSettings(bool mbRefresh)
-		{
-			AppSettings result= new AppSettings();
-			result = DataManager.GetSettings (msDefaultDirectory);
-			// Downloads when nothing is stored yet or when a refresh is asked for, then reads the
-			// file again.
-			if (result.Settings.Count () == 0 || mbRefresh) {
-				Update ();
-				result = DataManager.GetSettings (msDefaultDirectory);
-			}
-			return result;
-		}
 
 		#region update
 

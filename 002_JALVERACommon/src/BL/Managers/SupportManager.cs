@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using JALVERA.Common.SAL;
-using JALVERA.Common.MD;
 using JALVERA.Common.DAL;
 
 namespace JALVERA.Common.BL.Managers {
@@ -12,9 +11,7 @@ namespace JALVERA.Common.BL.Managers {
     /// Downloads support entries with their images and attached files, writes them to the app's
     /// personal folder, and reads them back through DataManager.
     /// </summary>
-    public static class SupportManager {
-
-        private static object locker = new object();
+    public static partial class SupportManager {
 
         /// <summary>
         /// Raised when remote update has started. The handler will be called on the thread of the caller to Update.
@@ -26,8 +23,6 @@ namespace JALVERA.Common.BL.Managers {
         /// </summary>
         public static event EventHandler UpdateFinished = delegate { };
 
-        private static bool isUpdating = false;
-
         /// <summary>
         /// Gets a value indicating an update is in progress.
         /// </summary>
@@ -38,15 +33,6 @@ namespace JALVERA.Common.BL.Managers {
                 isUpdating = value;
             }
         }// getter/setter for Updating if we want to set this externally
-
-        private static string msDefaultDirectory {
-            get { return Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/"; }
-        }
-
-        public static AppSupports GetSupports(string psXMLFileName, string psExcludeList) {
-            AppSupports cAppSupports = DataManager.GetSupports(msDefaultDirectory, psXMLFileName, psExcludeList);
-            return cAppSupports;
-        }//GetSupports
 
         public static Support GetSupport(string psXMLFileName, int id) {
             Support cAppSupports = DataManager.GetSupport(msDefaultDirectory, psXMLFileName, id);

@@ -12,7 +12,7 @@ namespace JALVERA.Common.BL.Managers
     /// Lookups for screen layouts: the full set of controls, and a perspective chosen by device,
     /// page and orientation.
     /// </summary>
-    public static class UIControlManager
+    public static partial class UIControlManager
     {
 
         /// <summary>
@@ -23,12 +23,6 @@ namespace JALVERA.Common.BL.Managers
         public static AppUIControls GetUIControls(string psDirectoryPrefix)
         {
             return DataManager.GetUIControls(psDirectoryPrefix);
-        }
-
-
-        public static UIPerspective GetUIPerspective(string psDirectoryPrefix, string psUIDeviceName, string psUIPageName, string psUIPerspectiveOrientation)
-        {
-            return DataManager.GetUIPerspective(psDirectoryPrefix, psUIDeviceName, psUIPageName, psUIPerspectiveOrientation);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace JALVERA.Common.BL.Managers
 	/// Estimates a child's weight by WHO figures, APLS formulas or a neonatal table, and checks an
 	/// entered weight against a percentage band around that estimate.
 	/// </summary>
-	public static class WeightManager
+	public static partial class WeightManager
 	{
 		#region constants
 
@@ -197,42 +197,6 @@ namespace JALVERA.Common.BL.Managers
 		#region APLS
 		#region calcs
 
-		/// <summary>
-		/// APLS estimate from the age split into years and months; remaining days are ignored. E.g.
-		/// 6 months: 6*0.5+4 = 7 kg; 3 years: 3*2+8 = 14 kg; 10 years: 10*3+7 = 37 kg; 16 years:
-		/// 16*3+22 = 70 kg. Ages of 17 years or more match no case and give 0.
-		/// </summary>
-		static Double APLSCalculateWeight(double mDays)
-		{
-			int lbCalcYears;
-			int lbCalcMonths;
-			int lbCalcRemainingDays;
-			HelperDates.CalcYearMonthDaysFromTotalDays(mDays, out lbCalcYears, out lbCalcMonths, out lbCalcRemainingDays);
-
-			double currentWeight = 0.0;
-			switch (lbCalcYears)
-			{
-			case 0: currentWeight = lbCalcMonths * 0.5 + 4; break;
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-			case 5: currentWeight = lbCalcYears * 2 + 8; break;
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
-			case 12:
-			case 13:
-			case 14:
-			case 15: currentWeight = lbCalcYears * 3 + 7; break;
-			case 16: currentWeight = lbCalcYears * 3 + 22; break;
-			}
-			return currentWeight;
-		}
-
 		static public APLSWeightList APLSPopulateWeights ()
 		{
 			APLSWeightList result = new APLSWeightList ();
@@ -347,84 +311,6 @@ namespace JALVERA.Common.BL.Managers
 			WHOWeightFigures myWeightFigures = WhoGetWeightFigures ();
 			return CalculateWhoWeight (pdAgeinDays, psSex, myWeightFigures);
 		}
-
-		/// <summary>
-		/// Calculates the weight.
-		/// </summary>
-		/// <returns>The weight.</returns>
-		/// <param name="pdAgeinDays">Ageinm days.</param>
-		/// <param name="psSex">Sex.</param>
-		/// <param name="myWeightFigures">My weight figures.</param>
-		static double CalculateWhoWeight(double pdAgeinDays, string psSex, WHOWeightFigures myWeightFigures)
-		{
-			double ldResult = 0;
-
-			foreach (WHOWeightRange myWeightRange in myWeightFigures.WHOWeightRanges) {
-				double ldDaysFrom = Convert.ToDouble (myWeightRange.DaysFrom);
-				double ldDaysTo = Convert.ToDouble (myWeightRange.DaysTo);
-				double ldWeightFemale = Convert.ToDouble (myWeightRange.WeightFemale);
-				double ldWeightMale = Convert.ToDouble (myWeightRange.WeightMale);
-				// Every row is checked and the last one containing the age wins; both ends are
-				// inclusive. An age in no row gives 0.
-				if (pdAgeinDays >= ldDaysFrom && pdAgeinDays <= ldDaysTo) {
-					// Only the exact string "Male" picks the male column; "Female", "Unknown" and
-					// anything else get the female weight.
-					if (psSex == "Male") {
-						ldResult = ldWeightMale;
-					} else {
-						ldResult = ldWeightFemale;
-					}
-				}
-			}
-
-			return ldResult;
-		}
-
-		static double WHOCalcWeightEstMin(double pdAge, string psGender, double pdWeightTolerancePercentage)
-		{
-			double ldResult = 0;
-
-			double ldWeightEst = WHOCalculateWeight(pdAge, psGender);
-
-			ldResult = ldWeightEst - ((ldWeightEst * pdWeightTolerancePercentage) / 100);
-
-			return ldResult;
-		}
-
-		static double WHOCalcWeightEstMax(double pdAge, string psGender, double pdWeightTolerancePercentage)
-		{
-			double ldResult = 0;
-
-			double ldWeightEst = WHOCalculateWeight(pdAge, psGender);
-
-			ldResult = ldWeightEst + ((ldWeightEst * pdWeightTolerancePercentage) / 100);
-
-			return ldResult;
-		}
-
-		/// <summary>
-		/// Checks if outside tolerance.
-		/// </summary>
-		/// <returns><c>true</c>, if outside tolerance was ised, <c>false</c> otherwise.</returns>
-		/// <param name="pdAge">Age.</param>
-		/// <param name="psGender">Ps gender.</param>
-		/// <param name="pdWeight">Weight.</param>
-		/// <param name="pdWeightTolerancePercentage">Weight tolerance percentage.</param>
-		static Boolean WHOisOutsideTolerance(double pdAge, string psGender, double pdWeight, double pdWeightTolerancePercentage)
-		{
-			Boolean lbResult = true;
-
-			//Check estimated weights
-			double pdWeightEstMin = WHOCalcWeightEstMin(pdAge, psGender, pdWeightTolerancePercentage);
-			double pdWeightEstMax = WHOCalcWeightEstMax(pdAge, psGender, pdWeightTolerancePercentage);
-
-			// Inclusive band around the WHO estimate, built the same way as in the APLS check.
-			if (pdWeight >= pdWeightEstMin && pdWeight <= pdWeightEstMax) {
-				lbResult = false;
-			}
-
-			return lbResult;
-		}
 		#endregion calcs
 		#endregion WHO
 
@@ -443,59 +329,6 @@ namespace JALVERA.Common.BL.Managers
 		#endregion gets
 
 		#region calcs
-
-		/// <summary>
-		/// Calculates the weight.
-		/// </summary>
-		/// <returns>The weight.</returns>
-		/// <param name="pdAgeinDays">Ageinm days.</param>
-		/// <param name="psSex">Sex.</param>
-		static double NEONATALCalculateWeight (double pdAgeinDays, string psSex)
-		{
-			WeightFigures myWeightFigures = NEONATALGetWeightFigures ();
-			return CalculateNEONATALWeight (pdAgeinDays, psSex, myWeightFigures);
-		}
-
-		/// <summary>
-		/// Calculates the weight.
-		/// </summary>
-		/// <returns>The weight.</returns>
-		/// <param name="pdAgeinDays">Ageinm days.</param>
-		/// <param name="psSex">Sex.</param>
-		/// <param name="myWeightFigures">My weight figures.</param>
-		static double CalculateNEONATALWeight(double pdAgeinDays, string psSex, WeightFigures myWeightFigures)
-		{
-			double ldResult = 0;
-
-			// Rows match only on exact equality of days, so a fractional age matches nothing and
-			// returns 0.
-			foreach (WeightRange myWeightRange in myWeightFigures.WeightRanges) {
-				double ldAgeWeeks = Convert.ToDouble (myWeightRange.AgeWeeks);
-				double ldAgeDays = Convert.ToDouble (myWeightRange.AgeDays);
-				// Row week and day values go through CalcAgeInDays so they use the same
-				// weeks*7+days as the entered age.
-				double ldAgeInDays = CalcAgeInDays (ldAgeWeeks.ToString (), ldAgeDays.ToString ());
-				double ldWeightFemale = Convert.ToDouble (myWeightRange.WeightFemale);
-				double ldWeightMale = Convert.ToDouble (myWeightRange.WeightMale);
-				double ldWeightUnknown = Convert.ToDouble (myWeightRange.WeightUnknown);
-				if (pdAgeinDays == ldAgeInDays) {
-					Console.WriteLine ("Found Age : {0} ", ldAgeInDays);
-					// Sex must be exactly one of the three Gender strings; anything else leaves 0.
-					// The last matching row wins.
-					if (psSex == "Male") {
-						ldResult = ldWeightMale;
-					}
-					if (psSex == "Female") {
-						ldResult = ldWeightFemale;
-					}
-					if (psSex == "Unknown") {
-						ldResult = ldWeightUnknown;
-					}
-				}
-			}
-
-			return ldResult;
-		}
 
 		#endregion calcs
 		#endregion NEONATAL
