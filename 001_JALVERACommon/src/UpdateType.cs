@@ -20,7 +20,16 @@ namespace JALVERA.Common
         CalculateAge,
         ClassHeaders,
         Class,
-        SelectionListPicker
+        SelectionListPicker,
+        DownLoadError,
+        // Names the dialogs raise and the screens switch on; each is the same event as the member it equals.
+        TotalHours = NumberPicker,
+        CUSTOMTIME = NumberPicker,
+        PhototherapyCalculatorAge = NumberPicker,
+        Age = CalculateAge,
+        CALCULATEDTIME = CalculateAge,
+        ListSelected = SelectionListPicker,
+        GESTATIONWEEK = SelectionListPicker
 
 }
 

@@ -254,6 +254,11 @@ namespace JALVERA.Common
             }
         }
 
+        /// <summary>
+        /// A kg or estimated entry is used directly. Otherwise pounds and ounces are converted.
+        /// Empty or "0" fields count as 0. Pounds and ounces are parsed as whole numbers, so "7.5"
+        /// throws.
+        /// </summary>
         public static double CalcWeightInKgs(bool pbWeightKgsChecked, bool pbWeightEstChecked, string psWeightKgs, string psWeightLbs, string psWeightOzs)
         {
             double dWeightInKgs = 0;

@@ -56,6 +56,7 @@ namespace JALVERA.Common.BL.Managers
 
         /// <summary>
         /// Get the App class from a passed file contents stream
+        /// Returns null on any read or parse failure instead of throwing.
         /// </summary>
         /// <param name="psFileStreamContents"></param>
         /// <returns></returns>

@@ -110,6 +110,9 @@ namespace JALVERA.Common.BL.Managers
 
 		#region writing
 
+		/// <summary>
+		/// Overwrites settings.xml in the documents folder. Returns false on any exception.
+		/// </summary>
 		static Boolean WriteToSystem(AppSettings c)
 		{
 			// Any exception while writing is logged and reported as false rather than thrown.

@@ -38,6 +38,10 @@ namespace JALVERA.Common.BL.Managers {
             Support cAppSupports = DataManager.GetSupport(msDefaultDirectory, psXMLFileName, id);
             return cAppSupports;
         }//GetSupport
+        /// <summary>
+        /// psXMLFileName is both the remote file requested and the local file overwritten, so the
+        /// two names always match.
+        /// </summary>
         public static void Update(string psXMLFileName) {
             Console.WriteLine("### Updating all data from cloud; _isUpdating = true");
             lock (locker) {

@@ -197,6 +197,11 @@ namespace JALVERA.Common.BL.Managers
 		#region APLS
 		#region calcs
 
+		/// <summary>
+		/// Builds the APLS lookup rows: 0 to 11 months use months*0.5+4, 1 to 5 years use
+		/// years*2+8, and 6 to 15 years use years*3+7. For example, 6 months gives 7 kg, 3 years
+		/// gives 14 kg and 10 years gives 37 kg.
+		/// </summary>
 		static public APLSWeightList APLSPopulateWeights ()
 		{
 			APLSWeightList result = new APLSWeightList ();
