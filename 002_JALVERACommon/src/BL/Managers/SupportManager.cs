@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using JALVERA.Common.SAL;
-using JALVERA.Common.MD;
 using JALVERA.Common.DAL;
 
 namespace JALVERA.Common.BL.Managers {
@@ -12,9 +11,7 @@ namespace JALVERA.Common.BL.Managers {
     /// Downloads support entries with their images and attached files, writes them to the app's
     /// personal folder, and reads them back through DataManager.
     /// </summary>
-    public static class SupportManager {
-
-        private static object locker = new object();
+    public static partial class SupportManager {
 
         /// <summary>
         /// Raised when remote update has started. The handler will be called on the thread of the caller to Update.
@@ -25,8 +22,6 @@ namespace JALVERA.Common.BL.Managers {
         /// Raised when remote update has finished.
         /// </summary>
         public static event EventHandler UpdateFinished = delegate { };
-
-        private static bool isUpdating = false;
 
         /// <summary>
         /// Gets a value indicating an update is in progress.
@@ -39,19 +34,14 @@ namespace JALVERA.Common.BL.Managers {
             }
         }// getter/setter for Updating if we want to set this externally
 
-        private static string msDefaultDirectory {
-            get { return Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/"; }
-        }
-
-        public static AppSupports GetSupports(string psXMLFileName, string psExcludeList) {
-            AppSupports cAppSupports = DataManager.GetSupports(msDefaultDirectory, psXMLFileName, psExcludeList);
-            return cAppSupports;
-        }//GetSupports
-
         public static Support GetSupport(string psXMLFileName, int id) {
             Support cAppSupports = DataManager.GetSupport(msDefaultDirectory, psXMLFileName, id);
             return cAppSupports;
         }//GetSupport
+        /// <summary>
+        /// psXMLFileName is both the remote file requested and the local file overwritten, so the
+        /// two names always match.
+        /// </summary>
         public static void Update(string psXMLFileName) {
             Console.WriteLine("### Updating all data from cloud; _isUpdating = true");
             lock (locker) {
