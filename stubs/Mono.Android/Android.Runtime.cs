@@ -95,6 +95,7 @@ namespace Android.Runtime
             Focus.Clear();
             Android.Content.SharedPreferences.Forget();
             App = null;
+            theLayoutPosted = false;
             theQueue = new BlockingCollection<Action>();
             var queue = theQueue;
             theThread = new Thread(() => Loop(queue)) { IsBackground = true, Name = "UI" };
@@ -155,7 +156,14 @@ namespace Android.Runtime
         internal static void Post(Action action)
         {
             Interlocked.Increment(ref theTicks);
-            theQueue.Add(action);
+            try
+            {
+                theQueue.Add(action);
+            }
+            catch (InvalidOperationException)
+            {
+                // The phone was switched off; late work of background threads is dropped.
+            }
         }
 
         // Runs the action on the UI thread and waits for it; a crash is recorded, not thrown.
@@ -166,20 +174,21 @@ namespace Android.Runtime
                 return action();
             }
             T result = default(T);
-            using (var done = new ManualResetEventSlim())
+            var done = new ManualResetEventSlim();
+            Post(() =>
             {
-                Post(() =>
+                try
                 {
-                    try
-                    {
-                        result = action();
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                });
-                done.Wait();
+                    result = action();
+                }
+                finally
+                {
+                    done.Set();
+                }
+            });
+            if (!done.Wait(60000))
+            {
+                Event("anr: the UI thread did not answer within 60 s");
             }
             return result;
         }
@@ -507,7 +516,7 @@ namespace Android.Runtime
 
         // The number of a resource name ("Id", "Layout", "String", "Menu"); android ids by their
         // Android name. An id the designer lacks gets a new number, so the view can still be named.
-        internal static int Id(string kind, string name)
+        internal static int Id(string kind, string name, bool create = true)
         {
             Load(kind);
             int value;
@@ -523,7 +532,7 @@ namespace Android.Runtime
             {
                 return Android.Resource.Id.Text1;
             }
-            if (kind != "Id")
+            if (kind != "Id" || !create)
             {
                 return 0;
             }
