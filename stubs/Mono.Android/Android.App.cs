@@ -343,8 +343,7 @@ namespace Android.App
     public abstract class ActionBar : Java.Lang.Object
     {
         internal View CustomView;
-        internal bool HomeEnabled;
-        bool myShowCustom;
+        bool myHomeButton;
 
         public string Title { get; set; }
 
@@ -361,7 +360,18 @@ namespace Android.App
 
         internal bool ShowsCustom
         {
-            get { return CustomView != null && (myShowCustom || (DisplayOptions & ActionBarDisplayOptions.ShowCustom) != 0); }
+            get { return CustomView != null && (DisplayOptions & ActionBarDisplayOptions.ShowCustom) != 0; }
+        }
+
+        // The home button takes taps when enabled or shown as Up.
+        internal bool HomeEnabled
+        {
+            get { return myHomeButton || (DisplayOptions & ActionBarDisplayOptions.HomeAsUp) != 0; }
+        }
+
+        void SetOption(ActionBarDisplayOptions option, bool on)
+        {
+            DisplayOptions = on ? DisplayOptions | option : DisplayOptions & ~option;
         }
 
         public void SetCustomView(View view, ActionBar.LayoutParams layoutParams)
@@ -372,21 +382,22 @@ namespace Android.App
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp)
         {
-            HomeEnabled |= showHomeAsUp;
+            SetOption(ActionBarDisplayOptions.HomeAsUp, showHomeAsUp);
         }
 
         public void SetDisplayShowCustomEnabled(bool showCustom)
         {
-            myShowCustom = showCustom;
+            SetOption(ActionBarDisplayOptions.ShowCustom, showCustom);
         }
 
         public void SetDisplayShowHomeEnabled(bool showHome)
         {
+            SetOption(ActionBarDisplayOptions.ShowHome, showHome);
         }
 
         public void SetHomeButtonEnabled(bool enabled)
         {
-            HomeEnabled |= enabled;
+            myHomeButton = enabled;
         }
 
         public void SetLogo(int resId)
@@ -409,6 +420,7 @@ namespace Android.App
     {
     }
 
+    [Flags]
     public enum ActionBarDisplayOptions
     {
         UseLogo = 1,
