@@ -341,7 +341,14 @@ namespace Android.Runtime
             var list = view as Android.Widget.AdapterView;
             if (list != null)
             {
-                list.LayoutRows();
+                try
+                {
+                    list.LayoutRows();
+                }
+                catch (Exception e)
+                {
+                    Crash(e);
+                }
             }
             var group = view as ViewGroup;
             if (group != null)

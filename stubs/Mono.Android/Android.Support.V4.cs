@@ -237,7 +237,7 @@ namespace Android.Support.V4.App
         {
             foreach (Fragment fragment in SupportFragmentManager.Added.ToList())
             {
-                SupportFragmentManager.Forget(fragment);
+                SupportFragmentManager.Detach(fragment);
             }
             base.PerformDestroy();
         }
@@ -305,7 +305,7 @@ namespace Android.Support.V4.App
             {
                 foreach (Fragment old in Added.Where(f => f.ContainerId == containerId).ToList())
                 {
-                    Forget(old);
+                    Detach(old);
                 }
             }
             fragment.Activity = myActivity;
@@ -538,7 +538,8 @@ namespace Android.Support.V4.Widget
 {
     using View = Android.Views.View;
 
-    // Its drawers are the children with a layout_gravity; a drawer shows only while open.
+    // Its drawer is the child with a start, left, end or right layout_gravity; it shows only while
+    // open.
     public class DrawerLayout : ViewGroup
     {
         readonly HashSet<View> myOpen = new HashSet<View>();
@@ -554,12 +555,18 @@ namespace Android.Support.V4.Widget
 
         internal View Drawer
         {
-            get { return ChildList.FirstOrDefault(c => c.LayoutGravity != null); }
+            get { return ChildList.FirstOrDefault(IsDrawer); }
+        }
+
+        static bool IsDrawer(View child)
+        {
+            string gravity = child.LayoutGravity ?? "";
+            return new[] { "start", "left", "end", "right" }.Any(gravity.Contains);
         }
 
         internal override bool Shows(View child)
         {
-            return child.LayoutGravity == null || myOpen.Contains(child);
+            return !IsDrawer(child) || myOpen.Contains(child);
         }
 
         public void CloseDrawer(View drawerView)

@@ -775,9 +775,15 @@ namespace Android.Widget
             }
         }
 
+        // The selected row; with data and no selection the first row is selected.
         internal override IEnumerable<int> Rows
         {
-            get { return mySelected < 0 ? Enumerable.Empty<int>() : new[] { mySelected }; }
+            get
+            {
+                int count = RowAdapter == null ? 0 : RowAdapter.Count;
+                mySelected = count == 0 ? -1 : Math.Min(Math.Max(mySelected, 0), count - 1);
+                return mySelected < 0 ? Enumerable.Empty<int>() : new[] { mySelected };
+            }
         }
 
         internal override void AfterLayout()

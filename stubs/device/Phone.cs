@@ -123,7 +123,7 @@ namespace Device
             string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             string error = words.Length == 0 || words[0] == "quit" ? null : Host.Invoke(() => Execute(words, command.Trim()));
             Host.WaitIdle(IdleMs, CapMs);
-            string screen = Host.Invoke(Render);
+            string screen = Host.Invoke(Render) ?? "== (the screen could not be read)";
             if (error != null)
             {
                 screen = "error: " + error + "\n" + screen;
@@ -493,7 +493,14 @@ namespace Device
             }
             else
             {
-                activity.EnsureMenu();
+                try
+                {
+                    activity.EnsureMenu();
+                }
+                catch (Exception e)
+                {
+                    Host.Crash(e);
+                }
                 lines.Add("== " + activity.GetType().Name);
                 ActionBar bar = activity.Bar;
                 if (bar.ShowsTitle)
@@ -526,7 +533,7 @@ namespace Device
             }
             lock (Host.Events)
             {
-                lines.AddRange(Host.Events);
+                lines.AddRange(Host.Events.Select(e => e.Replace("\n", "\\n")));
                 Host.Events.Clear();
             }
             return string.Join("\n", lines);

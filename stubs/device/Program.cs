@@ -1,4 +1,8 @@
 // The stand-in phone's console: one command a line from standard input, the screen after each.
+// Commands (ID is a resource id name): show; tap ID [N] (the N-th shown view of that id); type ID TEXT;
+// item ID N; pick ID N; menu ID (menu home: the Up button; with a popup open, its item); button
+// positive|negative|neutral; date Y M D; time H M; back; link URL (a link followed in the web page);
+// start ACTIVITY KEY=VALUE...; quit. Lines starting with # are skipped.
 using System;
 using System.IO;
 
