@@ -9,7 +9,6 @@ using Android.Views;
 
 using Android.Support.V4.App;
 using System.Timers;
-using JALVERA.Common.UIInterfaces;
 using JALVERA.Droid.Helpers;
 using JALVERA.Common;
 

@@ -11,7 +11,6 @@ using Android.Widget;
 using JALVERA.Common.BL;
 using JALVERA.Common.BL.Managers;
 using JALVERA.Droid.Adapters;
-using JALVERA.Common.Utils;
 using JALVERA.Droid.Common.Data;
 using JALVERA.Droid.Helpers;
 

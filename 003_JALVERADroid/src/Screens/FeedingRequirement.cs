@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using JALVERA.Common.BL.Managers;
-using JALVERA.Droid.Common.Backend;
 
 namespace JALVERA.Droid.Screens
 {

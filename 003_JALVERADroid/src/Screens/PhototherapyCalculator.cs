@@ -14,7 +14,7 @@ using Android.Graphics;
 using JALVERA.Droid.Helpers;
 using JALVERA.Common;
 using JALVERA.Common.Phototherapy.BL;
-using JALVERA.Droid.Common.Data;
+using jalvera.droidapp.common.data;
 using JALVERA.Droid.Controls;
 using JALVERA.Droid.AL;
 

@@ -10,7 +10,6 @@ using Android.Preferences;
 
 using JALVERA.Common;
 using JALVERA.Common.BL;
-using JALVERA.Common.Helpers;
 
 using jalvera.droidapp.local;
 using JALVERA.Droid.Helpers;

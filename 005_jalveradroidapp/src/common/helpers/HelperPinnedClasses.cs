@@ -23,7 +23,6 @@ using jalvera.droidapp.common.adapters;
 using jalvera.droidapp.local;
 using JALVERA.Common;
 using JALVERA.Common.BL;
-using JALVERA.Droid.Common.Screens;
 using JALVERA.Droid.Helpers;
 using JALVERA.Droid.Controls;
 using JALVERA.Droid.Screens;

@@ -1,0 +1,25 @@
+using System;
+
+namespace JALVERA.Droid.Common.Data
+{
+	/// <summary>
+	/// The inputs of the FeedingRequirement screen, saved with PutSerializable in
+	/// OnSaveInstanceState and given back to the screen when it is built again.
+	/// </summary>
+	[Serializable]
+	public class FeedingRequirementSettingInputData : Java.Lang.Object, Java.IO.ISerializable
+	{
+		public FeedingRequirementSettingInputData()
+		{
+			HasBeenUpdated = false;
+		}
+		public bool HasBeenUpdated { get; set; }
+
+		public bool ChkKgs { get; set; }
+		public bool ChkLbsOzs { get; set; }
+		public string KgsText { get; set; }
+		public string PoundsText { get; set; }
+		public string OuncesText { get; set; }
+		public string DaysText { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+// PLACEHOLDER: lets the app build until its issue writes the real class. (issue 5)
+namespace JALVERA.Droid.Screens
+{
+    public class SocialMediaScreen : Android.Support.V4.App.Fragment
+    {
+        public bool gbMenuIsActive = true;
+
+        public SocialMediaScreen(string psApplicationName, int piId, int? parentResourceMenu) { }
+    }
+}
