@@ -8,17 +8,10 @@ namespace JALVERA.Tests.App
     // Job 1: the app starts on the stand-in phone as a user meets it.
     public class StartTests
     {
-        static string NewDataFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "jalvera-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            return folder;
-        }
-
         [Fact]
         public void FirstStartShowsDisclaimerThenHomeAndBackAsksToExit()
         {
-            string data = NewDataFolder();
+            string data = TestPhone.NewDataFolder();
             using (var phone = new Phone(data))
             {
                 string screen = phone.Run("show");
@@ -49,7 +42,7 @@ namespace JALVERA.Tests.App
         [Fact]
         public void LeavingTheDisclaimerWithoutAcceptingAsksAgainNextStart()
         {
-            string data = NewDataFolder();
+            string data = TestPhone.NewDataFolder();
             using (var phone = new Phone(data))
             {
                 Assert.StartsWith("== HomeActivity", phone.Run("back"));
@@ -66,8 +59,8 @@ namespace JALVERA.Tests.App
         [Fact]
         public void PromptsComeAfterEnoughStartsAndFollowTheAnswers()
         {
-            string data = NewDataFolder();
-            using (var phone = new Phone(data)) phone.Run("tap BtnAccept");
+            string data = TestPhone.NewDataFolder();
+            using (TestPhone.Home(data)) { }
             for (int start = 1; start < 5; start++)
                 using (var phone = new Phone(data))
                     Assert.DoesNotContain("dialog:", phone.Run("show"));
