@@ -6,7 +6,6 @@
 namespace JALVERA.Droid {
 	
 	
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		static Resource() {
