@@ -297,6 +297,12 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
+    public enum Permission
+    {
+        Denied = -1,
+        Granted = 0,
+    }
+
     [Flags]
     public enum ConfigChanges
     {

@@ -33,6 +33,14 @@ namespace Android
             public const int SimpleListItem1 = 17367043;
         }
     }
+
+    public sealed class Manifest
+    {
+        public sealed class Permission
+        {
+            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
+        }
+    }
 }
 
 namespace Android.Runtime

@@ -18,6 +18,14 @@ namespace Android.Support.V4.App
 {
     using View = Android.Views.View;
 
+    public static class ActivityCompat
+    {
+        // Android 5.1 asks the user nothing: the permissions were granted at install.
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
+        {
+        }
+    }
+
     public class Fragment : Java.Lang.Object
     {
         internal string Tag;
@@ -615,6 +623,15 @@ namespace Android.Support.V4.Widget
 
 namespace Android.Support.V4.Content
 {
+    public static class ContextCompat
+    {
+        // The phone runs Android 5.1: every permission the manifest asks for is granted at install.
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission)
+        {
+            return Android.Content.PM.Permission.Granted;
+        }
+    }
+
     public class FileProvider : Java.Lang.Object
     {
         // A content uri for the file: files on the shared storage under "external_files", others

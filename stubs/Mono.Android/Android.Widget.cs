@@ -122,8 +122,12 @@ namespace Android.Widget
             myListener = l;
         }
 
+        // The icon beside the text (its end side), which the screen names.
+        internal int EndDrawable;
+
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom)
         {
+            EndDrawable = right;
         }
 
         // The keyboard's action key (Done): the listener gets it; unhandled, the keyboard closes.

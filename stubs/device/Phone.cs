@@ -131,6 +131,12 @@ namespace Device
             return screen.Replace(myData, "<data>");
         }
 
+        // A string extra of the intent that started the shown activity.
+        public string Extra(string key)
+        {
+            return Host.Invoke(() => Host.Top == null ? null : Host.Top.Intent.GetStringExtra(key));
+        }
+
         string Execute(string[] words, string line)
         {
             Host.LayoutAll();
@@ -620,6 +626,10 @@ namespace Device
             if (text != null && (text.Text.Length > 0 || id != null || view is EditText))
             {
                 parts.Add(Quote(text.Text));
+            }
+            if (text != null && text.EndDrawable != 0)
+            {
+                parts.Add("[icon " + AppRes.Name("Drawable", text.EndDrawable) + "]");
             }
             var check = view as CompoundButton;
             if (check != null)

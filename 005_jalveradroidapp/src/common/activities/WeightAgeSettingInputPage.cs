@@ -645,6 +645,10 @@ namespace jalvera.droidapp.common.activities
 
 			string title = HelperDrugsFormulaCalculator.GetTitle(chkYMD.Checked, chkFemale.Checked, chkKgs.Checked, chkLbs.Checked, chkEst.Checked, editTextYears.EditTextValue.Text, editTextMonths.EditTextValue.Text, editTextDays.EditTextValue.Text, dateDOB, editTextKgs.EditTextValue.Text, editTextPounds.EditTextValue.Text, editTextOunces.EditTextValue.Text);
 			Intent myIntent = new Intent(Activity, typeof(PinnedClassScreen));
+			// With class headers, the list of classes in that file comes first; its rows open
+			// PinnedClassScreen for one class with these same extras.
+			if (jalvera.droidapp.local.Constants.Application.UseClassHeaders)
+				myIntent = new Intent(Activity, typeof(ClassHeaderScreen));
 			myIntent.PutExtra("Title", title);
 			myIntent.PutExtra("DataLocation", "XML/");
 			// Weight and age travel as strings using ToString() in the current culture. The

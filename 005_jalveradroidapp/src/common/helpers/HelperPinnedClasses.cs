@@ -613,28 +613,28 @@ namespace jalvera.droidapp.common.helpers
       return null;
     }
     /// <summary>
-    /// The class id is not used. This always returns the algorithm of the first class in the
-    /// result, or null when there are no classes.
+    /// Returns the algorithm of the class with the given id, or null when there is no such class.
     /// </summary>
     private static JALVERA.Common.BL.AlgorithmClass GetAlgorithm(int piClassId)
     {
 
       foreach (JALVERA.Common.BL.ClassCalcDosage oClass in jalvera.droidapp.local.JALVERAApp.gblCalcResult.ClassCalcDosages)
       {
+        if (oClass.ID != piClassId) continue;
         return oClass.Algorithm;
       }
 
       return null;
     }
     /// <summary>
-    /// Like GetAlgorithm, this ignores the class id and returns the links of the first class, or
-    /// null when the list is empty.
+    /// Like GetAlgorithm, this returns the links of the class with the given id, or null.
     /// </summary>
     private static System.Collections.Generic.List<JALVERA.Common.BL.LinkClass> GetWebLinks(int piClassId)
     {
 
       foreach (JALVERA.Common.BL.ClassCalcDosage oClass in jalvera.droidapp.local.JALVERAApp.gblCalcResult.ClassCalcDosages)
       {
+        if (oClass.ID != piClassId) continue;
         return oClass.LinkClasses;
       }
 
