@@ -60,6 +60,7 @@ namespace JALVERA.Droid.Screens
         
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            HasOptionsMenu = true;
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             // The layout is inflated without a parent and this view is returned. The view from
             // base.OnCreateView is unused.
@@ -221,6 +222,7 @@ namespace JALVERA.Droid.Screens
         
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
 
             // This clears group 0 so that items left by a previous screen are not duplicated
             // before this screen's two menus are inflated into it.

@@ -50,6 +50,7 @@ namespace JALVERA.Droid.Screens
 		
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			HasOptionsMenu = true;
 			var view = base.OnCreateView(inflater, container, savedInstanceState);
 
 			var v = inflater.Inflate(Resource.Layout.feedingrequirement, null);
@@ -258,6 +259,7 @@ namespace JALVERA.Droid.Screens
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             // Group 0 is removed first so that menu items from the previous screen do not pile up
             // alongside this screen's items.
             menu.RemoveGroup(0);

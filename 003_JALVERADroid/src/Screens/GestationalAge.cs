@@ -47,6 +47,7 @@ namespace JALVERA.Droid.Screens
         private TextView textViewCorrectedAgeValue;
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            HasOptionsMenu = true;
             var view = base.OnCreateView(inflater, container, savedInstanceState);
 
             var ignore = inflater.Inflate(Resource.Layout.gestationalage, null);
@@ -247,6 +248,7 @@ namespace JALVERA.Droid.Screens
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             // Group 0 items are removed before inflating, so menu items left by another screen do
             // not pile up with these.
             menu.RemoveGroup(0);

@@ -276,6 +276,7 @@ namespace JALVERA.Droid.Screens
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             // Removes the items in group 0 before this screen's menu is inflated. The parent menu,
             // if any, is then appended after it.
             menu.RemoveGroup(0); //Clear existing menu
@@ -698,6 +699,8 @@ namespace JALVERA.Droid.Screens
         /// </summary>
         private void HandleUpdateFinished(object sender, System.EventArgs ea)
         {
+            // The dialogs' events are static and the NICE screen hears them too: only the page shown takes them.
+            if (!gbMenuIsActive) return;
             var e = (UpdateFinishedEventArgs)ea;
             var updateType = e.UpdateType;
             switch (updateType)

@@ -228,6 +228,7 @@ namespace JALVERA.Droid.Screens
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             //This remove the menu that relates to the code setting in the main layout template
             //What we have here, cause a new menu to be be shown for this page.
             menu.RemoveGroup(0);

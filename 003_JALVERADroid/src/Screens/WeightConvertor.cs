@@ -52,6 +52,7 @@ namespace JALVERA.Droid.Screens
         /// </summary>
         public override global::Android.Views.View OnCreateView(global::Android.Views.LayoutInflater inflater, global::Android.Views.ViewGroup container, global::Android.OS.Bundle savedInstanceState)
         {
+            HasOptionsMenu = true;
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             var myView = inflater.Inflate(Resource.Layout.weightconvertor, null);
             
@@ -240,6 +241,7 @@ namespace JALVERA.Droid.Screens
 		//Menu Items Start
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             // Clears group 0 before inflating, so menu items left by other screens do not pile up
             // alongside this screen's items.
             menu.RemoveGroup(0);

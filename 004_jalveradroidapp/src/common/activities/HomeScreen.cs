@@ -615,7 +615,7 @@ namespace jalvera.droidapp.common.activities
 
 			int iAgeHours = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText (this.btnAgePicker.Text);
 			var newFragment = new JALVERA.Droid.Controls.NumberPickerDialogFragment(Constants.Application.MaxHours, iAgeHours, this.Resources.GetString(Resource.String.DT_NumberPicker_Title), 
-				this.Resources.GetString(Resource.String.DT_Button_OK), this.Resources.GetString(Resource.String.DT_Button_Cancel));
+				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
 			// The handler is added to a static event each time the dialog opens, so after several
 			// opens one result calls HandleUpdateFinished several times.
@@ -642,7 +642,7 @@ namespace jalvera.droidapp.common.activities
 
 			this.newFragmentGestation = new JALVERA.Droid.Controls.SelectionListDialogFragment("GESTATIONWEEK", newItems, this.btnSelectGestation.Text, 
 				this.Resources.GetString(Resource.String.DT_ListPicker_Title_Gestation), 
-				this.Resources.GetString(Resource.String.DT_Button_OK), this.Resources.GetString(Resource.String.DT_Button_Cancel));
+				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			this.newFragmentGestation.Show(this.Activity.SupportFragmentManager, "dialog");
 			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
@@ -650,7 +650,7 @@ namespace jalvera.droidapp.common.activities
 		private void ShowDialogCalculateAge()
 		{
 			var newFragment = new JALVERA.Droid.Controls.CalculateAgeDialogFragment(this.Resources.GetString(Resource.String.DT_NumberPicker_Title), 
-				this.Resources.GetString(Resource.String.DT_Button_OK), this.Resources.GetString(Resource.String.DT_Button_Cancel),
+				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK),
 				Constants.Application.MaxHours);
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
 			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
@@ -660,6 +660,8 @@ namespace jalvera.droidapp.common.activities
 		/// Handles when the picker returns a new date
 		void HandleUpdateFinished(object sender, System.EventArgs ea)
 		{
+			// The dialogs' events are static and the AAP screen hears them too: only the page shown takes them.
+			if (!this.gbMenuIsActive) return;
 			// Assumes every sender of these events passes UpdateFinishedEventArgs; any other
 			// argument type makes the cast throw.
 			var eventArgs = (JALVERA.Common.UpdateFinishedEventArgs)ea;

@@ -63,6 +63,8 @@ namespace jalvera.droidapp.common.activities
     	FrameLayout 				myFramgentSettings;
     	FrameLayout 				myFramgentPDFSettings;
 		FrameLayout 				myFragmentDrugLibrarySettings;
+		// The frames of drawer items 6 (NICE phototherapy) to 12, in drawer order.
+		int[]						myCalculatorFrameIds = { Resource.Id.framlayout_phototherapynice, Resource.Id.framlayout_weightconvertor, Resource.Id.framlayout_volumeconvertor, Resource.Id.framlayout_gestationalage, Resource.Id.framlayout_feedingrequirement, Resource.Id.framlayout_phototherapyaap, Resource.Id.framlayout_apgarscore };
 		   
 
 		protected override void OnCreate(Bundle savedInstanceState)
@@ -338,6 +340,15 @@ namespace jalvera.droidapp.common.activities
 			myItem 						= new ActionBarMenuItem(5, Resource.Drawable.ic_menu_go_gear, "Recommended Podcasts");
 			MyMenu.Items.Add(myItem);
 			
+			myItem 						= new ActionBarMenuItem(6, Resource.Drawable.ic_menu_help_holo_light, "NICE Phototherapy");
+			MyMenu.Items.Add(myItem);
+			
+			// Items 7 to 12 are the calculators, whose ids 1 to 6 run in the same order.
+			foreach(JALVERA.Common.BL.Calculator myCalculator in JALVERA.Common.DAL.DataManagerCalculator.GetCalculators())
+			{
+				MyMenu.Items.Add(new ActionBarMenuItem(6 + myCalculator.Id, Resource.Drawable.ic_menu_help_holo_light, myCalculator.Name));
+			}
+			
 			return MyMenu;
 		}
 		
@@ -434,6 +445,18 @@ namespace jalvera.droidapp.common.activities
 					{
 						newFragment = new PodcastScreen("PICU Calculator Lite", 1, null);
 						trans.Replace(Resource.Id.framlayout_recommendedpodcasts, newFragment, mStrag);
+					}
+					
+					if(position == 6)	{newFragment = new HomeScreen(myPhototherapySettingInputData);}
+					if(position == 7)	{newFragment = new WeightConvertor();}
+					if(position == 8)	{newFragment = new VolumeConvertor();}
+					if(position == 9)	{newFragment = new GestationalAge();}
+					if(position == 10)	{newFragment = new FeedingRequirement();}
+					if(position == 11)	{newFragment = new PhototherapyCalculator("PICU Calculator Lite", null);}
+					if(position == 12)	{newFragment = new ApgarScore();}
+					if(position >= 6 && position <= 12)
+					{
+						trans.Replace(myCalculatorFrameIds[position - 6], newFragment, mStrag);
 					}
 					
 					// The three settings indexes hold 999, which matches none of the drawer IDs 0
@@ -551,6 +574,15 @@ namespace jalvera.droidapp.common.activities
 							System.Console.WriteLine("OnCreateOptionsMenu .... Set gbMenuIsActive DrugLibrarySettings :- {0}", mcbIsActive);
 							crrFrag.gbMenuIsActive = mcbIsActive;
 						}
+						
+						// NICE redraws its graph, as its frame was hidden while another page showed.
+						if(myDrawerMenuItem.ID == 6)	{((HomeScreen) myFragment).gbMenuIsActive = mcbIsActive; ((HomeScreen) myFragment).ForceDrawGraph();}
+						if(myDrawerMenuItem.ID == 7)	{((WeightConvertor) myFragment).gbMenuIsActive = mcbIsActive;}
+						if(myDrawerMenuItem.ID == 8)	{((VolumeConvertor) myFragment).gbMenuIsActive = mcbIsActive;}
+						if(myDrawerMenuItem.ID == 9)	{((GestationalAge) myFragment).gbMenuIsActive = mcbIsActive;}
+						if(myDrawerMenuItem.ID == 10)	{((FeedingRequirement) myFragment).gbMenuIsActive = mcbIsActive;}
+						if(myDrawerMenuItem.ID == 11)	{((PhototherapyCalculator) myFragment).gbMenuIsActive = mcbIsActive;}
+						if(myDrawerMenuItem.ID == 12)	{((ApgarScore) myFragment).gbMenuIsActive = mcbIsActive;}
 					}
 				}
 			}			
@@ -645,6 +677,7 @@ namespace jalvera.droidapp.common.activities
             if(position == this.miWeightSettingIndex && myFramgentSettings != null) 	{myFramgentSettings.Visibility = ViewStates.Visible;}
             if(position == this.miPDFSettingIndex && myFramgentPDFSettings != null)		{myFramgentPDFSettings.Visibility = ViewStates.Visible;}
             if(position == this.miDrugLibrarySettingIndex && myFragmentDrugLibrarySettings != null)		{myFragmentDrugLibrarySettings.Visibility = ViewStates.Visible;}
+            for(int i = 0; i < myCalculatorFrameIds.Length; i++)	{FindViewById<FrameLayout>(myCalculatorFrameIds[i]).Visibility = (position == 6 + i) ? ViewStates.Visible : ViewStates.Invisible;}
         }
         
         public override bool OnPrepareOptionsMenu(IMenu menu)
