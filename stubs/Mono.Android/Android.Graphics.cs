@@ -252,13 +252,13 @@ namespace Android.Text
 
     public static class Html
     {
-        // The text that the HTML shows: line breaks for <br> and block ends, tags dropped,
+        // The text that the HTML shows: line breaks for <br> and block ends, tags dropped (a "<" before no name is text),
         // entities decoded, white space collapsed.
         public static ISpanned FromHtml(string source)
         {
             string text = Regex.Replace(source ?? "", @"\s+", " ");
             text = Regex.Replace(text, @"<br\s*/?>|</(p|div|li|h\d)>", "\n", RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, "<[^>]*>", "");
+            text = Regex.Replace(text, "</?[A-Za-z!][^>]*>", "");
             text = System.Net.WebUtility.HtmlDecode(text);
             text = Regex.Replace(text, @" *\n *", "\n").Trim(' ', '\n');
             return new Java.Lang.JavaString(text);

@@ -377,7 +377,15 @@ namespace JALVERA.Droid.Screens
       
         private void ShowHelp()
         {
-            return;
+            // As on the other calculators: the help is the description of calculator 5.
+            JALVERA.Common.BL.Calculator myCalc = JALVERA.Common.BL.Managers.CalculatorManager.GetCalculatorById(5);
+            if (myCalc != null)
+            {
+                var builder = new AlertDialog.Builder(Activity);
+                builder.SetTitle(myCalc.Name);
+                builder.SetMessage(myCalc.Description);
+                builder.Show();
+            }
         }
 
 
