@@ -460,7 +460,7 @@ namespace jalvera.droidapp.common.activities
 					}
 					
 					// The three settings indexes hold 999, which matches none of the drawer IDs 0
-					// to 5, so these branches are reached only through CallMenuItem with those
+					// to 12, so these branches are reached only through CallMenuItem with those
 					// indexes.
 					if(position == this.miWeightSettingIndex)
 					{
@@ -607,7 +607,7 @@ namespace jalvera.droidapp.common.activities
         
         /// <summary>
         /// The subtitle is cached in m_DrawerTitle so the drawer open and close handlers can put it
-        /// back. A position outside 0 to 5 with items present throws here, and the settings indexes
+        /// back. A position outside 0 to 12 with items present throws here, and the settings indexes
         /// of 999 lead to that case.
         /// </summary>
         private void SetActionBarTitle(int miPosition)
