@@ -276,6 +276,7 @@ namespace JALVERA.Droid.Screens
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
+            if (!gbMenuIsActive) return;
             // Removes the items in group 0 before this screen's menu is inflated. The parent menu,
             // if any, is then appended after it.
             menu.RemoveGroup(0); //Clear existing menu
@@ -376,7 +377,15 @@ namespace JALVERA.Droid.Screens
       
         private void ShowHelp()
         {
-            return;
+            // As on the other calculators: the help is the description of calculator 5.
+            JALVERA.Common.BL.Calculator myCalc = JALVERA.Common.BL.Managers.CalculatorManager.GetCalculatorById(5);
+            if (myCalc != null)
+            {
+                var builder = new AlertDialog.Builder(Activity);
+                builder.SetTitle(myCalc.Name);
+                builder.SetMessage(myCalc.Description);
+                builder.Show();
+            }
         }
 
 
@@ -698,6 +707,8 @@ namespace JALVERA.Droid.Screens
         /// </summary>
         private void HandleUpdateFinished(object sender, System.EventArgs ea)
         {
+            // The dialogs' events are static and the NICE screen hears them too: only the page shown takes them.
+            if (!gbMenuIsActive) return;
             var e = (UpdateFinishedEventArgs)ea;
             var updateType = e.UpdateType;
             switch (updateType)
