@@ -333,6 +333,8 @@ namespace Android.App
         internal virtual void PerformDestroy()
         {
             State = 0;
+            // As Android does with the receivers an activity leaves registered when it goes.
+            Host.Receivers.RemoveAll(r => r.Value.Owner == this);
             foreach (Dialog dialog in Dialogs.ToList())
             {
                 dialog.Dismiss();

@@ -43,6 +43,7 @@ namespace Android.Content
 
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
+            filter.Owner = this;
             Host.Receivers.Add(new KeyValuePair<BroadcastReceiver, IntentFilter>(receiver, filter));
             return null;
         }
@@ -149,6 +150,7 @@ namespace Android.Content
     public class IntentFilter : Java.Lang.Object
     {
         internal readonly string Action;
+        internal Context Owner;
 
         public IntentFilter(string action)
         {

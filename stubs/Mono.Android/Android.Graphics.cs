@@ -175,6 +175,34 @@ namespace Android.Graphics
         }
     }
 
+    // Reads the size of a PNG file (the app's downloaded images are PNG); data it cannot read gives
+    // null, as on Android.
+    public class BitmapFactory : Java.Lang.Object
+    {
+        public static Bitmap DecodeFile(string pathName)
+        {
+            var head = new byte[24];
+            try
+            {
+                using (var file = System.IO.File.OpenRead(pathName))
+                {
+                    if (file.Read(head, 0, head.Length) < head.Length)
+                    {
+                        return null;
+                    }
+                }
+            }
+            catch (System.IO.IOException)
+            {
+                return null;
+            }
+            int width = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(16));
+            int height = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(20));
+            bool png = head.AsSpan(0, 8).SequenceEqual(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10 });
+            return png && width > 0 && height > 0 ? Bitmap.CreateBitmap(width, height, Bitmap.Config.Argb4444) : null;
+        }
+    }
+
     // Drawing on a bitmap; nothing is painted.
     public class Canvas : Java.Lang.Object
     {
@@ -241,6 +269,16 @@ namespace Android.Graphics.Drawables
 {
     public class Drawable : Java.Lang.Object
     {
+    }
+
+    public class BitmapDrawable : Drawable
+    {
+        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap)
+        {
+            Bitmap = bitmap;
+        }
+
+        public Bitmap Bitmap { get; private set; }
     }
 }
 

@@ -286,6 +286,8 @@ namespace Android.Widget
 
         public void SetImageDrawable(Drawable drawable)
         {
+            var bitmap = drawable as BitmapDrawable;
+            Image = bitmap == null ? null : bitmap.Bitmap;
         }
 
         public void SetImageResource(int resId)

@@ -75,6 +75,12 @@ namespace Java.Lang
             {
                 info.ArgumentList.Add(arg);
             }
+            // The phone's network: while the device serves host names (NSS_WRAPPER_HOSTS names its
+            // hosts file), the program resolves them through nss_wrapper.
+            if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("NSS_WRAPPER_HOSTS")))
+            {
+                info.Environment["LD_PRELOAD"] = "libnss_wrapper.so";
+            }
             try
             {
                 var process = System.Diagnostics.Process.Start(info);

@@ -15,6 +15,7 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
+using Server;
 
 namespace Device
 {
@@ -39,6 +40,7 @@ namespace Device
                 Directory.CreateDirectory(Path.Combine(myData, "Documents"));
                 myOldHome = System.Environment.GetEnvironmentVariable("HOME");
                 System.Environment.SetEnvironmentVariable("HOME", myData);
+                Connect(myData);
                 myApp = FindApp();
                 AppRes.App = myApp;
                 Host.Start(myData);
@@ -60,6 +62,28 @@ namespace Device
                 string folder = System.Environment.GetEnvironmentVariable("JALVERA_DEVICE_DATA");
                 return string.IsNullOrEmpty(folder) ? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".jalvera-device") : folder;
             }
+        }
+
+        // The phone's network: the data server stand-in on this machine, serving $JALVERA_SERVER_DATA
+        // (else stubs/server/Data) unless JALVERA_SERVER=off. The app's web requests go through it
+        // (http_proxy) and, while it runs, the programs the app starts (ping) find the hosts it
+        // serves at 127.0.0.1 through nss_wrapper's hosts file.
+        static void Connect(string data)
+        {
+            string folder = System.Environment.GetEnvironmentVariable("JALVERA_SERVER_DATA");
+            DataServer.Folder = string.IsNullOrEmpty(folder) ? DataServer.DefaultFolder : Path.GetFullPath(folder);
+            string hosts = null;
+            if (System.Environment.GetEnvironmentVariable("JALVERA_SERVER") == "off")
+            {
+                DataServer.Stop();
+            }
+            else
+            {
+                DataServer.Start();
+                hosts = Path.Combine(data, "hosts");
+                File.WriteAllText(hosts, "127.0.0.1 www.google.com appdata.example data.example datasite.example support-host.example dosedata.example\n");
+            }
+            System.Environment.SetEnvironmentVariable("NSS_WRAPPER_HOSTS", hosts);
         }
 
         public void Dispose()

@@ -1,11 +1,20 @@
-// PLACEHOLDER: lets the app build until its issue writes the real class. (issue 5)
+using System.IO;
+
 namespace JALVERA.Droid.AL
 {
+    /// <summary>
+    /// Where the app keeps what the Common managers download.
+    /// </summary>
     public static class Helper
     {
+        /// <summary>
+        /// The managers save each image of a list under its ImageUrl in the personal folder, so
+        /// "podcast.png" gives "file:///data/.../files/podcast.png".
+        /// </summary>
         public static string GetImageDefaultApplicationLocation(string psImageUrl)
         {
-            throw new System.NotImplementedException();
+            string lsFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            return new System.Uri(Path.Combine(lsFolder, psImageUrl)).AbsoluteUri;
         }
     }
 }
