@@ -28,11 +28,6 @@ namespace Server
         // The folder the files come from; read at every request.
         public static string Folder { get; set; } = DefaultFolder;
 
-        public static bool Running
-        {
-            get { return theListener != null; }
-        }
-
         // Chosen once a process (free when chosen) and kept through stops and starts, because
         // .NET reads http_proxy once: it is pointed here when the port is chosen.
         public static int Port
