@@ -344,7 +344,7 @@ namespace JALVERA.Droid.Screens
         /// Case-insensitive exact match against the PDFLinks list, which is parsed again on every
         /// call. A null parse result means no match.
         /// </summary>
-        private Boolean LinkIsKnownPDF(string url, string psPDFLinks) {
+        internal static Boolean LinkIsKnownPDF(string url, string psPDFLinks) {
             Boolean result = false;
             AppPDFLinks objAppPDFLinks = PDFLinkManager.PopulateAppPDFLinks(psPDFLinks);
             if (objAppPDFLinks != null)

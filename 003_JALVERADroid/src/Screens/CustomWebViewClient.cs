@@ -4,8 +4,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using JALVERA.Common.BL;
-using JALVERA.Common.BL.Managers;
 
 namespace JALVERA.Droid.Screens
 {
@@ -46,7 +44,7 @@ namespace JALVERA.Droid.Screens
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             // The viewer page that wraps a PDF is an ordinary page.
-            if (url.ToLower().Contains("docs.google.com") || !(url.ToLower().EndsWith(".pdf") || IsKnownPDF(url)))
+            if (url.ToLower().Contains("docs.google.com") || !(url.ToLower().EndsWith(".pdf") || BrowserActivity.LinkIsKnownPDF(url, msPDFLinks)))
             {
                 return false;
             }
@@ -60,22 +58,6 @@ namespace JALVERA.Droid.Screens
             intent.PutExtra("DefaultPDFSetting", msDefaultPDFSetting);
             myActivity.StartActivity(intent);
             return true;
-        }
-
-        private bool IsKnownPDF(string url)
-        {
-            AppPDFLinks objAppPDFLinks = PDFLinkManager.PopulateAppPDFLinks(msPDFLinks);
-            if (objAppPDFLinks != null)
-            {
-                foreach (PDFLink objPDFLink in objAppPDFLinks.PDFLinks)
-                {
-                    if (objPDFLink.Url.ToLower() == url.ToLower())
-                    {
-                        return true;
-                    }
-                }
-            }
-            return false;
         }
     }
 }
