@@ -1,7 +1,5 @@
 using System;
 using Android.Content;
-using Android.OS;
-using Android.Views;
 using Android.Widget;
 using JALVERA.Common.BL;
 using JALVERA.Common.BL.Managers;
@@ -14,98 +12,40 @@ namespace JALVERA.Droid.Screens
     /// again from the data server when the page is created and on Refresh, and hands a tapped
     /// podcast's link to whatever app opens it.
     /// </summary>
-    public class PodcastScreen : Android.Support.V4.App.Fragment
+    public class PodcastScreen : DataListScreen
     {
-        public bool gbMenuIsActive = true;
-        private string ApplicationName = string.Empty;
-        private int? miParentResourceMenu;
-        private ListView myListView;
-        private AppPodcasts myPodcasts = new AppPodcasts();
+        private AppPodcasts myData = new AppPodcasts();
 
         /// <summary>
         /// piId is the number HomeActivity gives each drawer page (1); the page does not need it.
-        /// The parent menu id, when given, is added to this page's menu.
         /// </summary>
         public PodcastScreen(string psApplicationName, int piId, int? parentResourceMenu)
+            : base(psApplicationName, parentResourceMenu, Resource.Layout.podcastscreen, Resource.Id.PodcastList, Resource.Menu.main_menu_podcasts, Resource.Id.menurefreshpodcastsdata)
         {
-            RetainInstance = true;
-            ApplicationName = psApplicationName;
-            miParentResourceMenu = parentResourceMenu;
         }
 
-        public override void OnCreate(Bundle savedInstanceState)
+        protected override void ListenForUpdate(EventHandler pobjHandler, bool pbListen)
         {
-            base.OnCreate(savedInstanceState);
-            HasOptionsMenu = true;
-            UpdateData();
+            if (pbListen) { PodcastManager.UpdateFinished += pobjHandler; } else { PodcastManager.UpdateFinished -= pobjHandler; }
         }
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        protected override void RunUpdate()
         {
-            View myView = inflater.Inflate(Resource.Layout.podcastscreen, null);
-            myListView = myView.FindViewById<ListView>(Resource.Id.PodcastList);
-            myListView.ItemClick += OnItemClick;
-            ShowData();
-            return myView;
-        }
-
-        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
-        {
-            if (gbMenuIsActive)
-            {
-                inflater.Inflate(Resource.Menu.main_menu_podcasts, menu);
-                if (miParentResourceMenu != null)
-                {
-                    inflater.Inflate(Convert.ToInt32(miParentResourceMenu), menu);
-                }
-            }
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item.ItemId == Resource.Id.menurefreshpodcastsdata)
-            {
-                UpdateData();
-                return true;
-            }
-            return base.OnOptionsItemSelected(item);
-        }
-
-        /// <summary>
-        /// The download ends later, when UpdateFinished comes; what was saved before stays listed
-        /// until then, and stays when the download fails.
-        /// </summary>
-        private void UpdateData()
-        {
-            PodcastManager.UpdateFinished -= OnUpdateFinished;
-            PodcastManager.UpdateFinished += OnUpdateFinished;
             PodcastManager.Update();
         }
 
-        private void OnUpdateFinished(object sender, EventArgs e)
+        protected override IListAdapter GetSavedData()
         {
-            PodcastManager.UpdateFinished -= OnUpdateFinished;
-            if (Activity != null)
-            {
-                Activity.RunOnUiThread(ShowData);
-            }
+            myData = PodcastManager.GetPodcasts();
+            return new PodcastListAdapter(Activity, myData.Podcasts);
         }
 
-        private void ShowData()
+        protected override void OpenRow(int piPosition)
         {
-            if (myListView != null && Activity != null)
+            Podcast myItem = myData.Podcasts[piPosition];
+            if (!string.IsNullOrEmpty(myItem.Url))
             {
-                myPodcasts = PodcastManager.GetPodcasts();
-                myListView.Adapter = new PodcastListAdapter(Activity, myPodcasts.Podcasts);
-            }
-        }
-
-        private void OnItemClick(object sender, AdapterView.ItemClickEventArgs e)
-        {
-            Podcast myPodcast = myPodcasts.Podcasts[e.Position];
-            if (!string.IsNullOrEmpty(myPodcast.Url))
-            {
-                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(myPodcast.Url)));
+                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(myItem.Url)));
             }
         }
     }

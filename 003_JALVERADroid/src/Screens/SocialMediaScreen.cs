@@ -1,7 +1,5 @@
 using System;
 using Android.Content;
-using Android.OS;
-using Android.Views;
 using Android.Widget;
 using JALVERA.Common.BL;
 using JALVERA.Common.BL.Managers;
@@ -14,104 +12,40 @@ namespace JALVERA.Droid.Screens
     /// them again from the data server when the page is created and on Refresh, and opens a tapped
     /// page in BrowserActivity.
     /// </summary>
-    public class SocialMediaScreen : Android.Support.V4.App.Fragment
+    public class SocialMediaScreen : DataListScreen
     {
-        public bool gbMenuIsActive = true;
-        private string ApplicationName = string.Empty;
-        private int? miParentResourceMenu;
-        private ListView myListView;
-        private AppSocialMedias mySocialMedias = new AppSocialMedias();
+        private AppSocialMedias myData = new AppSocialMedias();
 
         /// <summary>
         /// piId is the number HomeActivity gives each drawer page (1); the page does not need it.
-        /// The parent menu id, when given, is added to this page's menu.
         /// </summary>
         public SocialMediaScreen(string psApplicationName, int piId, int? parentResourceMenu)
+            : base(psApplicationName, parentResourceMenu, Resource.Layout.socialmediascreen, Resource.Id.SocialMediaList, Resource.Menu.main_menu_socialmedia, Resource.Id.menurefreshsocialmediadata)
         {
-            RetainInstance = true;
-            ApplicationName = psApplicationName;
-            miParentResourceMenu = parentResourceMenu;
         }
 
-        public override void OnCreate(Bundle savedInstanceState)
+        protected override void ListenForUpdate(EventHandler pobjHandler, bool pbListen)
         {
-            base.OnCreate(savedInstanceState);
-            HasOptionsMenu = true;
-            UpdateData();
+            if (pbListen) { SocialMediaManager.UpdateFinished += pobjHandler; } else { SocialMediaManager.UpdateFinished -= pobjHandler; }
         }
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        protected override void RunUpdate()
         {
-            View myView = inflater.Inflate(Resource.Layout.socialmediascreen, null);
-            myListView = myView.FindViewById<ListView>(Resource.Id.SocialMediaList);
-            myListView.ItemClick += OnItemClick;
-            ShowData();
-            return myView;
-        }
-
-        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
-        {
-            if (gbMenuIsActive)
-            {
-                inflater.Inflate(Resource.Menu.main_menu_socialmedia, menu);
-                if (miParentResourceMenu != null)
-                {
-                    inflater.Inflate(Convert.ToInt32(miParentResourceMenu), menu);
-                }
-            }
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item.ItemId == Resource.Id.menurefreshsocialmediadata)
-            {
-                UpdateData();
-                return true;
-            }
-            return base.OnOptionsItemSelected(item);
-        }
-
-        /// <summary>
-        /// The download ends later, when UpdateFinished comes; what was saved before stays listed
-        /// until then, and stays when the download fails.
-        /// </summary>
-        private void UpdateData()
-        {
-            SocialMediaManager.UpdateFinished -= OnUpdateFinished;
-            SocialMediaManager.UpdateFinished += OnUpdateFinished;
             SocialMediaManager.Update();
         }
 
-        private void OnUpdateFinished(object sender, EventArgs e)
+        protected override IListAdapter GetSavedData()
         {
-            SocialMediaManager.UpdateFinished -= OnUpdateFinished;
-            if (Activity != null)
-            {
-                Activity.RunOnUiThread(ShowData);
-            }
+            myData = SocialMediaManager.GetSocialMedias();
+            return new SocialMediaListAdapter(Activity, myData.SocialMedias);
         }
 
-        private void ShowData()
+        protected override void OpenRow(int piPosition)
         {
-            if (myListView != null && Activity != null)
+            SocialMedia myItem = myData.SocialMedias[piPosition];
+            if (!string.IsNullOrEmpty(myItem.Url))
             {
-                mySocialMedias = SocialMediaManager.GetSocialMedias();
-                myListView.Adapter = new SocialMediaListAdapter(Activity, mySocialMedias.SocialMedias);
-            }
-        }
-
-        private void OnItemClick(object sender, AdapterView.ItemClickEventArgs e)
-        {
-            SocialMedia mySocialMedia = mySocialMedias.SocialMedias[e.Position];
-            if (!string.IsNullOrEmpty(mySocialMedia.Url))
-            {
-                var intent = new Intent(Activity, typeof(BrowserActivity));
-                intent.PutExtra("UrlFileName", mySocialMedia.Url);
-                intent.PutExtra("UrlLocation", "External");
-                intent.PutExtra("UrlTitle", mySocialMedia.Name);
-                intent.PutExtra("ApplicationName", ApplicationName);
-                intent.PutExtra("PDFTempFileName", "temp.pdf");
-                StartActivity(intent);
+                OpenInBrowser(myItem.Url, myItem.Name, null);
             }
         }
     }

@@ -1,7 +1,5 @@
 using System;
 using Android.Content;
-using Android.OS;
-using Android.Views;
 using Android.Widget;
 using JALVERA.Common.BL;
 using JALVERA.Common.BL.Managers;
@@ -15,110 +13,46 @@ namespace JALVERA.Droid.Screens
     /// again from the data server when the page is created and on Refresh, and opens a tapped
     /// entry in BrowserActivity. Header rows have no link.
     /// </summary>
-    public class SupportScreen : Android.Support.V4.App.Fragment
+    public class SupportScreen : DataListScreen
     {
-        public bool gbMenuIsActive = true;
-        private string ApplicationName = string.Empty;
         private string msXmlFileName = string.Empty;
         private string msPDFSetting = string.Empty;
-        private int? miParentResourceMenu;
-        private ListView myListView;
         private AppSupports mySupports = new AppSupports();
 
         /// <summary>
         /// psPDFSetting is the PDF setting the app uses until the user picks one (BrowserActivity's
         /// DefaultPDFSetting). piId is the number HomeActivity gives each drawer page (1); the page
-        /// does not need it. The parent menu id, when given, is added to this page's menu.
+        /// does not need it.
         /// </summary>
         public SupportScreen(string psApplicationName, string psXmlFileName, int piId, string psPDFSetting, int? parentResourceMenu)
+            : base(psApplicationName, parentResourceMenu, Resource.Layout.supportscreen, Resource.Id.SupportList, Resource.Menu.main_menu_support, Resource.Id.menurefreshsupportdata)
         {
-            RetainInstance = true;
-            ApplicationName = psApplicationName;
             msXmlFileName = psXmlFileName;
             msPDFSetting = psPDFSetting;
-            miParentResourceMenu = parentResourceMenu;
         }
 
-        public override void OnCreate(Bundle savedInstanceState)
+        protected override void ListenForUpdate(EventHandler pobjHandler, bool pbListen)
         {
-            base.OnCreate(savedInstanceState);
-            HasOptionsMenu = true;
-            UpdateData();
+            if (pbListen) { SupportManager.UpdateFinished += pobjHandler; } else { SupportManager.UpdateFinished -= pobjHandler; }
         }
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        protected override void RunUpdate()
         {
-            View myView = inflater.Inflate(Resource.Layout.supportscreen, null);
-            myListView = myView.FindViewById<ListView>(Resource.Id.SupportList);
-            myListView.ItemClick += OnItemClick;
-            ShowData();
-            return myView;
-        }
-
-        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
-        {
-            if (gbMenuIsActive)
-            {
-                inflater.Inflate(Resource.Menu.main_menu_support, menu);
-                if (miParentResourceMenu != null)
-                {
-                    inflater.Inflate(Convert.ToInt32(miParentResourceMenu), menu);
-                }
-            }
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item.ItemId == Resource.Id.menurefreshsupportdata)
-            {
-                UpdateData();
-                return true;
-            }
-            return base.OnOptionsItemSelected(item);
-        }
-
-        /// <summary>
-        /// The download ends later, when UpdateFinished comes; what was saved before stays listed
-        /// until then, and stays when the download fails.
-        /// </summary>
-        private void UpdateData()
-        {
-            SupportManager.UpdateFinished -= OnUpdateFinished;
-            SupportManager.UpdateFinished += OnUpdateFinished;
             SupportManager.Update(msXmlFileName);
         }
 
-        private void OnUpdateFinished(object sender, EventArgs e)
+        protected override IListAdapter GetSavedData()
         {
-            SupportManager.UpdateFinished -= OnUpdateFinished;
-            if (Activity != null)
-            {
-                Activity.RunOnUiThread(ShowData);
-            }
+            mySupports = SupportManager.GetSupports(msXmlFileName, string.Empty);
+            return new SupportListAdapter(Activity, mySupports.Supports);
         }
 
-        private void ShowData()
+        protected override void OpenRow(int piPosition)
         {
-            if (myListView != null && Activity != null)
-            {
-                mySupports = SupportManager.GetSupports(msXmlFileName, string.Empty);
-                myListView.Adapter = new SupportListAdapter(Activity, mySupports.Supports);
-            }
-        }
-
-        private void OnItemClick(object sender, AdapterView.ItemClickEventArgs e)
-        {
-            Support mySupport = mySupports.Supports[e.Position];
+            Support mySupport = mySupports.Supports[piPosition];
             if (!string.IsNullOrEmpty(mySupport.Url))
             {
-                var intent = new Intent(Activity, typeof(BrowserActivity));
-                intent.PutExtra("UrlFileName", mySupport.Url);
-                intent.PutExtra("UrlLocation", "External");
-                intent.PutExtra("UrlTitle", mySupport.Name);
-                intent.PutExtra("ApplicationName", ApplicationName);
-                intent.PutExtra("PDFTempFileName", "temp.pdf");
-                intent.PutExtra("DefaultPDFSetting", msPDFSetting);
-                StartActivity(intent);
+                OpenInBrowser(mySupport.Url, mySupport.Name, msPDFSetting);
             }
         }
     }
