@@ -63,6 +63,7 @@ namespace JALVERA.Common
         private int getWithInParenthesis(string psFormulaString, int psStartPostion)
         {
             int getWithInParenthesis = psStartPostion;
+            parenthesis = 0;
 
             for (int i = psStartPostion; i < psFormulaString.Length; i++)
             {
@@ -148,13 +149,13 @@ namespace JALVERA.Common
                             return Math.Abs(CalculateFormula(formula));
                         // The argument is split on every comma, and only the first two parts are
                         // used. Each part must therefore be free of commas, so min(1,max(2,3))
-                        // splits into three pieces.
+                        // splits into three pieces. A single argument is an error.
                         case "min":
                             string[] sParts = formula.Split(',');
-                            return Math.Min(Convert.ToDouble(CalculateFormula(sParts[0])), Convert.ToDouble(CalculateFormula(sParts[1])));
+                            return Math.Min(Convert.ToDouble(CalculateFormula(sParts[0])), Convert.ToDouble(CalculateFormula(sParts.Length > 1 ? sParts[1] : "")));
                         case "max":
                             string[] sParts2 = formula.Split(',');
-                            return Math.Max(Convert.ToDouble(CalculateFormula(sParts2[0])), Convert.ToDouble(CalculateFormula(sParts2[1])));
+                            return Math.Max(Convert.ToDouble(CalculateFormula(sParts2[0])), Convert.ToDouble(CalculateFormula(sParts2.Length > 1 ? sParts2[1] : "")));
 
                     }
                 }
@@ -191,7 +192,9 @@ namespace JALVERA.Common
                         }
                         break;
                     case "-":
-                        if (parenthesis == 0 && level > 1)
+                        // A minus at the start or right after another operator is a sign, not a
+                        // split point. Example: "-2*3" splits at "*" into (-2)*3.
+                        if (parenthesis == 0 && level > 1 && i > 0 && "+-*%/^(".IndexOf(psFormulaString[i - 1]) < 0)
                         {
                             CalcPos = i;
                             level = 1;

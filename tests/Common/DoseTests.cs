@@ -96,6 +96,7 @@ namespace JALVERA.Tests.Common
         [InlineData("8-2-1", 5)]
         [InlineData("2^3^2", 64)]           // (2^3)^2
         [InlineData("5%3", -1)]             // IEEE remainder: 5 - 2*3
+        [InlineData("-2*3", -6)]            // a leading minus is a sign, not a split point
         public void CalculatorFunctionsAndOperators(string formula, double expected)
         {
             Assert.True(new HelperFormulaCalculator().Calculate(formula, out double result));
@@ -106,10 +107,31 @@ namespace JALVERA.Tests.Common
         [InlineData("")]
         [InlineData("2*")]           // an operator with a side missing
         [InlineData("ABC")]
+        [InlineData("min(3)")]       // min and max need two arguments
         public void CalculatorRejectsWhatIsNoFormula(string formula)
         {
             Assert.False(new HelperFormulaCalculator().Calculate(formula, out double result));
             Assert.Equal(0, result);
+        }
+
+        [Fact]
+        public void LinkCellSizesAreReadFromTheClassFile()
+        {
+            string xml = "<AppClasses><Classes><Class Number=\"1\" Name=\"R\"><Drugs /><LinkClasses><LinkClass Number=\"1\" Text=\"BNFc\" Link=\"http://x\">" +
+                         "<Settings CellHeightPortrait=\"40\" CellFullWidthPortrait=\"300\" /></LinkClass></LinkClasses></Class></Classes></AppClasses>";
+            AppClasses classes = HelperDrugsFormulaCalculator.GetAppClassesNew(true, new MemoryStream(Encoding.UTF8.GetBytes(xml)), "", "classes.xml", "app", 0);
+            CellLinks cells = classes.Classes[0].LinkClasses[0].Settings;
+            Assert.Equal((40, 300), (cells.CellHeightPortrait, cells.CellFullWidthPortrait));
+        }
+
+        [Fact]
+        public void CalculatorRecoversFromUnbalancedBrackets()
+        {
+            // The dose screen evaluates every block of a dose text on one calculator.
+            var calculator = new HelperFormulaCalculator();
+            Assert.False(calculator.Calculate("(1+2", out double result));
+            Assert.True(calculator.Calculate("(1+2)", out result));
+            Assert.Equal(3, result);
         }
 
         [Theory]

@@ -22,6 +22,7 @@ namespace JALVERA.Common.BL
             set { m_CellHeightLandscape = value; }
         }
 
+        [XmlAttribute]
         public int CellFullWidthPortrait
         {
             get { return this.m_CellFullWidthPortrait; }

@@ -47,8 +47,9 @@ namespace JALVERA.Common.DAL
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
-                return null;
+                oAppClassHeaders.ErrorMessage = ex.Message;
+                oAppClassHeaders.Success = false;
+                return oAppClassHeaders;
             }
 
         }

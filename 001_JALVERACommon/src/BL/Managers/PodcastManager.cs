@@ -111,9 +111,8 @@ namespace JALVERA.Common.BL.Managers
             {
                 var directory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
                 var serializer = new XmlSerializer(typeof(AppPodcasts));
-                TextWriter writer = new StreamWriter(directory + "/podcasts.xml");
-                serializer.Serialize(writer, obj);
-                writer.Close();
+                using (TextWriter writer = new StreamWriter(directory + "/podcasts.xml"))
+                    serializer.Serialize(writer, obj);
 
                 if (images != null)
                 {
