@@ -34,6 +34,19 @@ namespace JALVERA.Tests.Common
         }
 
         [Fact]
+        public void ClassSettingFoundByItsId()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "jalvera-settings-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "classsettings.xml",
+                "<AppClassSettings><ClassSettings><ClassSetting Id=\"1\" Code=\"UK\" /><ClassSetting Id=\"2\" Code=\"US\" /></ClassSettings></AppClassSettings>");
+
+            ClassSetting setting = ClassSettingManager.GetClassSetting(folder, 2);
+            Assert.Equal("US", setting.Code);
+            Assert.Empty(setting.ErrorMessage);                                    // found is no error
+        }
+
+        [Fact]
         public void TopicPageFromItsSubjects()
         {
             var topic = new Topic();

@@ -55,7 +55,7 @@ namespace JALVERA.Common.DAL
                 if (nextObj.Id == piID)
                 {
                     Console.WriteLine("ClassSetting found");
-                    nextObj.ErrorMessage = "ClassSetting found";
+                    nextObj.InfoMessage = "ClassSetting found";
                     return nextObj;
                 }
 

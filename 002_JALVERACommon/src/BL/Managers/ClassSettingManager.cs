@@ -38,7 +38,7 @@ namespace JALVERA.Common.BL.Managers
 
         /// <summary>
         /// Returns the first setting whose Id matches, or null when none does. The match is stamped
-        /// with a status text in ErrorMessage, so the list's own item is changed.
+        /// with a status text in InfoMessage, so the list's own item is changed.
         /// </summary>
         public static ClassSetting GetClassSettingFromList(List<ClassSetting> plstClassSettings, int piID)
         {
@@ -46,7 +46,7 @@ namespace JALVERA.Common.BL.Managers
             {
                 if (classSetting.Id == piID)
                 {
-                    classSetting.ErrorMessage = "ClassSetting found";
+                    classSetting.InfoMessage = "ClassSetting found";
                     return classSetting;
                 }
             }

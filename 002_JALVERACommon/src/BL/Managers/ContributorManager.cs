@@ -115,11 +115,10 @@ namespace JALVERA.Common.BL.Managers
                 String path = Environment.GetFolderPath (Environment.SpecialFolder.Personal);
                 Console.WriteLine ("path : {0}",Environment.GetFolderPath (Environment.SpecialFolder.Personal));
                 XmlSerializer ser = new XmlSerializer (typeof(AppContributors));
-                TextWriter writer = new StreamWriter (path + "/contributors.xml");
-                ser.Serialize (writer, c);
                 // The XML is written and closed before the images, so an image error still leaves
                 // the new listing in place.
-                writer.Close ();
+                using (TextWriter writer = new StreamWriter (path + "/contributors.xml"))
+                    ser.Serialize (writer, c);
                 if (i != null) {
                     // The trailing separator makes the prefix check match whole folder names.
                     // Without it, "/data/x" would pass for base "/data/x2".
@@ -134,13 +133,13 @@ namespace JALVERA.Common.BL.Managers
                             continue;
                         }
                         Console.WriteLine ("Image Path : {0}", absolutePath);
-                        FileStream stream = new FileStream (absolutePath, FileMode.Create, FileAccess.Write);
-                        byte[] ba = new byte[image.Contents.Length];
-                        // Reads the whole stream in one call from its current position. The cast
-                        // limits an image to int.MaxValue bytes.
-                        image.Contents.Read (ba, 0, (int)image.Contents.Length);
-                        stream.Write (ba, 0, ba.Length);
-                        stream.Close ();
+                        using (FileStream stream = new FileStream (absolutePath, FileMode.Create, FileAccess.Write)) {
+                            byte[] ba = new byte[image.Contents.Length];
+                            // Reads the whole stream in one call from its current position. The cast
+                            // limits an image to int.MaxValue bytes.
+                            image.Contents.Read (ba, 0, (int)image.Contents.Length);
+                            stream.Write (ba, 0, ba.Length);
+                        }
                     }
                 }
                 isSubSuccess = true;

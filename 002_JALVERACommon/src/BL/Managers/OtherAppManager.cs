@@ -134,9 +134,8 @@ namespace JALVERA.Common.BL.Managers
                 String path = Environment.GetFolderPath (Environment.SpecialFolder.Personal);
                 Console.WriteLine ("path : {0}",Environment.GetFolderPath (Environment.SpecialFolder.Personal));
                 XmlSerializer ser = new XmlSerializer (typeof(AppOtherApps));
-                TextWriter writer = new StreamWriter (path + "/otherapps.xml");
-                ser.Serialize (writer, c);
-                writer.Close ();
+                using (TextWriter writer = new StreamWriter (path + "/otherapps.xml"))
+                    ser.Serialize (writer, c);
                 if (i != null) {
                     // Normalised base path with exactly one trailing separator, so the StartsWith
                     // check below compares whole folder names.
@@ -150,13 +149,13 @@ namespace JALVERA.Common.BL.Managers
                             continue;
                         }
                         Console.WriteLine ("Image Path : {0}", absolutePath);
-                        FileStream stream = new FileStream (absolutePath, FileMode.Create, FileAccess.Write);
-                        byte[] ba = new byte[image.Contents.Length];
-                        // One Read of the full Length from the stream's current position. An image
-                        // over int.MaxValue bytes cannot be cast to the count.
-                        image.Contents.Read (ba, 0, (int)image.Contents.Length);
-                        stream.Write (ba, 0, ba.Length);
-                        stream.Close ();
+                        using (FileStream stream = new FileStream (absolutePath, FileMode.Create, FileAccess.Write)) {
+                            byte[] ba = new byte[image.Contents.Length];
+                            // One Read of the full Length from the stream's current position. An image
+                            // over int.MaxValue bytes cannot be cast to the count.
+                            image.Contents.Read (ba, 0, (int)image.Contents.Length);
+                            stream.Write (ba, 0, ba.Length);
+                        }
                     }
                 }
                 isSubSuccess = true;

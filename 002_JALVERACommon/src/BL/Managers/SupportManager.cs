@@ -82,8 +82,8 @@ namespace JALVERA.Common.BL.Managers {
             try {
 
                 Console.WriteLine(String.Format("psXMLFileName :- [{0}]", psXMLFileName));
-                Console.WriteLine(String.Format("No of Images :- [{0}]", cListImages.Count()));
-                Console.WriteLine(String.Format("No of Files :- [{0}]", cListFiles.Count()));
+                Console.WriteLine(String.Format("No of Images :- [{0}]", cListImages?.Count() ?? 0));
+                Console.WriteLine(String.Format("No of Files :- [{0}]", cListFiles?.Count() ?? 0));
 
                 String path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 Console.WriteLine("path : {0}", path);
