@@ -116,6 +116,18 @@ namespace JALVERA.Tests.App
         }
 
         [Fact]
+        public void AdditionalValueIsKeptAfterAnotherScreen()
+        {
+            using (Phone phone = TestPhone.Home())
+            {
+                Next(phone, "type editTextYears 5", "tap chkEst");
+                foreach (string command in new[] { "tap btnNumber", "pick numberPickerHrs 1", "button positive", "tap childButtonWebsiteLink 1" })
+                    phone.Run(command);
+                Assert.Equal("\"36 mcg/min\"", Doses(BackTo(phone, "PinnedClassScreen"))[3]);
+            }
+        }
+
+        [Fact]
         public void InfoReferenceAndWebLinksOpenWhatTheyName()
         {
             using (Phone phone = TestPhone.Home())

@@ -159,6 +159,8 @@ namespace jalvera.droidapp.common.activities
             // This runs on every OnStart, so results are rebuilt each time the screen comes back
             // into view and the shared result is replaced.
             JALVERAApp.gblCalcResult = GetCalcResults(msDataLocation, pdWeightInKgs, pdAgeinDays, msGender, msClassHeaderName, miClassSetting, myAdditionalCriterias, mbUseSavedValues);
+            // From now on the list holds the user's entries, so a later OnStart keeps them.
+            mbUseSavedValues = true;
 
             // The adapter gets the same criteria list instance that GetCalcResults filled.
             MyPinnedSectionListAdapter adapter = new MyPinnedSectionListAdapter(this, Android.Resource.Layout.SimpleListItem1, Android.Resource.Id.Text1, HelperPinnedClasses.PrepareItems(), myAdditionalCriterias, msClassHeaderName, msAppId);
