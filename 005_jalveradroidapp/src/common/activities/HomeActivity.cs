@@ -195,7 +195,7 @@ namespace jalvera.droidapp.common.activities
 						try
 						{
 							
-						    var uri 	= Android.Net.Uri.Parse("");
+						    var uri 	= Android.Net.Uri.Parse("https://play.google.com/store/apps/details?id=com.jalvera.picucalculator&reviewId=0");
 						    var intent 	= new Intent(Intent.ActionView , uri);
 							this.StartActivity(intent);
 						}
@@ -281,15 +281,15 @@ namespace jalvera.droidapp.common.activities
 					alert.Show();
 				}
 
-				// SetStatusBarColor exists from API 21, and it paints the bar only when
-				// DrawsSystemBarBackgrounds is set first.
-				if ((int) Android.OS.Build.VERSION.SdkInt >= 21)
-				{
-					Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
-					Window.SetStatusBarColor(Color.LightGray);
-				}
-				
 				mbHasTestedForDisclaimer = true;	
+			}
+			
+			// SetStatusBarColor exists from API 21, and it paints the bar only when
+			// DrawsSystemBarBackgrounds is set first. Each new window needs it, a recreated one too.
+			if ((int) Android.OS.Build.VERSION.SdkInt >= 21)
+			{
+				Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
+				Window.SetStatusBarColor(Color.LightGray);
 			}
 			
 			// On a fresh start Home is opened explicitly. m_DrawerSelectItem is already 0, but
