@@ -91,6 +91,7 @@ namespace jalvera.droidapp.common.activities
             this.classHeaderListAdapter = new ClassHeaderListAdapter(this, myAppClassHeaders.ClassHeaders);
 
             this.ClassHeaderListView.Adapter = this.classHeaderListAdapter;
+            SetProgressBarVisibility(false);
 
 
             // This null check comes after the Adapter assignment, so a missing list view has

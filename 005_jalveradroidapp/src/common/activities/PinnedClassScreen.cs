@@ -165,6 +165,7 @@ namespace jalvera.droidapp.common.activities
             // The adapter gets the same criteria list instance that GetCalcResults filled.
             MyPinnedSectionListAdapter adapter = new MyPinnedSectionListAdapter(this, Android.Resource.Layout.SimpleListItem1, Android.Resource.Id.Text1, HelperPinnedClasses.PrepareItems(), myAdditionalCriterias, msClassHeaderName, msAppId);
             ClassListView.Adapter = adapter;
+            SetProgressBarVisibility(false);
 
             // A new adapter and handler are attached on each start, replacing the previous adapter
             // on the list.
