@@ -192,15 +192,13 @@ namespace jalvera.droidapp.common.adapters
 
             string myMessage = string.Format("Dose: {0}\nRoute: {1}\nReference: {2}\n", sDose, myCalcDosage.Route, myCalcDosage.ReferenceText);
 
-            // A blank Route replaces the message with "Dose: ...\nReference: ...". Because this
-            // check runs after the dose-and-route check, the reference-only message is also
-            // overwritten whenever both are blank.
+            // A blank dose and route give the reference-only message; a blank Route alone gives
+            // "Dose: ...\nReference: ...".
             if (sDose.Trim() == string.Empty && myCalcDosage.Route.Trim() == string.Empty)
             {
                 myMessage = string.Format("Reference: {0}\n", myCalcDosage.ReferenceText);
             }
-
-            if (myCalcDosage.Route.Trim() == string.Empty)
+            else if (myCalcDosage.Route.Trim() == string.Empty)
             {
                 myMessage = string.Format("Dose: {0}\nReference: {1}\n", sDose, myCalcDosage.ReferenceText);
             }
@@ -309,9 +307,9 @@ namespace jalvera.droidapp.common.adapters
             string msVal = lsVarSplit[3];
 
             AdditionalValue lAV = new AdditionalValue();
-            // Slot 0 is never used because the counter is incremented before each write. That
-            // leaves at most 19 rows to recalculate; a 20th throws IndexOutOfRange.
-            int[] liRecalcGridRows = new int[20];
+            // Slot 0 is a placeholder, so the counter's value is the index of the row just added;
+            // the list grows with every row to recalculate.
+            List<int> liRecalcGridRows = new List<int> { 0 };
             int iNOfGridsToRecalc = 0;
 
             if (msVal != string.Empty)
@@ -332,7 +330,7 @@ namespace jalvera.droidapp.common.adapters
 
                                 iNOfGridsToRecalc++;
 
-                                liRecalcGridRows[iNOfGridsToRecalc] = addCrit.DosageNumber;
+                                liRecalcGridRows.Add(addCrit.DosageNumber);
 
                                 blnHasBeenUpdated = true;
                             }
@@ -357,7 +355,7 @@ namespace jalvera.droidapp.common.adapters
 
                                 iNOfGridsToRecalc++;
 
-                                liRecalcGridRows[iNOfGridsToRecalc] = addCrit.DosageNumber;
+                                liRecalcGridRows.Add(addCrit.DosageNumber);
                             }
                         }
                     }
