@@ -124,6 +124,17 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // Reopened on the last day of its 168 h, the age picker still keeps the hours at 0.
+        [Fact]
+        public void TheAgePickerReopenedOnItsLastDayKeepsTheHoursAtZero()
+        {
+            using (var phone = Open(Aap))
+            {
+                Run(phone, "tap btnAgePicker", "pick numberPickerDays 7", "button positive");
+                Assert.Contains("Button #btnAgePicker \"7 Days 0 Hrs\"", Run(phone, "tap btnAgePicker", "pick numberPickerHrs 5", "button positive"));
+            }
+        }
+
         // An empty field gives the screen's own answer: no result (the phototherapy screens
         // collect their "Please ..." texts but show none).
         [Fact]

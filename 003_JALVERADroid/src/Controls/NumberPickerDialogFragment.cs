@@ -98,8 +98,10 @@ namespace JALVERA.Droid.Controls
             pageTitle.Text = dialogTitle;
             numberPickerHrs = view.FindViewById<NumberPicker>(Resource.Id.numberPickerHrs);
             // The hours wheel is 0 to 23, so that days times 24 plus hours covers every total
-            // without overlap.
-            numberPickerHrs.MaxValue = 23;
+            // without overlap. Opened on the last allowed day, it is fixed at 0 as the days
+            // wheel's handler below does.
+            mdPickerChanged = days >= (_maxHoursValue / 24);
+            numberPickerHrs.MaxValue = mdPickerChanged ? 0 : 23;
             numberPickerHrs.MinValue = 0;
             numberPickerHrs.Value = hours;
 
