@@ -24,7 +24,7 @@ namespace JALVERA.Droid.Controls
 
         /// <summary>
         /// The framework uses this constructor when it recreates the fragment. _current then stays
-        /// 0 and the choice comes only from the saved state.
+        /// 0 and the choice, title and buttons come only from the saved state.
         /// </summary>
         public WkDayPickerDialogFragment()
         {}
@@ -67,6 +67,9 @@ namespace JALVERA.Droid.Controls
             // pending choice survives.
             if (savedState != null)
             {
+                dialogTitle = savedState.GetString("dialogTitle");
+                dialogCancel = savedState.GetString("dialogCancel");
+                dialogOK = savedState.GetString("dialogOK");
                 liWeeks = savedState.GetInt("NumPickerWeeksValue");
                 liDays = savedState.GetInt("NumPickerDaysValue");
             }
@@ -75,7 +78,9 @@ namespace JALVERA.Droid.Controls
             pageTitle.Text = dialogTitle;
 
             numberPickerDays = view.FindViewById<NumberPicker>(Resource.Id.numberPickerDays);
-            numberPickerDays.MaxValue = 6;
+            // Opened at 42 weeks, the days are fixed at 0 as the weeks wheel's handler below does.
+            mdPickerChanged = liWeeks >= 42;
+            numberPickerDays.MaxValue = mdPickerChanged ? 0 : 6;
             numberPickerDays.MinValue = 0;
             numberPickerDays.Value = liDays;
             // Assumes the picker's first child is its text field. Blocking focus and input means
@@ -140,6 +145,9 @@ namespace JALVERA.Droid.Controls
         public override void OnSaveInstanceState(Bundle savedState)
         {
             base.OnSaveInstanceState(savedState);
+            savedState.PutString("dialogTitle", dialogTitle);
+            savedState.PutString("dialogCancel", dialogCancel);
+            savedState.PutString("dialogOK", dialogOK);
             savedState.PutInt("NumPickerWeeksValue", this.numberPickerWeeks.Value);
             savedState.PutInt("NumPickerDaysValue", this.numberPickerDays.Value);
         }
