@@ -12,8 +12,8 @@ using JALVERA.Common.BL.Managers;
 namespace JALVERA.Droid.Controls
 {
 	/// <summary>
-	/// List dialog for choosing a gestation week. It has no parameterless constructor, so
-	/// re-creation by the fragment manager after rotation cannot rebuild it this way.
+	/// List dialog for choosing a gestation week. The fragment manager recreates it after rotation
+	/// through the parameterless constructor, and the texts then come from the saved state.
 	/// </summary>
 	public class GestationWeekDialogFragment : Android.Support.V4.App.DialogFragment
 	{
@@ -32,6 +32,10 @@ namespace JALVERA.Droid.Controls
 
         public event EventHandler<MyEventArgs> HasChanged;
 
+        public GestationWeekDialogFragment()
+        {
+        }
+
         public GestationWeekDialogFragment(string psListDialogDisplayText, string psTitle, string psCancel, string psOK)
         {
             msListDialogDisplayText = psListDialogDisplayText;
@@ -45,13 +49,22 @@ namespace JALVERA.Droid.Controls
             LayoutInflater inflater = (LayoutInflater)this.Activity.GetSystemService(Context.LayoutInflaterService);
             View view = inflater.Inflate(Resource.Layout.blankdialog, null);
 
+            if (savedState != null)
+            {
+                dialogTitle = savedState.GetString("dialogTitle");
+                dialogCancel = savedState.GetString("dialogCancel");
+                dialogOK = savedState.GetString("dialogOK");
+                msSelectedText = savedState.GetString("SelectedText");
+                msListDialogDisplayText = savedState.GetString("ListDialogDisplayText");
+            }
+
             pageTitle = view.FindViewById<TextView>(Resource.Id.BlankPageTitle);
             pageTitle.Text = dialogTitle;
 
             ListView  lvBlank = (ListView)view.FindViewById(Resource.Id.ListView);
             items = GestationManager.GetGestationStringList();
             // The row of the previously chosen text is checked and scrolled to, but msSelectedText
-            // stays empty until the user taps a row.
+            // stays empty until the user taps a row (or holds the row tapped before recreation).
             int position = GestationManager.FindGestationArrayPosition(msListDialogDisplayText);
 
             ArrayAdapter<string> adapter = new ArrayAdapter<string>(Activity, Resource.Layout.customlistitem, items);
@@ -89,6 +102,17 @@ namespace JALVERA.Droid.Controls
                 UpdateDisplay(msSelectedText);
             });
             return builder.Create();
+        }
+
+        public override void OnSaveInstanceState(Bundle savedState)
+        {
+            base.OnSaveInstanceState(savedState);
+            savedState.PutString("dialogTitle", dialogTitle);
+            savedState.PutString("dialogCancel", dialogCancel);
+            savedState.PutString("dialogOK", dialogOK);
+            savedState.PutString("SelectedText", msSelectedText);
+            // The tapped row, or the one first shown when none was tapped.
+            savedState.PutString("ListDialogDisplayText", msSelectedText == string.Empty ? msListDialogDisplayText : msSelectedText);
         }
 
         void UpdateDisplay(string psSelectedValue)
