@@ -74,8 +74,8 @@ namespace JALVERA.Droid.Controls
                 this.calculationResult.BilirubinUnits = savedState.GetString("CalculationResult_BilirubinUnits");
                 this.calculationResult.Risk = savedState.GetString("CalculationResult_Risk");
                 this.calculationResult.Phototherapy = savedState.GetString("CalculationResult_Phototherapy");
-                // miSize is neither saved nor restored, so after recreation it is 0.
                 this.miMaxHours = savedState.GetInt("MaxHours");
+                this.miSize = savedState.GetInt("Size");
             }
 
             LayoutInflater inflater = (LayoutInflater)this.Activity.GetSystemService(Context.LayoutInflaterService);
@@ -128,6 +128,7 @@ namespace JALVERA.Droid.Controls
             savedState.PutString("CalculationResult_Risk", this.calculationResult.Risk);
             savedState.PutString("CalculationResult_Phototherapy", this.calculationResult.Phototherapy);
             savedState.PutInt("MaxHours", this.miMaxHours);
+            savedState.PutInt("Size", this.miSize);
         }
 
 
