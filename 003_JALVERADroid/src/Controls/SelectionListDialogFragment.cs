@@ -76,9 +76,9 @@ namespace JALVERA.Droid.Controls
                     CalledBy = savedState.GetString("CalledBy");
                     msSelectedText = savedState.GetString("SelectedText");
                     msSelectedTextValue = savedState.GetString("SelectedTextValue");
-                    // Reads the "SelectedTextValue" key, so after recreation the list highlights
-                    // the code last tapped rather than the one first passed in.
-                    msListDialogDisplayText = savedState.GetString("SelectedTextValue");
+                    // After recreation the list highlights the code last tapped, or the one first
+                    // passed in when none was tapped.
+                    msListDialogDisplayText = savedState.GetString("ListDialogDisplayText");
                     string lsListItemsXML = savedState.GetString("ListItemsXML");
 
                     // If deserialising throws, the empty catch leaves the earlier values, and the
@@ -195,6 +195,7 @@ namespace JALVERA.Droid.Controls
 
             savedState.PutString("SelectedText", this.msSelectedText);
             savedState.PutString("SelectedTextValue", this.msSelectedTextValue);
+            savedState.PutString("ListDialogDisplayText", this.msSelectedTextValue == string.Empty ? this.msListDialogDisplayText : this.msSelectedTextValue);
         }
 
         /// <summary>
