@@ -111,6 +111,18 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // One graph drawn for a result in mg/dL, then for one in umol/L.
+        [Fact]
+        public void AGraphDrawsAResultInEachUnitInTurn()
+        {
+            var graph = new JALVERA.Droid.Controls.ebGraph();
+            var result = new JALVERA.Common.Phototherapy.BL.CalculationResult { Type = "NICE", BilirubinUnits = "USA", AgeHours = 51, Bilirubin = 15, GestationWks = 30 };
+            graph.DrawGraph(600, 400, 168, 4, result, 1, false);
+            result.BilirubinUnits = "UK";
+            result.Bilirubin = 250;
+            Assert.NotNull(graph.DrawGraph(600, 400, 168, 4, result, 1, false));
+        }
+
         [Fact]
         public void AapGivesPhototherapyAndRisk()
         {

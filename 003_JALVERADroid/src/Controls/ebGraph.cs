@@ -76,6 +76,7 @@ namespace JALVERA.Droid.Controls
             System.GC.Collect();
 
             miGraphMaxX = piGraphMaxX;
+            miGraphMaxY = 500;
             if (pobjCalculationResult.BilirubinUnits == "USA")
             {
                 miGraphMaxY = 30;
@@ -112,18 +113,18 @@ namespace JALVERA.Droid.Controls
             miUnitsTextSize = 12;
             // Paddings, strokes and offsets are base pixel sizes, scaled here by piScreenRatio.
             // Text grows only half as fast: 14 at ratio 3 gives 14 * (1 + 2 * 0.5) = 28.
-            miPaddingLeft = miPaddingLeft * piScreenRatio;
-            miPaddingBottom = miPaddingBottom * piScreenRatio;
-            miPaddingRight = miPaddingRight * piScreenRatio;
-            miPaddingTop = miPaddingTop * piScreenRatio;
-            miStrokeThin = miStrokeThin * piScreenRatio;
-            miStrokeMedium = miStrokeMedium * piScreenRatio;
-            miStrokeThick = miStrokeThick * piScreenRatio;
-            miStrokeVeryThick = miStrokeVeryThick * piScreenRatio;
-            miIndent = miIndent * piScreenRatio;
-            miXaxisTextPadding = miXaxisTextPadding * piScreenRatio;
-            miYaxisTextPadding = miYaxisTextPadding * piScreenRatio;
-            miResultSize = miResultSize * piScreenRatio;
+            miPaddingLeft = 40 * piScreenRatio;
+            miPaddingBottom = 40 * piScreenRatio;
+            miPaddingRight = 20 * piScreenRatio;
+            miPaddingTop = 20 * piScreenRatio;
+            miStrokeThin = 1f * piScreenRatio;
+            miStrokeMedium = 2f * piScreenRatio;
+            miStrokeThick = 3f * piScreenRatio;
+            miStrokeVeryThick = 6f * piScreenRatio;
+            miIndent = 3 * piScreenRatio;
+            miXaxisTextPadding = 12 * piScreenRatio;
+            miYaxisTextPadding = 13 * piScreenRatio;
+            miResultSize = 6 * piScreenRatio;
             miLabelTextSize = Convert.ToInt32(miLabelTextSize * (1 + (piScreenRatio - 1) * 0.5));
             miUnitsTextSize = Convert.ToInt32(miUnitsTextSize * (1 + (piScreenRatio - 1) * 0.5));
             int graphWidth =miGraphMaxX;
