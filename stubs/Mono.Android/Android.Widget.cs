@@ -212,6 +212,13 @@ namespace Android.Widget
             FocusableInTouchMode = true;
             base.ReadAttributes(attrs);
         }
+
+        // A hardware key: the editor takes it, as Android's does (the text is set by the device's
+        // "type").
+        public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
+        {
+            return true;
+        }
     }
 
     public class Button : TextView
