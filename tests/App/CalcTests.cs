@@ -241,6 +241,33 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // Keys typed into a numeric field: the first digit of a value whose minimum has two
+        // digits, the minus of a negative range, and a point where the phone writes decimals with
+        // a comma.
+        [Fact]
+        public void ANumericFieldTakesEachKeyOfAValueInItsRange()
+        {
+            var field = new JALVERA.Droid.Controls.EditTextNumeric((Android.Content.Context)null) { MinValue = 10, MaxValue = 300 };
+            Assert.True(field.OnKeyDown(Android.Views.Keycode.Num1, null));
+            field.MinValue = -50;
+            field.MaxValue = -10;
+            Assert.True(field.OnKeyDown(Android.Views.Keycode.Minus, null));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                field.MinValue = 0;
+                field.MaxValue = 10;
+                field.DecimalPlaces = 1;
+                field.Text = "1.";
+                Assert.True(field.OnKeyDown(Android.Views.Keycode.Num5, null));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void NiceUnitsSwapDropsAValueAboveTheNewMaximum()
         {

@@ -162,6 +162,10 @@ namespace JALVERA.Droid.Controls
             {
                 replacementString = ".";
             }
+            if (replacementString == "KEYCODE_MINUS")
+            {
+                replacementString = "-";
+            }
 
             //Check Basic Valid Characters ... Only allow valid characters
             if (pValidChars.IndexOf(replacementString) == -1)
@@ -186,21 +190,22 @@ namespace JALVERA.Droid.Controls
 
             //Check value is within min and max value
             result = 0.0d;
-            // Text that does not parse, such as "-" or ".", counts as 0, so with a positive
-            // minimum a leading "-" or "." is rejected.
-            try { result = Convert.ToDouble(CurrentText + replacementString); }
+            // The text is read with "." as the decimal point, the only one the keys give. Text that
+            // does not parse, such as "-" or ".", counts as 0.
+            try { result = Convert.ToDouble(CurrentText + replacementString, System.Globalization.CultureInfo.InvariantCulture); }
             catch { }
             Console.WriteLine("New Value is : " + result);
 
-            // Each keystroke is tested as a prefix, so with min 10 the first digit "1" gives 1 and
-            // is refused; a minimum above the single digits blocks typing entirely.
-            if (result < pdMinValue)
+            // Each keystroke is tested as a prefix, and more digits only move the value away from
+            // 0: a positive prefix below the minimum, such as "1" with min 10, or a negative one
+            // above the maximum may still come into range, so only a value past it is refused.
+            if (result < pdMinValue && result < 0)
             {
                 Console.WriteLine("5b) Can not be less than min value");
                 return (false);
             }
 
-            if (result > pdMaxValue)
+            if (result > pdMaxValue && result > 0)
             {
                 Console.WriteLine("6) Can not be greater than max value");
                 return (false);
