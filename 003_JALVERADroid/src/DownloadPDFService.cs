@@ -53,12 +53,12 @@ namespace JALVERA.Droid
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(fileURL);
-                var response = (HttpWebResponse)request.GetResponse();
-                var responseStream = response.GetResponseStream();
-                var pReader = new StreamReader(responseStream, Encoding.Unicode);
-                var writer = new StreamWriter(msOutputFile, false, Encoding.Unicode);
-                writer.Write(pReader.ReadToEnd());
-                writer.Close();
+                using (var response = (HttpWebResponse)request.GetResponse())
+                using (var responseStream = response.GetResponseStream())
+                using (var writer = new FileStream(msOutputFile, FileMode.Create))
+                {
+                    responseStream.CopyTo(writer);
+                }
                 Success = true;
             }
             catch (Exception e)
