@@ -42,14 +42,16 @@ namespace JALVERA.Droid
 
             Java.IO.File sdCard = Android.OS.Environment.ExternalStorageDirectory.AbsoluteFile;
             OutputFile = string.Format("{0}/{1}", sdCard, psPDFTempFileName);
-            // Success is not reset here, so a true value left by an earlier call on the same
-            // instance survives a failed or cancelled download.
+            // Both are reset, so a result left by an earlier call on the same instance does not
+            // survive a failed or cancelled download.
+            Success = false;
             Cancelled = false;
             DownloadFileTask(psUrl, OutputFile);
         }
 
         public void DownloadFile(string fileURL, string msOutputFile)
         {
+            Success = false;
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(fileURL);

@@ -67,5 +67,21 @@ namespace JALVERA.Tests.App
                 Assert.Contains("sent: android.intent.action.VIEW content://", phone.Run("link " + pdf));
             }
         }
+
+        // The other download path saves the PDF's bytes as sent, and a failed download after a
+        // good one is not reported as a success.
+        [Fact]
+        public void TheTaskDownloadSavesTheBytesAndReportsAFailureAfterASuccess()
+        {
+            using (var phone = TestPhone.Home())
+            {
+                string file = Path.Combine(TestPhone.NewDataFolder(), "a.pdf");
+                var service = new JALVERA.Droid.DownloadPDFService();
+                service.DownloadFile("http://support-host.example/Data/picu_quickref.pdf", file);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Server.DataServer.DefaultFolder, "picu_quickref.pdf")), File.ReadAllBytes(file));
+                service.Generate("http://support-host.example/Data/missing.pdf", "temp.pdf", System.Threading.CancellationToken.None, null, null);
+                Assert.False(service.Success);
+            }
+        }
     }
 }
