@@ -76,9 +76,9 @@ namespace JALVERA.Droid
 
                 Console.WriteLine(">>>>>>>>>>>>> 5 ");
 
-                // The polling loop stops only on Successful or Failed. A paused or pending
-                // download keeps it running every 300 ms, and a row that is removed makes the
-                // cursor reads throw on the pool thread.
+                // The polling loop stops on Successful or Failed, or when the row is gone (the
+                // user cancelled the download). A paused or pending download keeps it running
+                // every 300 ms.
                 System.Threading.ThreadPool.QueueUserWorkItem(state =>
                 {
                     bool downloading = true;
@@ -88,7 +88,11 @@ namespace JALVERA.Droid
                         DownloadManager.Query q = new DownloadManager.Query();
                         ICursor cursor = dm.InvokeQuery(new DownloadManager.Query().SetFilterById(new long[] { RequestId }));
 
-                        cursor.MoveToFirst();
+                        if (!cursor.MoveToFirst())
+                        {
+                            cursor.Close();
+                            break;
+                        }
                         int bytes_downloaded = cursor.GetInt(cursor.GetColumnIndex(DownloadManager.ColumnBytesDownloadedSoFar));
                         // The total size reads -1 until the server reports a length.
                         int bytes_total = cursor.GetInt(cursor.GetColumnIndex(DownloadManager.ColumnTotalSizeBytes));
