@@ -158,6 +158,7 @@ namespace JALVERA.Droid
                 int status = c.GetInt(c.GetColumnIndex(DownloadManager.ColumnStatus));
                 if (status == (int)DownloadStatus.Successful)
                 {
+                    c.Close();
                     return true;
                 }
 
@@ -165,6 +166,7 @@ namespace JALVERA.Droid
                 ErrorMessage = ((DownloadError)reason).ToString();
                 Console.WriteLine("Download not correct, status : {0}  reason code : {1}  Reason {2}", status, reason, ErrorMessage);
             }
+            c.Close();
             return false;
         }
 
