@@ -111,6 +111,18 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // One graph drawn for a result in mg/dL, then for one in umol/L.
+        [Fact]
+        public void AGraphDrawsAResultInEachUnitInTurn()
+        {
+            var graph = new JALVERA.Droid.Controls.ebGraph();
+            var result = new JALVERA.Common.Phototherapy.BL.CalculationResult { Type = "NICE", BilirubinUnits = "USA", AgeHours = 51, Bilirubin = 15, GestationWks = 30 };
+            graph.DrawGraph(600, 400, 168, 4, result, 1, false);
+            result.BilirubinUnits = "UK";
+            result.Bilirubin = 250;
+            Assert.NotNull(graph.DrawGraph(600, 400, 168, 4, result, 1, false));
+        }
+
         [Fact]
         public void AapGivesPhototherapyAndRisk()
         {
@@ -121,6 +133,17 @@ namespace JALVERA.Tests.App
                 Assert.Contains("Button #btnAgePicker \"1 Days 0 Hrs\"", screen);
                 Assert.Contains("TextView #tvRequiresPhototherapy \"Yes\"", screen);
                 Assert.Contains("TextView #tvRisk \"Medium\"", screen);
+            }
+        }
+
+        // Reopened on the last day of its 168 h, the age picker still keeps the hours at 0.
+        [Fact]
+        public void TheAgePickerReopenedOnItsLastDayKeepsTheHoursAtZero()
+        {
+            using (var phone = Open(Aap))
+            {
+                Run(phone, "tap btnAgePicker", "pick numberPickerDays 7", "button positive");
+                Assert.Contains("Button #btnAgePicker \"7 Days 0 Hrs\"", Run(phone, "tap btnAgePicker", "pick numberPickerHrs 5", "button positive"));
             }
         }
 
@@ -215,6 +238,33 @@ namespace JALVERA.Tests.App
                 screen = Run(phone, "menu home", "item left_drawer " + Aap, "menu menuhelpphototherapycalculator");
                 Assert.Contains("dialog: \"Phototherapy\"", screen);
                 Assert.Contains("message: \"This calculator will help you assess a neonates need for phototherapy using the American Academy of Pediatrics guidelines\"", screen);
+            }
+        }
+
+        // Keys typed into a numeric field: the first digit of a value whose minimum has two
+        // digits, the minus of a negative range, and a point where the phone writes decimals with
+        // a comma.
+        [Fact]
+        public void ANumericFieldTakesEachKeyOfAValueInItsRange()
+        {
+            var field = new JALVERA.Droid.Controls.EditTextNumeric((Android.Content.Context)null) { MinValue = 10, MaxValue = 300 };
+            Assert.True(field.OnKeyDown(Android.Views.Keycode.Num1, null));
+            field.MinValue = -50;
+            field.MaxValue = -10;
+            Assert.True(field.OnKeyDown(Android.Views.Keycode.Minus, null));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                field.MinValue = 0;
+                field.MaxValue = 10;
+                field.DecimalPlaces = 1;
+                field.Text = "1.";
+                Assert.True(field.OnKeyDown(Android.Views.Keycode.Num5, null));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
             }
         }
 
