@@ -150,6 +150,23 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // A bilirubin left blank, or a lone point, is no value: neither phototherapy page answers
+        // without it.
+        [Fact]
+        public void ABlankBilirubinGivesNoAnswer()
+        {
+            using (var phone = Open(Aap))
+            {
+                string screen = Run(phone, "tap btnAgePicker", "pick numberPickerDays 1", "button positive", "tap chk38wksgreater", "tap chkRiskYes");
+                Assert.Contains("TextView #tvRequiresPhototherapy \"\"", screen);
+                screen = phone.Run("type EditTextNumBilirubin .");
+                Assert.Contains("TextView #tvRequiresPhototherapy \"\"", screen);
+                Assert.DoesNotContain("crash:", screen);
+                screen = Run(phone, "menu home", "item left_drawer " + Nice, "tap DT_Button_SelectAge", "pick numberPickerDays 1", "button positive", "tap DT_Button_SelectGestation", "item ListView 8", "button positive");
+                Assert.Contains("TextView #DT_Label_ActionResult \"\"", screen);
+            }
+        }
+
         [Fact]
         public void FeedingRatesByDayAndWeightInPoundsAndOunces()
         {

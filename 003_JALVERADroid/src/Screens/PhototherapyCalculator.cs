@@ -464,14 +464,14 @@ namespace JALVERA.Droid.Screens
         }
 
         /// <summary>
-        /// An empty field is left alone. A value above the current unit's MaxValue is cleared, not
-        /// clamped.
+        /// An empty field, or text that is no number, is left alone. A value above the current
+        /// unit's MaxValue is cleared, not clamped.
         /// </summary>
         private void CheckBilirubinValid()
         {
-            if (EditTextNumBilirubin.EditTextValue.Text != "")
+            double value;
+            if (double.TryParse(EditTextNumBilirubin.EditTextValue.Text, out value))
             {
-                double value = Convert.ToDouble(EditTextNumBilirubin.EditTextValue.Text);
                 double max = Convert.ToDouble(EditTextNumBilirubin.EditTextValue.MaxValue);
                 if (value > max)
                 {
@@ -551,9 +551,10 @@ namespace JALVERA.Droid.Screens
 
             int iAge = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText(age);
             double dBilirubin = 0;
-            // A blank entry becomes "0" so the conversion below does not throw on an empty string.
+            // A blank entry is no value. It becomes "0" only so the conversion below does not throw.
             if (bilirubin == string.Empty)
             {
+                sError = sError + "Please enter bilirubin value" + System.Environment.NewLine;
                 bilirubin = "0";
             }
 
@@ -565,6 +566,7 @@ namespace JALVERA.Droid.Screens
             {
                 //if error convrting to value clear incorrect data
                 EditTextNumBilirubin.EditTextValue.Text = "";
+                sError = sError + "Please enter bilirubin value" + System.Environment.NewLine;
             }
 
             // The age must fall between 0 and 168 hours, which is 7 days. That is the same span as

@@ -438,10 +438,9 @@ namespace jalvera.droidapp.common.activities
 
 		private void CheckBilirubinValid ()
 		{
-			if (this.EditTextNumBilirubin.EditTextValue.Text != "") {
-				// Throws on text that cannot be parsed as a number; the field's own input rules
-				// are relied on to prevent this.
-				double b = System.Convert.ToDouble (this.EditTextNumBilirubin.EditTextValue.Text);
+			double b;
+			// Text that cannot be parsed as a number, such as a lone ".", is left alone.
+			if (double.TryParse (this.EditTextNumBilirubin.EditTextValue.Text, out b)) {
 				if (b > System.Convert.ToDouble (this.EditTextNumBilirubin.EditTextValue.MaxValue)) { 
 					this.EditTextNumBilirubin.EditTextValue.Text = "";
 				}
@@ -485,13 +484,17 @@ namespace jalvera.droidapp.common.activities
 
 			iAge = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText(sAge);
 			dBilirubin = 0;
-			if (sBilirubin == string.Empty) 
+			// A blank entry is no value. It becomes "0" only so the conversion below does not throw.
+			if (sBilirubin == string.Empty) {
+				sErrors = sErrors + "Please enter bilirubin value" + System.Environment.NewLine;
 				sBilirubin = "0";
+			}
 			try {
 				dBilirubin = System.Convert.ToDouble(sBilirubin); 
 			} catch {
-				// Text that cannot be parsed is cleared and dBilirubin stays 0.
+				// Text that cannot be parsed is cleared and counts as no value.
 				this.EditTextNumBilirubin.EditTextValue.Text = ""; 
+				sErrors = sErrors + "Please enter bilirubin value" + System.Environment.NewLine;
 			}
 
 			if (iAge < 0 || iAge > iMaxAgeInHours) {
@@ -516,7 +519,7 @@ namespace jalvera.droidapp.common.activities
 			// Convert gestation weeks
 			iGestationWeeks = JALVERA.Common.Phototherapy.Calculations.GetGestationWeeks(sGestation);
 
-			// sBilirubin is passed as the text the user typed (or "0"), not as the parsed double.
+			// sBilirubin is passed as the text the user typed, not as the parsed double.
 			this.myCalculationResult = JALVERA.Common.Phototherapy.Calculations.CalculateResultsNICE(sAge, sBilirubin, iGestationWeeks.ToString(), sBilirubinUnits);
 
 			// Show results
