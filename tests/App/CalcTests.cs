@@ -150,6 +150,18 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // A lone decimal point is no number: no result, and the page goes on.
+        [Fact]
+        public void ALoneDecimalPointGivesNoResult()
+        {
+            using (var phone = Open(Weight))
+            {
+                foreach (string command in new[] { "type EditTextKgs .", "tap btncalc", "menu home", "item left_drawer " + Volume, "tap chkfuildounces", "type EditTextFluidOunces .", "tap btncalc",
+                    "menu home", "item left_drawer " + Feeding, "type EditTextDays 3", "type EditTextKgs .", "tap btncalc", "menu home", "item left_drawer " + Gestation, "type EditTextWks ." })
+                    Assert.DoesNotContain("crash:", phone.Run(command));
+            }
+        }
+
         // A bilirubin left blank, or a lone point, is no value: neither phototherapy page answers
         // without it.
         [Fact]

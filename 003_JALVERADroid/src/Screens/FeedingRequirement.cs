@@ -441,11 +441,9 @@ namespace JALVERA.Droid.Screens
 			
 			System.Console.WriteLine("CalculateResults: " + psPounds + "," + psOunces + "," + psDay + "," + psKiloGrams);
 			
-			if (psDay != "")
+			// Text that is no number, such as a lone ".", gives no result.
+			if (int.TryParse(psDay, out iDay))
 			{
-				// Convert.ToInt32 throws on text it cannot parse. When this runs from
-				// RestoreInputValues, that throw is swallowed by the catch there.
-				iDay = Convert.ToInt32(psDay);
 				
 				if (iDay > 0)
 				{
@@ -467,7 +465,7 @@ namespace JALVERA.Droid.Screens
 					// Only the unit whose checkbox is ticked feeds the weight. Any text left
 					// behind in the hidden fields is ignored.
 					if (chkKgs.Checked && psKiloGrams != "")
-						dWeightKg = Convert.ToDouble(psKiloGrams);
+						double.TryParse(psKiloGrams, out dWeightKg);
 					
 					if (chkLbsOzs.Checked)
 					{
@@ -477,10 +475,10 @@ namespace JALVERA.Droid.Screens
 						    || psOunces != "")
 						{
 							if (psPounds != "")
-								dWeightPounds = Convert.ToDouble(psPounds);
+								double.TryParse(psPounds, out dWeightPounds);
 							
 							if (psOunces != "")
-								dWeightOunces = Convert.ToDouble(psOunces);
+								double.TryParse(psOunces, out dWeightOunces);
 							
 							dWeightKg = JALVERA.Common.Helper.ConvertPoundsOncesToKiloGrams(dWeightPounds, dWeightOunces);
 						}

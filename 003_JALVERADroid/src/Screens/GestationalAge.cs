@@ -488,8 +488,9 @@ namespace JALVERA.Droid.Screens
                 textViewActualAgeValue.Text = lsAgeViewTop;
 
                 // Now do our main value calc. May return nothing...
-                if (psGestationWks != "") llngGestationWks = Convert.ToDouble(psGestationWks);
-                if (psGestationDays != "") llngGestationDays = Convert.ToDouble(psGestationDays);
+                // Text that is no number, such as a lone ".", counts as empty.
+                if (psGestationWks != "") double.TryParse(psGestationWks, out llngGestationWks);
+                if (psGestationDays != "") double.TryParse(psGestationDays, out llngGestationDays);
 
                 // Corrected age is shown only when weeks is above zero. Days entered without weeks
                 // are ignored.

@@ -388,10 +388,10 @@ namespace JALVERA.Droid.Screens
                     System.Console.WriteLine("CalculateResults: "+psFluidOunces+ ","+psMilliLitres);
 
                     // SetVolume keeps exactly one box checked, so only one branch runs. An empty
-                    // field leaves the result blank because the text was cleared above.
-                    if ( (this.chkFuildOunces.Checked )  && (psFluidOunces != "")  )
+                    // field, or text that is no number such as a lone ".", leaves the result blank
+                    // because the text was cleared above.
+                    if ( (this.chkFuildOunces.Checked )  && double.TryParse(psFluidOunces, out fldFluidOunces)  )
                     {
-                        fldFluidOunces = Convert.ToDouble(psFluidOunces);
                         resultVolume = Helper.ConvertFluidOuncesToMilliLitres(fldFluidOunces);
                         // The first argument is the raw string, so the numeric format does not
                         // apply to it and the amount is shown exactly as typed. The result is
@@ -399,9 +399,8 @@ namespace JALVERA.Droid.Screens
                         // result formats as an empty string under "#.#".
                         this.textViewResultScore.Text = string.Format("{0:#.###}fl.ozs has a volume of {1:#.#}mls", psFluidOunces, resultVolume);
                     }
-                    if ((this.chkMilliLitres.Checked ) && (psMilliLitres != "") )
+                    if ((this.chkMilliLitres.Checked ) && double.TryParse(psMilliLitres, out fldMilliLitres) )
                     {
-                        fldMilliLitres = Convert.ToDouble(psMilliLitres);
 						
 						
                         resultVolume = Helper.ConvertMilliLitresToFluidOunces(fldMilliLitres);

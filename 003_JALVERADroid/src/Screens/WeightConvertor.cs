@@ -407,17 +407,16 @@ namespace JALVERA.Droid.Screens
             {
                 // With only pounds entered, ounces count as 0. For example, "10" lbs and "" ozs
                 // converts 10 lbs 0 ozs.
-                if (psPounds != "")
+                // Text that is no number, such as a lone ".", gives no result.
+                if (double.TryParse(psPounds, out lfPounds))
                 {
-                    lfPounds = Convert.ToDouble(psPounds);
                     lfValue = Helper.ConvertPoundsOncesToKiloGrams(lfPounds, lfOunces);
                     textViewResultScore.Text = string.Format("{0}lbs {1}ozs weighs {2:#.###}kgs", psPounds, psOunces, lfValue);
                 }
                 // Runs after the pounds block and overwrites its text, so when both fields are
                 // filled the shown result uses both values.
-                if (psOunces != "")
+                if (double.TryParse(psOunces, out lfOunces))
                 {
-                    lfOunces = Convert.ToDouble(psOunces);
                     lfValue = Helper.ConvertPoundsOncesToKiloGrams(lfPounds, lfOunces);
                     textViewResultScore.Text = string.Format("{0}lbs {1}ozs weighs {2:#.###}kgs", psPounds, psOunces, lfValue);
                 }
@@ -425,9 +424,8 @@ namespace JALVERA.Droid.Screens
 
             if (chkKgs.Checked)
             {
-                if (psKiloGrams != "")
+                if (double.TryParse(psKiloGrams, out lfKgs))
                 {
-                    lfKgs = Convert.ToDouble(psKiloGrams);
                     lfValue = Helper.ConvertKiloGramsToPounds(lfKgs);
                     // Splits the pound value into whole pounds and sixteenths. A helper result of
                     // 22.5 shows "22lbs 8ozs". The "#" format prints nothing for a zero ounce
