@@ -427,10 +427,11 @@ namespace JALVERA.Droid.Screens
                 if (double.TryParse(psKiloGrams, out lfKgs))
                 {
                     lfValue = Helper.ConvertKiloGramsToPounds(lfKgs);
-                    // Splits the pound value into whole pounds and sixteenths. A helper result of
-                    // 22.5 shows "22lbs 8ozs". The "#" format prints nothing for a zero ounce
-                    // value and rounds fractions, so 0.74 ozs shows as "1".
-                    textViewResultScore.Text = string.Format("{0}kgs weighs {1}lbs {2:#}ozs ", psKiloGrams, Math.Truncate(lfValue), (lfValue - Math.Truncate(lfValue)) * 16);
+                    // Rounds the pound value to whole ounces, then splits them into pounds and
+                    // ounces. A helper result of 22.5 shows "22lbs 8ozs", 0.74 ozs shows as "1"
+                    // and 15.9 ozs carries to the next pound.
+                    double lfOunceTotal = Math.Round(lfValue * 16, MidpointRounding.AwayFromZero);
+                    textViewResultScore.Text = string.Format("{0}kgs weighs {1}lbs {2}ozs ", psKiloGrams, Math.Truncate(lfOunceTotal / 16), lfOunceTotal % 16);
                 }
             }
         }
