@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Device;
 using Xunit;
 
@@ -244,6 +245,26 @@ namespace JALVERA.Tests.App
                 screen = Run(phone, "menu home", "item left_drawer " + Aap, "menu menuhelpphototherapycalculator");
                 Assert.Contains("dialog: \"Phototherapy\"", screen);
                 Assert.Contains("message: \"This calculator will help you assess a neonates need for phototherapy using the American Academy of Pediatrics guidelines\"", screen);
+            }
+        }
+
+        // One result of the age dialog redraws the page once, however often the dialog was opened.
+        [Fact]
+        public void AnAgeDialogOpenedAgainRedrawsOnce()
+        {
+            using (var phone = Open(Aap))
+            {
+                Run(phone, "type EditTextNumBilirubin 166", "tap chk38wksgreater", "tap chkRiskYes");
+                Func<string[], int> redraws = commands =>
+                {
+                    TextWriter console = Console.Out;
+                    var log = new StringWriter();
+                    Console.SetOut(log);
+                    try { Run(phone, commands); } finally { Console.SetOut(console); }
+                    return log.ToString().Split("Graph Width").Length;
+                };
+                int once = redraws(new[] { "tap btnAgePicker", "pick numberPickerDays 1", "button positive" });
+                Assert.Equal(once, redraws(new[] { "tap btnAgePicker", "button negative", "tap btnAgePicker", "pick numberPickerDays 2", "button positive" }));
             }
         }
 

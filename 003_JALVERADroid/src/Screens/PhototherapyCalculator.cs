@@ -274,6 +274,14 @@ namespace JALVERA.Droid.Screens
             DrawGraph();
         }
 
+        // The dialogs' events are static: the screen leaves them when it is destroyed.
+        public override void OnDestroy()
+        {
+            base.OnDestroy();
+            NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
+            CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
+        }
+
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
             if (!gbMenuIsActive) return;
@@ -693,6 +701,7 @@ namespace JALVERA.Droid.Screens
 
             var frag = new NumberPickerDialogFragment(168, age, Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok));
             frag.Show(Activity.SupportFragmentManager, "dialog");
+            NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
             NumberPickerDialogFragment.UpdateFinished += HandleUpdateFinished;
         }
 
@@ -700,6 +709,7 @@ namespace JALVERA.Droid.Screens
         {
             var frag = new CalculateAgeDialogFragment( Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok), 168);
             frag.Show(Activity.SupportFragmentManager, "dialog");
+            CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
             CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
         }
 

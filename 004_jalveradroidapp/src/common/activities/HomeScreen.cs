@@ -256,6 +256,15 @@ namespace jalvera.droidapp.common.activities
 			this.DrawGraph ();
 		}
 
+		// The dialogs' events are static: the screen leaves them when it is destroyed.
+		public override void OnDestroy()
+		{
+			base.OnDestroy();
+			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
+			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished -= HandleUpdateFinished;
+			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
+		}
+
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
 			// Only show the menu if the screen is visible - relevant only if this tab is embedded
@@ -620,8 +629,9 @@ namespace jalvera.droidapp.common.activities
 			var newFragment = new JALVERA.Droid.Controls.NumberPickerDialogFragment(Constants.Application.MaxHours, iAgeHours, this.Resources.GetString(Resource.String.DT_NumberPicker_Title), 
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
-			// The handler is added to a static event each time the dialog opens, so after several
-			// opens one result calls HandleUpdateFinished several times.
+			// The handler leaves the static event before it joins it, so however often the dialog
+			// opens, one result calls HandleUpdateFinished once.
+			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
@@ -647,6 +657,7 @@ namespace jalvera.droidapp.common.activities
 				this.Resources.GetString(Resource.String.DT_ListPicker_Title_Gestation), 
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			this.newFragmentGestation.Show(this.Activity.SupportFragmentManager, "dialog");
+			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
@@ -656,6 +667,7 @@ namespace jalvera.droidapp.common.activities
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK),
 				Constants.Application.MaxHours);
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
+			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
