@@ -148,10 +148,9 @@ namespace JALVERA.Droid.Screens
 
             if (savedInstanceState != null)
             {
-                // This replaces the retained data object with the deserialized copy whenever a
-                // bundle is present. If the key is missing, the result is null and
-                // RestoreInputValues would fail when it reads HasBeenUpdated.
-                myApgarScoreSettingInputData = (ApgarScoreSettingInputData)savedInstanceState.GetSerializable("ApgarScoreSettingInputData");
+                // This replaces the retained data object with the deserialized copy when the bundle
+                // holds one. If the key is missing, the retained object stays.
+                myApgarScoreSettingInputData = (ApgarScoreSettingInputData)savedInstanceState.GetSerializable("ApgarScoreSettingInputData") ?? myApgarScoreSettingInputData;
             }
 
             // Order matters here. ClearValues first resets all spinners to the blank entry, then

@@ -177,11 +177,11 @@ namespace JALVERA.Droid.Screens
 				editTextOunces.TrimSize = 20;
 				editTextOunces.EditTextValue.LayoutParameters.Width = 75;
 			}
-			// When the system re-creates the fragment, the saved input replaces the fresh empty
-			// object built in the constructor. This has to happen before RestoreInputValues reads
-			// it.
+			// When the system re-creates the fragment, the saved input, if the bundle holds one,
+			// replaces the object built in the constructor. This has to happen before
+			// RestoreInputValues reads it.
 			if (savedInstanceState != null)
-				myFeedingRequirementSettingInputData = (Common.Data.FeedingRequirementSettingInputData)savedInstanceState.GetSerializable("FeedingRequirementSettingInputData");
+				myFeedingRequirementSettingInputData = (Common.Data.FeedingRequirementSettingInputData)savedInstanceState.GetSerializable("FeedingRequirementSettingInputData") ?? myFeedingRequirementSettingInputData;
 			// Defaults are applied first, and RestoreInputValues then overwrites them only if
 			// saved data has HasBeenUpdated set. A first launch therefore shows the kg unit with
 			// empty fields.

@@ -165,8 +165,8 @@ namespace JALVERA.Droid.Screens
             // ----------------------
             if (savedInstanceState != null)
             {
-                // A saved bundle replaces the retained object with its own serialized copy.
-                myGestationalAgeSettingInputData = (GestationalAgeSettingInputData)savedInstanceState.GetSerializable("GestationalAgeSettingInputData");
+                // A saved bundle that holds a copy replaces the retained object with it.
+                myGestationalAgeSettingInputData = (GestationalAgeSettingInputData)savedInstanceState.GetSerializable("GestationalAgeSettingInputData") ?? myGestationalAgeSettingInputData;
             }
 
             // Set default values.

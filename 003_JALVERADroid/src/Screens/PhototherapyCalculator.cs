@@ -73,11 +73,11 @@ namespace JALVERA.Droid.Screens
 
             var ignored = base.OnCreateView(inflater, container, savedInstanceState);
 
-            // The saved bundle takes over the input data only when one exists. The values reach
+            // The saved bundle takes over the input data only when it holds one. The values reach
             // the widgets later, in OnViewStateRestored, once InflateView has created them.
             if (savedInstanceState != null)
             {
-                myPhototherapySettingInputData = (PhototherapySettingInputData)savedInstanceState.GetSerializable("PhototherapySettingInputData");
+                myPhototherapySettingInputData = (PhototherapySettingInputData)savedInstanceState.GetSerializable("PhototherapySettingInputData") ?? myPhototherapySettingInputData;
             }
 
             /* Inflate the layout for this fragment */

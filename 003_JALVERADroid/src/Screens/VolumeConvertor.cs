@@ -160,8 +160,8 @@ namespace JALVERA.Droid.Screens
             if (savedInstanceState != null)
             {
                 // This replaces the retained settings object with the one stored in the bundle
-                // under this key.
-                this.myVolumeConvertorSettingInputData = (VolumeConvertorSettingInputData)savedInstanceState.GetSerializable("VolumeConvertorSettingInputData");
+                // under this key, when the bundle holds one.
+                this.myVolumeConvertorSettingInputData = (VolumeConvertorSettingInputData)savedInstanceState.GetSerializable("VolumeConvertorSettingInputData") ?? this.myVolumeConvertorSettingInputData;
             }
 
             // Defaults must be applied before the restore. RestoreInputValues only overwrites them

@@ -56,14 +56,15 @@ namespace jalvera.droidapp.common.activities
 
 			string sGestation = "";
 			// Age and gestation come from the bundle keys; the bilirubin text read here is never
-			// used, and RestoreInputValues fills the fields from the restored settings data.
+			// used, and RestoreInputValues fills the fields from the settings data, which the
+			// bundle replaces only when it holds one.
 			if (savedInstanceState != null) {
 				sHours = savedInstanceState.GetString ("HomeHours");
 				var sBilirubin = savedInstanceState.GetString ("HomeBilirubin");
 				sGestation = savedInstanceState.GetString ("HomeGestation");
 
 				// Restore the data on the settings page
-				this.myPhototherapySettingInputData = (jalvera.droidapp.common.data.PhototherapySettingInputData)savedInstanceState.GetSerializable ("PhototherapySettingInputData");
+				this.myPhototherapySettingInputData = (jalvera.droidapp.common.data.PhototherapySettingInputData)savedInstanceState.GetSerializable ("PhototherapySettingInputData") ?? this.myPhototherapySettingInputData;
 			}
 
 			var view = inflater.Inflate (JALVERA.Droid.Resource.Layout.DT_Home_Thin, null);
