@@ -229,6 +229,7 @@ namespace JALVERA.Droid.Screens
                 {
                     dateBase = myGestationalAgeSettingInputData.DateBase;
                     dateDOB = myGestationalAgeSettingInputData.DateDOB;
+                    DisplayDates();
                     editTextWks.EditTextValue.Text = myGestationalAgeSettingInputData.WksText;
                     editTextDays.EditTextValue.Text = myGestationalAgeSettingInputData.DaysText;
 
