@@ -17,6 +17,12 @@ namespace JALVERA.Droid.Screens
         private string msAppId = string.Empty;
         private AppContributors myData = new AppContributors();
 
+        // Used by the framework to re-create the fragment after the process was killed, with the
+        // values HomeActivity gives.
+        public ContributorScreen() : this(jalvera.droidapp.local.Constants.Application.Name, "418311948", 1, null)
+        {
+        }
+
         /// <summary>
         /// piId is the number HomeActivity gives each drawer page (1); the page does not need it.
         /// </summary>

@@ -20,6 +20,11 @@ namespace JALVERA.Droid.Screens
         private string ApplicationName = string.Empty;
         private string DrugLibrarySetting = string.Empty;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public DrugLibrarySettings() : this(jalvera.droidapp.local.Constants.Application.Name)
+        {
+        }
+
         public DrugLibrarySettings(string psApplicationName)
         {
             // Kept across configuration changes, so the same fragment instance and its fields

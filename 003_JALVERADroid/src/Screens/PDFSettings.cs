@@ -23,6 +23,11 @@ namespace JALVERA.Droid.Screens
         private string DefaultPDFSetting = string.Empty;
         private string PDFSetting = string.Empty;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public PDFSettings() : this(jalvera.droidapp.local.Constants.Application.Name, jalvera.droidapp.local.Constants.Application.DefaultPDFSetting)
+        {
+        }
+
         public PDFSettings(string psApplicationName, string psDefaultPDFSetting)
         {
             RetainInstance = true;

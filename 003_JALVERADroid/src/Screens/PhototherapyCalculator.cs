@@ -54,6 +54,11 @@ namespace JALVERA.Droid.Screens
 
         private JALVERA.Common.Phototherapy.BL.CalculationResult myCalculationResult;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public PhototherapyCalculator() : this(jalvera.droidapp.local.Constants.Application.Name, null)
+        {
+        }
+
         /// <summary>
         /// RetainInstance keeps this object across configuration changes, so the input data and
         /// application name set here survive a rotation. The parent menu id, when given, is merged

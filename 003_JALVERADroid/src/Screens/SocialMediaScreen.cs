@@ -16,6 +16,12 @@ namespace JALVERA.Droid.Screens
     {
         private AppSocialMedias myData = new AppSocialMedias();
 
+        // Used by the framework to re-create the fragment after the process was killed, with the
+        // values HomeActivity gives.
+        public SocialMediaScreen() : this(jalvera.droidapp.local.Constants.Application.Name, 1, null)
+        {
+        }
+
         /// <summary>
         /// piId is the number HomeActivity gives each drawer page (1); the page does not need it.
         /// </summary>

@@ -19,6 +19,12 @@ namespace JALVERA.Droid.Screens
         private string msPDFSetting = string.Empty;
         private AppSupports mySupports = new AppSupports();
 
+        // Used by the framework to re-create the fragment after the process was killed, with the
+        // values HomeActivity gives.
+        public SupportScreen() : this(jalvera.droidapp.local.Constants.Application.Name, jalvera.droidapp.local.Constants.XMLFileNames.SupportFilename, 1, jalvera.droidapp.local.Constants.Application.DefaultPDFSetting, null)
+        {
+        }
+
         /// <summary>
         /// psPDFSetting is the PDF setting the app uses until the user picks one (BrowserActivity's
         /// DefaultPDFSetting). piId is the number HomeActivity gives each drawer page (1); the page

@@ -23,6 +23,11 @@ namespace JALVERA.Droid.Screens
         private string ApplicationName = string.Empty;
         private string WeightSetting = string.Empty;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public WeightSettings() : this(jalvera.droidapp.local.Constants.Application.Name)
+        {
+        }
+
         public WeightSettings(string psApplicationName)
         {
             RetainInstance = true;

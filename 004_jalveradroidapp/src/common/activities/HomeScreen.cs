@@ -38,6 +38,11 @@ namespace jalvera.droidapp.common.activities
 		private Button btnCalcAge;
 		private Button btnSelectGestation;
 
+		// Used by the framework to re-create the fragment after the process was killed.
+		public HomeScreen() : this(new jalvera.droidapp.common.data.PhototherapySettingInputData())
+		{
+		}
+
 		public HomeScreen(jalvera.droidapp.common.data.PhototherapySettingInputData phototherapySettingInputData)
 		{
 			// The fragment is kept across configuration changes, so the input data passed to the
