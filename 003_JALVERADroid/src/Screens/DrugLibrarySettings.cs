@@ -70,12 +70,11 @@ namespace JALVERA.Droid.Screens
             textDefault.SetTypeface(type, TypefaceStyle.Normal);
             textSytezo.SetTypeface(type, TypefaceStyle.Normal);
 
-            // On tablets only the default label grows to 24sp while the regional label stays at
-            // 16sp; on phones both are 16sp.
+            // Both labels are 24sp on tablets and 16sp on phones.
             if (ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
                 textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 16);
+                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
             }
             else
             {
