@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Device;
 using Xunit;
 
@@ -173,6 +174,35 @@ namespace JALVERA.Tests.App
             }
         }
 
+        // A lone decimal point is no number: no result, and the page goes on.
+        [Fact]
+        public void ALoneDecimalPointGivesNoResult()
+        {
+            using (var phone = Open(Weight))
+            {
+                foreach (string command in new[] { "type EditTextKgs .", "tap btncalc", "menu home", "item left_drawer " + Volume, "tap chkfuildounces", "type EditTextFluidOunces .", "tap btncalc",
+                    "menu home", "item left_drawer " + Feeding, "type EditTextDays 3", "type EditTextKgs .", "tap btncalc", "menu home", "item left_drawer " + Gestation, "type EditTextWks ." })
+                    Assert.DoesNotContain("crash:", phone.Run(command));
+            }
+        }
+
+        // A bilirubin left blank, or a lone point, is no value: neither phototherapy page answers
+        // without it.
+        [Fact]
+        public void ABlankBilirubinGivesNoAnswer()
+        {
+            using (var phone = Open(Aap))
+            {
+                string screen = Run(phone, "tap btnAgePicker", "pick numberPickerDays 1", "button positive", "tap chk38wksgreater", "tap chkRiskYes");
+                Assert.Contains("TextView #tvRequiresPhototherapy \"\"", screen);
+                screen = phone.Run("type EditTextNumBilirubin .");
+                Assert.Contains("TextView #tvRequiresPhototherapy \"\"", screen);
+                Assert.DoesNotContain("crash:", screen);
+                screen = Run(phone, "menu home", "item left_drawer " + Nice, "tap DT_Button_SelectAge", "pick numberPickerDays 1", "button positive", "tap DT_Button_SelectGestation", "item ListView 8", "button positive");
+                Assert.Contains("TextView #DT_Label_ActionResult \"\"", screen);
+            }
+        }
+
         [Fact]
         public void FeedingRatesByDayAndWeightInPoundsAndOunces()
         {
@@ -265,6 +295,26 @@ namespace JALVERA.Tests.App
             finally
             {
                 System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        // One result of the age dialog redraws the page once, however often the dialog was opened.
+        [Fact]
+        public void AnAgeDialogOpenedAgainRedrawsOnce()
+        {
+            using (var phone = Open(Aap))
+            {
+                Run(phone, "type EditTextNumBilirubin 166", "tap chk38wksgreater", "tap chkRiskYes");
+                Func<string[], int> redraws = commands =>
+                {
+                    TextWriter console = Console.Out;
+                    var log = new StringWriter();
+                    Console.SetOut(log);
+                    try { Run(phone, commands); } finally { Console.SetOut(console); }
+                    return log.ToString().Split("Graph Width").Length;
+                };
+                int once = redraws(new[] { "tap btnAgePicker", "pick numberPickerDays 1", "button positive" });
+                Assert.Equal(once, redraws(new[] { "tap btnAgePicker", "button negative", "tap btnAgePicker", "pick numberPickerDays 2", "button positive" }));
             }
         }
 

@@ -20,6 +20,11 @@ namespace JALVERA.Droid.Screens
         private string ApplicationName = string.Empty;
         private string DrugLibrarySetting = string.Empty;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public DrugLibrarySettings() : this(jalvera.droidapp.local.Constants.Application.Name)
+        {
+        }
+
         public DrugLibrarySettings(string psApplicationName)
         {
             // Kept across configuration changes, so the same fragment instance and its fields
@@ -65,12 +70,11 @@ namespace JALVERA.Droid.Screens
             textDefault.SetTypeface(type, TypefaceStyle.Normal);
             textSytezo.SetTypeface(type, TypefaceStyle.Normal);
 
-            // On tablets only the default label grows to 24sp while the regional label stays at
-            // 16sp; on phones both are 16sp.
+            // Both labels are 24sp on tablets and 16sp on phones.
             if (ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
                 textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 16);
+                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
             }
             else
             {

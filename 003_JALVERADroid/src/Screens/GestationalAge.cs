@@ -165,8 +165,8 @@ namespace JALVERA.Droid.Screens
             // ----------------------
             if (savedInstanceState != null)
             {
-                // A saved bundle replaces the retained object with its own serialized copy.
-                myGestationalAgeSettingInputData = (GestationalAgeSettingInputData)savedInstanceState.GetSerializable("GestationalAgeSettingInputData");
+                // A saved bundle that holds a copy replaces the retained object with it.
+                myGestationalAgeSettingInputData = (GestationalAgeSettingInputData)savedInstanceState.GetSerializable("GestationalAgeSettingInputData") ?? myGestationalAgeSettingInputData;
             }
 
             // Set default values.
@@ -229,6 +229,7 @@ namespace JALVERA.Droid.Screens
                 {
                     dateBase = myGestationalAgeSettingInputData.DateBase;
                     dateDOB = myGestationalAgeSettingInputData.DateDOB;
+                    DisplayDates();
                     editTextWks.EditTextValue.Text = myGestationalAgeSettingInputData.WksText;
                     editTextDays.EditTextValue.Text = myGestationalAgeSettingInputData.DaysText;
 
@@ -488,8 +489,9 @@ namespace JALVERA.Droid.Screens
                 textViewActualAgeValue.Text = lsAgeViewTop;
 
                 // Now do our main value calc. May return nothing...
-                if (psGestationWks != "") llngGestationWks = Convert.ToDouble(psGestationWks);
-                if (psGestationDays != "") llngGestationDays = Convert.ToDouble(psGestationDays);
+                // Text that is no number, such as a lone ".", counts as empty.
+                if (psGestationWks != "") double.TryParse(psGestationWks, out llngGestationWks);
+                if (psGestationDays != "") double.TryParse(psGestationDays, out llngGestationDays);
 
                 // Corrected age is shown only when weeks is above zero. Days entered without weeks
                 // are ignored.

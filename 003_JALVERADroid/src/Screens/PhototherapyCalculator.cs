@@ -54,6 +54,11 @@ namespace JALVERA.Droid.Screens
 
         private JALVERA.Common.Phototherapy.BL.CalculationResult myCalculationResult;
 
+        // Used by the framework to re-create the fragment after the process was killed.
+        public PhototherapyCalculator() : this(jalvera.droidapp.local.Constants.Application.Name, null)
+        {
+        }
+
         /// <summary>
         /// RetainInstance keeps this object across configuration changes, so the input data and
         /// application name set here survive a rotation. The parent menu id, when given, is merged
@@ -73,11 +78,11 @@ namespace JALVERA.Droid.Screens
 
             var ignored = base.OnCreateView(inflater, container, savedInstanceState);
 
-            // The saved bundle takes over the input data only when one exists. The values reach
+            // The saved bundle takes over the input data only when it holds one. The values reach
             // the widgets later, in OnViewStateRestored, once InflateView has created them.
             if (savedInstanceState != null)
             {
-                myPhototherapySettingInputData = (PhototherapySettingInputData)savedInstanceState.GetSerializable("PhototherapySettingInputData");
+                myPhototherapySettingInputData = (PhototherapySettingInputData)savedInstanceState.GetSerializable("PhototherapySettingInputData") ?? myPhototherapySettingInputData;
             }
 
             /* Inflate the layout for this fragment */
@@ -274,6 +279,14 @@ namespace JALVERA.Droid.Screens
             DrawGraph();
         }
 
+        // The dialogs' events are static: the screen leaves them when it is destroyed.
+        public override void OnDestroy()
+        {
+            base.OnDestroy();
+            NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
+            CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
+        }
+
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
             if (!gbMenuIsActive) return;
@@ -464,14 +477,14 @@ namespace JALVERA.Droid.Screens
         }
 
         /// <summary>
-        /// An empty field is left alone. A value above the current unit's MaxValue is cleared, not
-        /// clamped.
+        /// An empty field, or text that is no number, is left alone. A value above the current
+        /// unit's MaxValue is cleared, not clamped.
         /// </summary>
         private void CheckBilirubinValid()
         {
-            if (EditTextNumBilirubin.EditTextValue.Text != "")
+            double value;
+            if (double.TryParse(EditTextNumBilirubin.EditTextValue.Text, out value))
             {
-                double value = Convert.ToDouble(EditTextNumBilirubin.EditTextValue.Text);
                 double max = Convert.ToDouble(EditTextNumBilirubin.EditTextValue.MaxValue);
                 if (value > max)
                 {
@@ -551,9 +564,10 @@ namespace JALVERA.Droid.Screens
 
             int iAge = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText(age);
             double dBilirubin = 0;
-            // A blank entry becomes "0" so the conversion below does not throw on an empty string.
+            // A blank entry is no value. It becomes "0" only so the conversion below does not throw.
             if (bilirubin == string.Empty)
             {
+                sError = sError + "Please enter bilirubin value" + System.Environment.NewLine;
                 bilirubin = "0";
             }
 
@@ -565,6 +579,7 @@ namespace JALVERA.Droid.Screens
             {
                 //if error convrting to value clear incorrect data
                 EditTextNumBilirubin.EditTextValue.Text = "";
+                sError = sError + "Please enter bilirubin value" + System.Environment.NewLine;
             }
 
             // The age must fall between 0 and 168 hours, which is 7 days. That is the same span as
@@ -691,6 +706,7 @@ namespace JALVERA.Droid.Screens
 
             var frag = new NumberPickerDialogFragment(168, age, Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok));
             frag.Show(Activity.SupportFragmentManager, "dialog");
+            NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
             NumberPickerDialogFragment.UpdateFinished += HandleUpdateFinished;
         }
 
@@ -698,6 +714,7 @@ namespace JALVERA.Droid.Screens
         {
             var frag = new CalculateAgeDialogFragment( Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok), 168);
             frag.Show(Activity.SupportFragmentManager, "dialog");
+            CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
             CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
         }
 

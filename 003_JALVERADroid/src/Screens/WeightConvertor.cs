@@ -407,17 +407,16 @@ namespace JALVERA.Droid.Screens
             {
                 // With only pounds entered, ounces count as 0. For example, "10" lbs and "" ozs
                 // converts 10 lbs 0 ozs.
-                if (psPounds != "")
+                // Text that is no number, such as a lone ".", gives no result.
+                if (double.TryParse(psPounds, out lfPounds))
                 {
-                    lfPounds = Convert.ToDouble(psPounds);
                     lfValue = Helper.ConvertPoundsOncesToKiloGrams(lfPounds, lfOunces);
                     textViewResultScore.Text = string.Format("{0}lbs {1}ozs weighs {2:#.###}kgs", psPounds, psOunces, lfValue);
                 }
                 // Runs after the pounds block and overwrites its text, so when both fields are
                 // filled the shown result uses both values.
-                if (psOunces != "")
+                if (double.TryParse(psOunces, out lfOunces))
                 {
-                    lfOunces = Convert.ToDouble(psOunces);
                     lfValue = Helper.ConvertPoundsOncesToKiloGrams(lfPounds, lfOunces);
                     textViewResultScore.Text = string.Format("{0}lbs {1}ozs weighs {2:#.###}kgs", psPounds, psOunces, lfValue);
                 }
@@ -425,14 +424,14 @@ namespace JALVERA.Droid.Screens
 
             if (chkKgs.Checked)
             {
-                if (psKiloGrams != "")
+                if (double.TryParse(psKiloGrams, out lfKgs))
                 {
-                    lfKgs = Convert.ToDouble(psKiloGrams);
                     lfValue = Helper.ConvertKiloGramsToPounds(lfKgs);
-                    // Splits the pound value into whole pounds and sixteenths. A helper result of
-                    // 22.5 shows "22lbs 8ozs". The "#" format prints nothing for a zero ounce
-                    // value and rounds fractions, so 0.74 ozs shows as "1".
-                    textViewResultScore.Text = string.Format("{0}kgs weighs {1}lbs {2:#}ozs ", psKiloGrams, Math.Truncate(lfValue), (lfValue - Math.Truncate(lfValue)) * 16);
+                    // Rounds the pound value to whole ounces, then splits them into pounds and
+                    // ounces. A helper result of 22.5 shows "22lbs 8ozs", 0.74 ozs shows as "1"
+                    // and 15.9 ozs carries to the next pound.
+                    double lfOunceTotal = Math.Round(lfValue * 16, MidpointRounding.AwayFromZero);
+                    textViewResultScore.Text = string.Format("{0}kgs weighs {1}lbs {2}ozs ", psKiloGrams, Math.Truncate(lfOunceTotal / 16), lfOunceTotal % 16);
                 }
             }
         }

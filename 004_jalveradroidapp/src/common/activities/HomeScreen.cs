@@ -38,6 +38,11 @@ namespace jalvera.droidapp.common.activities
 		private Button btnCalcAge;
 		private Button btnSelectGestation;
 
+		// Used by the framework to re-create the fragment after the process was killed.
+		public HomeScreen() : this(new jalvera.droidapp.common.data.PhototherapySettingInputData())
+		{
+		}
+
 		public HomeScreen(jalvera.droidapp.common.data.PhototherapySettingInputData phototherapySettingInputData)
 		{
 			// The fragment is kept across configuration changes, so the input data passed to the
@@ -56,14 +61,15 @@ namespace jalvera.droidapp.common.activities
 
 			string sGestation = "";
 			// Age and gestation come from the bundle keys; the bilirubin text read here is never
-			// used, and RestoreInputValues fills the fields from the restored settings data.
+			// used, and RestoreInputValues fills the fields from the settings data, which the
+			// bundle replaces only when it holds one.
 			if (savedInstanceState != null) {
 				sHours = savedInstanceState.GetString ("HomeHours");
 				var sBilirubin = savedInstanceState.GetString ("HomeBilirubin");
 				sGestation = savedInstanceState.GetString ("HomeGestation");
 
 				// Restore the data on the settings page
-				this.myPhototherapySettingInputData = (jalvera.droidapp.common.data.PhototherapySettingInputData)savedInstanceState.GetSerializable ("PhototherapySettingInputData");
+				this.myPhototherapySettingInputData = (jalvera.droidapp.common.data.PhototherapySettingInputData)savedInstanceState.GetSerializable ("PhototherapySettingInputData") ?? this.myPhototherapySettingInputData;
 			}
 
 			var view = inflater.Inflate (JALVERA.Droid.Resource.Layout.DT_Home_Thin, null);
@@ -256,6 +262,15 @@ namespace jalvera.droidapp.common.activities
 			this.DrawGraph ();
 		}
 
+		// The dialogs' events are static: the screen leaves them when it is destroyed.
+		public override void OnDestroy()
+		{
+			base.OnDestroy();
+			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
+			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished -= HandleUpdateFinished;
+			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
+		}
+
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
 			// Only show the menu if the screen is visible - relevant only if this tab is embedded
@@ -438,10 +453,9 @@ namespace jalvera.droidapp.common.activities
 
 		private void CheckBilirubinValid ()
 		{
-			if (this.EditTextNumBilirubin.EditTextValue.Text != "") {
-				// Throws on text that cannot be parsed as a number; the field's own input rules
-				// are relied on to prevent this.
-				double b = System.Convert.ToDouble (this.EditTextNumBilirubin.EditTextValue.Text);
+			double b;
+			// Text that cannot be parsed as a number, such as a lone ".", is left alone.
+			if (double.TryParse (this.EditTextNumBilirubin.EditTextValue.Text, out b)) {
 				if (b > System.Convert.ToDouble (this.EditTextNumBilirubin.EditTextValue.MaxValue)) { 
 					this.EditTextNumBilirubin.EditTextValue.Text = "";
 				}
@@ -485,13 +499,17 @@ namespace jalvera.droidapp.common.activities
 
 			iAge = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText(sAge);
 			dBilirubin = 0;
-			if (sBilirubin == string.Empty) 
+			// A blank entry is no value. It becomes "0" only so the conversion below does not throw.
+			if (sBilirubin == string.Empty) {
+				sErrors = sErrors + "Please enter bilirubin value" + System.Environment.NewLine;
 				sBilirubin = "0";
+			}
 			try {
 				dBilirubin = System.Convert.ToDouble(sBilirubin); 
 			} catch {
-				// Text that cannot be parsed is cleared and dBilirubin stays 0.
+				// Text that cannot be parsed is cleared and counts as no value.
 				this.EditTextNumBilirubin.EditTextValue.Text = ""; 
+				sErrors = sErrors + "Please enter bilirubin value" + System.Environment.NewLine;
 			}
 
 			if (iAge < 0 || iAge > iMaxAgeInHours) {
@@ -516,7 +534,7 @@ namespace jalvera.droidapp.common.activities
 			// Convert gestation weeks
 			iGestationWeeks = JALVERA.Common.Phototherapy.Calculations.GetGestationWeeks(sGestation);
 
-			// sBilirubin is passed as the text the user typed (or "0"), not as the parsed double.
+			// sBilirubin is passed as the text the user typed, not as the parsed double.
 			this.myCalculationResult = JALVERA.Common.Phototherapy.Calculations.CalculateResultsNICE(sAge, sBilirubin, iGestationWeeks.ToString(), sBilirubinUnits);
 
 			// Show results
@@ -617,8 +635,9 @@ namespace jalvera.droidapp.common.activities
 			var newFragment = new JALVERA.Droid.Controls.NumberPickerDialogFragment(Constants.Application.MaxHours, iAgeHours, this.Resources.GetString(Resource.String.DT_NumberPicker_Title), 
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
-			// The handler is added to a static event each time the dialog opens, so after several
-			// opens one result calls HandleUpdateFinished several times.
+			// The handler leaves the static event before it joins it, so however often the dialog
+			// opens, one result calls HandleUpdateFinished once.
+			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.NumberPickerDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
@@ -644,6 +663,7 @@ namespace jalvera.droidapp.common.activities
 				this.Resources.GetString(Resource.String.DT_ListPicker_Title_Gestation), 
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK));
 			this.newFragmentGestation.Show(this.Activity.SupportFragmentManager, "dialog");
+			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.SelectionListDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
@@ -653,6 +673,7 @@ namespace jalvera.droidapp.common.activities
 				this.Resources.GetString(Resource.String.DT_Button_Cancel), this.Resources.GetString(Resource.String.DT_Button_OK),
 				Constants.Application.MaxHours);
 			newFragment.Show(this.Activity.SupportFragmentManager, "dialog");
+			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
 			JALVERA.Droid.Controls.CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
 		}
 
