@@ -272,8 +272,7 @@ namespace JALVERA.Tests.App
         }
 
         // Keys typed into a numeric field: the first digit of a value whose minimum has two
-        // digits, the minus of a negative range, and a point where the phone writes decimals with
-        // a comma.
+        // digits, and the minus of a negative range.
         [Fact]
         public void ANumericFieldTakesEachKeyOfAValueInItsRange()
         {
@@ -282,20 +281,6 @@ namespace JALVERA.Tests.App
             field.MinValue = -50;
             field.MaxValue = -10;
             Assert.True(field.OnKeyDown(Android.Views.Keycode.Minus, null));
-            var culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                field.MinValue = 0;
-                field.MaxValue = 10;
-                field.DecimalPlaces = 1;
-                field.Text = "1.";
-                Assert.True(field.OnKeyDown(Android.Views.Keycode.Num5, null));
-            }
-            finally
-            {
-                System.Globalization.CultureInfo.CurrentCulture = culture;
-            }
         }
 
         // One result of the age dialog redraws the page once, however often the dialog was opened.

@@ -190,9 +190,8 @@ namespace JALVERA.Droid.Controls
 
             //Check value is within min and max value
             result = 0.0d;
-            // The text is read with "." as the decimal point, the only one the keys give. Text that
-            // does not parse, such as "-" or ".", counts as 0.
-            try { result = Convert.ToDouble(CurrentText + replacementString, System.Globalization.CultureInfo.InvariantCulture); }
+            // Text that does not parse, such as "-" or ".", counts as 0.
+            try { result = Convert.ToDouble(CurrentText + replacementString); }
             catch { }
             Console.WriteLine("New Value is : " + result);
 
