@@ -58,7 +58,7 @@ namespace JALVERA.Common
         {
             // Pounds and ounces are converted separately and summed. For example, 7 lb 8 oz gives
             // 3.175 + 0.227, about 3.40 kg.
-            return pdPounds / 2.204622622 + pdOunces / 35.273961952;
+            return pdPounds / CommonConstants.Conversion.PoundsToKilograms + pdOunces / 35.273961952;
         }
         #endregion
 
@@ -72,7 +72,7 @@ namespace JALVERA.Common
         {
             // Inverse of the pound term above; ounces are not split out, so the result is
             // fractional pounds.
-            return pdKilograms * 2.204622622;
+            return pdKilograms * CommonConstants.Conversion.PoundsToKilograms;
         }
         #endregion
 
@@ -85,7 +85,7 @@ namespace JALVERA.Common
         public static double ConvertFluidOuncesToMilliLitres(double pdFluidOunces)
         {
             // Uses the imperial fluid ounce of about 28.41 ml, not the US one of about 29.57 ml.
-            return (pdFluidOunces * 28.4130742);
+            return (pdFluidOunces * CommonConstants.Conversion.FluidOuncesToMilliLitres);
         }
         #endregion
 
@@ -98,7 +98,7 @@ namespace JALVERA.Common
         public static double ConvertMilliLitresToFluidOunces(double pdMilliLitres)
         {
             // Same imperial factor as above, so converting there and back returns the input.
-            return (pdMilliLitres / 28.4130742);
+            return (pdMilliLitres / CommonConstants.Conversion.FluidOuncesToMilliLitres);
         }
         #endregion
 

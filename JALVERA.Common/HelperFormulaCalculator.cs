@@ -111,7 +111,7 @@ namespace JALVERA.Common
                 return res;
             }
             else if (psFormulaString.Length == 2 && psFormulaString == "PI")
-                return 3.141592653589793;
+                return Math.PI;
 
             string sFormulaPart;
             string sFormulaFirst;
