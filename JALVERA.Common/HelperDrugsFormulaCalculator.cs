@@ -29,7 +29,7 @@ namespace JALVERA.Common
             String tempDrug = psDose;
             // Uses the same 365.5 days per year as CalcAgeInDays. For example, 730 days gives
             // 1.997 years, rounded to 3 places.
-            double ageInYears = Math.Round((pdAgeInDays / 365.5), 3);
+            double ageInYears = Math.Round((pdAgeInDays / Constants.DateConversion.DaysPerYear), 3);
 
             bool loop = true;
             do
@@ -528,33 +528,33 @@ namespace JALVERA.Common
             }
 
             //? Check that the weight & age are within the allowed limits
-            if (pdWeightInKgs < 0)
+            if (pdWeightInKgs < Constants.Weight.MinValue)
             {
-                myDosage.Dose = string.Format("Min Weight [{0} kgs] exceeded", 0.00);
+                myDosage.Dose = string.Format("Min Weight [{0} kgs] exceeded", Constants.Weight.MinValue);
                 myDosage.Formula = "";
                 myDosage.Comments = "";
                 myDosage.Info = "";
                 return;
             }
-            if (pdWeightInKgs > 100)
+            if (pdWeightInKgs > Constants.Weight.MaxValue)
             {
-                myDosage.Dose = string.Format("Max Weight [{0} kgs] exceeded", 100.00);
+                myDosage.Dose = string.Format("Max Weight [{0} kgs] exceeded", Constants.Weight.MaxValue);
                 myDosage.Formula = "";
                 myDosage.Comments = "";
                 myDosage.Info = "";
                 return;
             }
-            if (pdAgeinDays < 0)
+            if (pdAgeinDays < Constants.Age.MinValue)
             {
-                myDosage.Dose = string.Format("Min Age [{0} days] exceeded", 0);
+                myDosage.Dose = string.Format("Min Age [{0} days] exceeded", Constants.Age.MinValue);
                 myDosage.Formula = "";
                 myDosage.Comments = "";
                 myDosage.Info = "";
                 return;
             }
-            if (pdAgeinDays > 5848)
+            if (pdAgeinDays > Constants.Age.MaxValue)
             {
-                myDosage.Dose = string.Format("Max Age [{0} days] exceeded", 5848);
+                myDosage.Dose = string.Format("Max Age [{0} days] exceeded", Constants.Age.MaxValue);
                 myDosage.Formula = "";
                 myDosage.Comments = "";
                 myDosage.Info = "";
