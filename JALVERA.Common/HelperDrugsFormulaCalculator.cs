@@ -769,18 +769,18 @@ namespace JALVERA.Common
         public static AdditionalValue GetAdditionalValueFromString(int piNumber, string psString)
         {
             AdditionalValue objAddVal = new AdditionalValue();
-            String[] sineacts = psString.Split('|');
-            if (sineacts.Length == 8)
+            String[] sFields = psString.Split('|');
+            if (sFields.Length == 8)
             {
                 objAddVal.Number = piNumber;
-                objAddVal.Type = sineacts[0];
-                objAddVal.Trim = sineacts[1];
-                objAddVal.MinValue = Convert.ToInt32(sineacts[2]);
-                objAddVal.MaxValue = Convert.ToInt32(sineacts[3]);
-                objAddVal.Interval = Convert.ToInt32(sineacts[4]);
-                objAddVal.CommonOrIndividual = sineacts[5];
-                objAddVal.DecimalPlaces = Convert.ToInt32(sineacts[6]);
-                objAddVal.ShowMaxMessage = sineacts[7];
+                objAddVal.Type = sFields[0];
+                objAddVal.Trim = sFields[1];
+                objAddVal.MinValue = Convert.ToInt32(sFields[2]);
+                objAddVal.MaxValue = Convert.ToInt32(sFields[3]);
+                objAddVal.Interval = Convert.ToInt32(sFields[4]);
+                objAddVal.CommonOrIndividual = sFields[5];
+                objAddVal.DecimalPlaces = Convert.ToInt32(sFields[6]);
+                objAddVal.ShowMaxMessage = sFields[7];
             }
             return objAddVal;
         }
