@@ -15,7 +15,7 @@ namespace JALVERA.Common
         {
             // Truncates toward zero, so 17 days gives 2 weeks and 3 days; negative input gives a
             // negative remainder.
-            miWeeks = Convert.ToInt32((int)piAgeDays / 7);
+            miWeeks = Convert.ToInt32(piAgeDays / 7);
             miDays = piAgeDays - (miWeeks * 7);
         }
         #endregion
