@@ -34,7 +34,7 @@ namespace JALVERA.Common.BL.Managers
             switch (piYears)
             {
                 case 0:
-                    pdEstWeight = ((double)(piMonths * 0.5)) + 4;
+                    pdEstWeight = (piMonths * 0.5) + 4;
                     break;
 
                 case 1:
