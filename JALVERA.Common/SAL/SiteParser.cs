@@ -435,11 +435,11 @@ namespace JALVERA.Common.SAL
         /// <summary>
         /// Images and data files are counted separately, so both lists start their ids at 1.
         /// </summary>
-        public void GetSupport(string contributorFilename, string dataUrl, Action action)
+        public void GetSupport(string supportFilename, string dataUrl, Action action)
         {
             using (WebClient webClient = new WebClient())
             {
-                string path = string.Format("{0}{1}", dataUrl, contributorFilename);
+                string path = string.Format("{0}{1}", dataUrl, supportFilename);
                 webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler((sender, e) =>
                 {
                     try
