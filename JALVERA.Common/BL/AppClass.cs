@@ -3,7 +3,7 @@ namespace JALVERA.Common.BL
     public class AppClass
     {
         #region fields
-        Class class1;
+        Class oClass;
 		#endregion fields
 
         public AppClass()
@@ -15,10 +15,10 @@ namespace JALVERA.Common.BL
 		#region properties
 		public Class Class {
 			get {
-				return class1;
+				return oClass;
 			}
 			set {
-				class1 = value;
+				oClass = value;
 			}
 		}
 		#endregion properties
