@@ -49,14 +49,9 @@ namespace JALVERA.Common
         #region Date Conversions
         public static class DateConversion
         {
-            /// <summary>
-            /// HelperDates uses this same 365.5 as a literal, so a change here must be mirrored
-            /// there.
-            /// </summary>
             public const double DaysPerYear = 365.5;    // extra 0.5 is to allow for the leap years expected over 100 years
             /// <summary>
-            /// Also repeated as a literal in HelperDates. For example, 61 days counts as exactly 2
-            /// months.
+            /// For example, 61 days counts as exactly 2 months.
             /// </summary>
             public const double DaysPerMonth = 30.5; // more or less works on average
         }

@@ -53,8 +53,8 @@ namespace JALVERA.Common
         /// </summary>
         public static void CalcYearMonthDaysFromTotalDays(double pdDays ,out int miYears, out int miMonths, out int miDays)
         {
-            double md30DayMonth = 30.5;
-            double mdYear = 365.5;
+            double md30DayMonth = Constants.DateConversion.DaysPerMonth;
+            double mdYear = Constants.DateConversion.DaysPerYear;
 
             miYears = 0;
             miMonths = 0;

@@ -36,12 +36,12 @@ namespace JALVERA.Common
                     {
                         // For example, 1 year, 2 months and 3 days gives 365.5 + 61 + 3 = 429.5
                         // days.
-                        dAgeInDays += (Convert.ToDouble(psTxtfldYear) * 365.5);
+                        dAgeInDays += (Convert.ToDouble(psTxtfldYear) * Constants.DateConversion.DaysPerYear);
                     }
 
                     if (psTxtfldMonth != "" && psTxtfldMonth != "0")
                     {
-                        dAgeInDays += (Convert.ToDouble(psTxtfldMonth) * 30.5);
+                        dAgeInDays += (Convert.ToDouble(psTxtfldMonth) * Constants.DateConversion.DaysPerMonth);
                     }
 
                     if (psTxtfldDay != "" && psTxtfldDay != "0")
@@ -156,8 +156,8 @@ namespace JALVERA.Common
                 // Calendar parts are turned back into the same 365.5 and 30.5 day scale used for
                 // entered ages. For example, 2 years, 3 months and 4 days gives 731 + 91.5 + 4 =
                 // 826.5.
-                dAgeInDays = Convert.ToDouble(iYears) * 365.5 +
-                             Convert.ToDouble(iMonths) * 30.5 +
+                dAgeInDays = Convert.ToDouble(iYears) * Constants.DateConversion.DaysPerYear +
+                             Convert.ToDouble(iMonths) * Constants.DateConversion.DaysPerMonth +
                              Convert.ToDouble(iDays);
 
 
@@ -208,23 +208,23 @@ namespace JALVERA.Common
                 {
                     // Subtracting 0.49999 before Convert.ToInt32, which rounds to nearest, acts as
                     // a floor for positive values. For example, 826.5 / 365.5 = 2.26 gives 2.
-                    iYears = Convert.ToInt32((psDays / 365.5) - 0.49999);
+                    iYears = Convert.ToInt32((psDays / Constants.DateConversion.DaysPerYear) - 0.49999);
                 }
 
                 Console.WriteLine("miYears: {0}", iYears);
 
                 // For 826.5 days the remainder is 826.5 - 731 = 95.5 days. That gives 3 months
                 // (91.5 days) and leaves 4 days.
-                dFigure = psDays - (iYears * 365.5);
+                dFigure = psDays - (iYears * Constants.DateConversion.DaysPerYear);
                 Console.WriteLine("mdFigure: {0}", dFigure);
                 if (dFigure != 0)
                 {
-                    iMonths = Convert.ToInt32((dFigure / 30.5) - 0.49999);
+                    iMonths = Convert.ToInt32((dFigure / Constants.DateConversion.DaysPerMonth) - 0.49999);
                 }
 
                 Console.WriteLine("miMonths: {0}", iMonths);
 
-                dFigure -= (iMonths * 30.5);
+                dFigure -= (iMonths * Constants.DateConversion.DaysPerMonth);
                 Console.WriteLine("mdFigure: {0}", dFigure);
                 if (dFigure != 0)
                 {

@@ -213,21 +213,21 @@ namespace JALVERA.Common.BL.Managers
 			// row for 16 years.
 			int loop = 0;
 			do {
-				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * 30.50), string.Format ("{0} months", loop), Convert.ToDouble (loop * 0.5 + 4));
+				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * Constants.DateConversion.DaysPerMonth), string.Format ("{0} months", loop), Convert.ToDouble (loop * 0.5 + 4));
 				lAPLSWeightList.Add (lAPLSWeight);
 				loop++;
 			} while (loop <= 11);
 
 			loop = 1;
 			do {
-				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * 365.50), string.Format ("{0} years", loop), Convert.ToDouble (loop * 2 + 8));
+				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * Constants.DateConversion.DaysPerYear), string.Format ("{0} years", loop), Convert.ToDouble (loop * 2 + 8));
 				lAPLSWeightList.Add (lAPLSWeight);
 				loop++;
 			} while (loop <= 5);
 
 			loop = 6;
 			do {
-				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * 365.50), string.Format ("{0} years", loop), Convert.ToDouble (loop * 3 + 7));
+				APLSWeight lAPLSWeight = new APLSWeight (Convert.ToDouble (loop * Constants.DateConversion.DaysPerYear), string.Format ("{0} years", loop), Convert.ToDouble (loop * 3 + 7));
 				lAPLSWeightList.Add (lAPLSWeight);
 				loop++;
 			} while (loop <= 15);
