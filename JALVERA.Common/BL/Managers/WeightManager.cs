@@ -69,9 +69,8 @@ namespace JALVERA.Common.BL.Managers
 		public static double CalculateWeight(string psEstimateWeightCode, double pdAgeinDays, string psSex)
 		{
 			//WHO, NEONATAL, APLS
-			string estimatedWeightCode=psEstimateWeightCode;
 			// Unrecognised codes, including null, fall back to APLS.
-			switch (estimatedWeightCode) { 
+			switch (psEstimateWeightCode) { 
 			case EstimateWeightCode.WHO:
 				return WHOCalculateWeight (pdAgeinDays, psSex);
 			case EstimateWeightCode.APLS:
