@@ -450,8 +450,7 @@ namespace JALVERA.Common.DAL
 							try {
 							
 								foreach (Contributor item in oAppContributors.Contributors) {
-									var oContr = item as Contributor;
-									oContributorsTemp.Add(oContr);
+									oContributorsTemp.Add(item);
 								}								
 								// Only extra contributors whose AppleID, as text, equals psAppleId
 								// are added; the rest belong to other apps and are left out.
