@@ -35,8 +35,7 @@ namespace JALVERA.Common.BL.Managers {
         }// getter/setter for Updating if we want to set this externally
 
         public static Support GetSupport(string psXMLFileName, int id) {
-            Support cAppSupports = DataManager.GetSupport(msDefaultDirectory, psXMLFileName, id);
-            return cAppSupports;
+            return DataManager.GetSupport(msDefaultDirectory, psXMLFileName, id);
         }//GetSupport
         /// <summary>
         /// psXMLFileName is both the remote file requested and the local file overwritten, so the
@@ -62,8 +61,7 @@ namespace JALVERA.Common.BL.Managers {
                     if (cAppSupports == null) {
                         System.Console.WriteLine("No Support data downloaded, skipping");
                     } else {
-                        bool bSucess = WriteToSystem(psXMLFileName, cAppSupports, cListImages, cListFiles);
-                        if (bSucess) {
+                        if (WriteToSystem(psXMLFileName, cAppSupports, cListImages, cListFiles)) {
                             ea.Success = true;
                         }
                     }
@@ -88,17 +86,15 @@ namespace JALVERA.Common.BL.Managers {
                 String path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 Console.WriteLine("path : {0}", path);
 
-                string cXMLFileName = psXMLFileName;
                 XmlSerializer serializer = new XmlSerializer(typeof(AppSupports));
                 // Overwrites the whole XML file in the storage folder with the new entries.
-                TextWriter textWriter = new StreamWriter(path + "/" + cXMLFileName);
+                TextWriter textWriter = new StreamWriter(path + "/" + psXMLFileName);
                 serializer.Serialize(textWriter, cAppSupports);
                 textWriter.Close();
 
                 //Write The Image Files to System
                 if (cListImages != null) {
-                    foreach (DataImage cImage in cListImages) {
-                        var cImageDataFile = cImage;
+                    foreach (DataImage cImageDataFile in cListImages) {
                         //Get relevant Image data to write image to system storage
                         string cFilePath = ResolveInBaseFolder(Environment.GetFolderPath(Environment.SpecialFolder.Personal), cImageDataFile.FileName);
                         if (cFilePath == null) {
@@ -117,8 +113,7 @@ namespace JALVERA.Common.BL.Managers {
 
                 //Write The Files to System
                 if (cListFiles != null) {
-                    foreach (DataImage cImage in cListFiles) {
-                        var cImageDataFile = cImage;
+                    foreach (DataImage cImageDataFile in cListFiles) {
                         //Get relevant file data to write file to system storage
                         string cFilePath = ResolveInBaseFolder(Environment.GetFolderPath(Environment.SpecialFolder.Personal), cImageDataFile.FileName);
                         if (cFilePath == null) {
