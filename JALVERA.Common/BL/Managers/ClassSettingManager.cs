@@ -25,15 +25,13 @@ namespace JALVERA.Common.BL.Managers
         public static AppClassSettings GetClassSettings(string psDirectoryPrefix)
         {
             
-            AppClassSettings appClassSettings = DataManagerClassSetting.GetClassSettings(psDirectoryPrefix);
-            return appClassSettings;
+            return DataManagerClassSetting.GetClassSettings(psDirectoryPrefix);
             
         }
 
         public static ClassSetting GetClassSetting(string psDirectoryPrefix, int piID)
         {
-            ClassSetting classSetting = DataManagerClassSetting.GetClassSetting(psDirectoryPrefix, piID);
-            return classSetting;
+            return DataManagerClassSetting.GetClassSetting(psDirectoryPrefix, piID);
         }
 
         /// <summary>
