@@ -133,7 +133,7 @@ namespace JALVERA.Common.DAL
                     {
                         if (loUIPage.Name == psUIPageName)
                         {
-                            foreach (UIPerspective loUIPerspective2 in loUIPage.UIPerspectives)
+                            foreach (UIPerspective loUIPerspectiveCheck in loUIPage.UIPerspectives)
                             {
                                 // An exact orientation match is accepted first. A perspective
                                 // saved as "Landscape" also serves "LandscapeLeft" and
@@ -141,14 +141,14 @@ namespace JALVERA.Common.DAL
                                 // "PortraitUpsideDown". The first perspective in file order that
                                 // passes wins, so put exact entries before generic ones when both
                                 // exist.
-                                if (loUIPerspective2.Orientation == psUIPerspectiveOrientation || (loUIPerspective2.Orientation == "Landscape" && (psUIPerspectiveOrientation == "LandscapeLeft" || psUIPerspectiveOrientation == "LandscapeRight") || (loUIPerspective2.Orientation == "Portrait" && psUIPerspectiveOrientation == "PortraitUpsideDown")))
+                                if (loUIPerspectiveCheck.Orientation == psUIPerspectiveOrientation || (loUIPerspectiveCheck.Orientation == "Landscape" && (psUIPerspectiveOrientation == "LandscapeLeft" || psUIPerspectiveOrientation == "LandscapeRight") || (loUIPerspectiveCheck.Orientation == "Portrait" && psUIPerspectiveOrientation == "PortraitUpsideDown")))
                                 {
-                                    loUIPerspective2.InfoMessage = "UIPerspective found";
+                                    loUIPerspectiveCheck.InfoMessage = "UIPerspective found";
                                     // The returned perspective is the deserialized object itself,
                                     // with InfoMessage set on it. The file is read again on every
                                     // call, so this call does not share the object with any other
                                     // call.
-                                    return loUIPerspective2;
+                                    return loUIPerspectiveCheck;
                                 }
                             }
                         }
