@@ -386,8 +386,8 @@ namespace JALVERA.Common
             string lsSex = pobjCalcResults.Sex;
 
             // The counters start at 0, so the first matching dosage sets the header counter to 1.
-            int r = 0;
-            int hc = 0;
+            int miDosageCounter = 0;
+            int miHeaderCounter = 0;
 
             CalcDosage obj = new CalcDosage();
             AppClasses objAppClasses = GetAppClassesNew(pbIsAndroid, psAppClassStream, psXMLLocation, psClass, psAppId, piClassSettings);
@@ -401,7 +401,7 @@ namespace JALVERA.Common
                     {
                         if (Convert.ToInt32(dos.Number) == piDosageNumber)
                         {
-                            CalculateDosage(pbIsAndroid, psXMLLocation, "RECALC", ldWeightInKgs, ldAgeinDays, lsSex, ref r, myClassAlgorithms, ref hc, dr, obj, dos, piDosageNumber, plstAdditionalCriterias, myClassLinks, pbIsFirst, pbContainsHeader, pbContainsFooter, pbShowSectionHeaders);
+                            CalculateDosage(pbIsAndroid, psXMLLocation, "RECALC", ldWeightInKgs, ldAgeinDays, lsSex, ref miDosageCounter, myClassAlgorithms, ref miHeaderCounter, dr, obj, dos, piDosageNumber, plstAdditionalCriterias, myClassLinks, pbIsFirst, pbContainsHeader, pbContainsFooter, pbShowSectionHeaders);
                         }
                     }
                 }
