@@ -50,7 +50,7 @@ namespace JALVERA.Common
                         //!-- f[|3|x.xxxY+xxxx]
                         String[] splitterStrings = tempDrug.Substring(openIndex + 2, closeIndex - openIndex - 2).Split('|');
                         String tempString = splitterStrings[0];
-                        int k = Convert.ToInt32(splitterStrings[1]);
+                        int iPlaces = Convert.ToInt32(splitterStrings[1]);
                         string stryround = splitterStrings[2];
 
                         // The expression is upper-cased first so that "w" and "y" are also
@@ -92,7 +92,7 @@ namespace JALVERA.Common
                         String tempRoundToString;
 
                         calcTemp = tempF.ToString();
-                        tempRound = RoundDecimal(tempF, k, stryround);
+                        tempRound = RoundDecimal(tempF, iPlaces, stryround);
 
                         tempRoundToString = tempRound.ToString();
                         // Ensures a leading zero, so ".5" is shown as "0.5".
