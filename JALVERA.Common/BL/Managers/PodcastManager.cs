@@ -79,12 +79,12 @@ namespace JALVERA.Common.BL.Managers
                 UpdateStarted(null, EventArgs.Empty);
 
                 var args = new UpdateFinishedEventArgs(UpdateType.Podcast, "", false);
-                var manager = new SiteParser();
+                var siteParser = new SiteParser();
 
-                manager.GetAppPodcastAsync("podcasts.xml", "http://appdata.example/Data/", () =>
+                siteParser.GetAppPodcastAsync("podcasts.xml", "http://appdata.example/Data/", () =>
                 {
-                    var obj = manager.PodcastData;
-                    var images = manager.PodcastImages;
+                    var obj = siteParser.PodcastData;
+                    var images = siteParser.PodcastImages;
 
                     if (obj != null)
                     {
