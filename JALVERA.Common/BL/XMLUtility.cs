@@ -40,9 +40,7 @@ namespace JALVERA.Common.BL
             XmlReaderSettings readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
             // Returns the root object as object; the caller casts it to the type passed in.
             // Malformed XML throws InvalidOperationException.
-            object obj = serializer.Deserialize(XmlReader.Create(stringReader, readerSettings));
-
-            return obj;
+            return serializer.Deserialize(XmlReader.Create(stringReader, readerSettings));
         }
         #endregion
 
