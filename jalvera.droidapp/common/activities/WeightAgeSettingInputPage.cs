@@ -531,18 +531,18 @@ namespace jalvera.droidapp.common.activities
         {
 			string sDocPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
-			string sFileANDO = "picu_instructions.html";
+			string sFileName = "picu_instructions.html";
 			string sUrl = string.Empty;
                     // An instructions file in the app's personal folder takes priority. Otherwise
                     // the bundled no-instructions asset page is shown.
-                    if (File.Exists(string.Format("{0}/{1}", sDocPath, sFileANDO))) 
+                    if (File.Exists(string.Format("{0}/{1}", sDocPath, sFileName))) 
                     {
-                        sUrl = string.Format("file:///{0}/{1}", sDocPath, sFileANDO);
+                        sUrl = string.Format("file:///{0}/{1}", sDocPath, sFileName);
                     }
                     else
                     {
-                        sFileANDO = "HTML/noinstructions.html";
-                        sUrl = string.Format("file:///android_asset/{0}", sFileANDO);
+                        sFileName = "HTML/noinstructions.html";
+                        sUrl = string.Format("file:///android_asset/{0}", sFileName);
                     }
 
             Intent myIntent = new Intent(Activity, typeof(JALVERA.Droid.Screens.BrowserActivity));
