@@ -401,8 +401,8 @@ namespace jalvera.droidapp.common.activities
 				// The fragment tag is the drawer title with spaces turned into underscores, for
 				// example "Social Media" gives "Social_Media". FindFragmentByTag below relies on
 				// this same derivation, so titles must stay unique.
-				string 	mStrag = myDrawerMenuItem.Title.Replace(" ", "_");
-				System.Console.WriteLine("OnCreateOptionsMenu .... Processing ...... {0}", mStrag);
+				string 	msTag = myDrawerMenuItem.Title.Replace(" ", "_");
+				System.Console.WriteLine("OnCreateOptionsMenu .... Processing ...... {0}", msTag);
 
 				// isFragmentLoaded guards against adding a second fragment to the same container.
 				// The flag lives on the menu item, and PopulateMenu rebuilds the items with every
@@ -414,37 +414,37 @@ namespace jalvera.droidapp.common.activities
 					if(position == 0)
 					{
 						newFragment = new WeightAgeSettingInputPage(myGenderAgeWeightInputData);
-						trans.Replace(Resource.Id.framlayout_one, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_one, newFragment, msTag);
 					}
 					
 					if(position == 1)
 					{
 						newFragment = new SupportScreen("PICU Calculator Lite", "picu_support.xml", 1, "WebPage", null);
-						trans.Replace(Resource.Id.framlayout_support, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_support, newFragment, msTag);
 					}
     				
     				if(position == 2)
 					{
 						newFragment = new OtherAppScreen("PICU Calculator Lite", "418311948", 1, null);
-						trans.Replace(Resource.Id.framlayout_otherapps, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_otherapps, newFragment, msTag);
 					}	  
 					
 					if(position == 3)
 					{
 						newFragment = new ContributorScreen("PICU Calculator Lite", "418311948", 1, null);
-						trans.Replace(Resource.Id.framlayout_namesoncalculator, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_namesoncalculator, newFragment, msTag);
 					}
 					
 					if(position == 4)
 					{
 						newFragment = new SocialMediaScreen("PICU Calculator Lite", 1, null);
-						trans.Replace(Resource.Id.framlayout_socialmedia, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_socialmedia, newFragment, msTag);
 					}
 					
 					if(position == 5)
 					{
 						newFragment = new PodcastScreen("PICU Calculator Lite", 1, null);
-						trans.Replace(Resource.Id.framlayout_recommendedpodcasts, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_recommendedpodcasts, newFragment, msTag);
 					}
 					
 					if(position == 6)	{newFragment = new HomeScreen(myPhototherapySettingInputData);}
@@ -456,7 +456,7 @@ namespace jalvera.droidapp.common.activities
 					if(position == 12)	{newFragment = new ApgarScore();}
 					if(position >= 6 && position <= 12)
 					{
-						trans.Replace(myCalculatorFrameIds[position - 6], newFragment, mStrag);
+						trans.Replace(myCalculatorFrameIds[position - 6], newFragment, msTag);
 					}
 					
 					// The three settings indexes hold 999, which matches none of the drawer IDs 0
@@ -465,19 +465,19 @@ namespace jalvera.droidapp.common.activities
 					if(position == this.miWeightSettingIndex)
 					{
 						newFragment = new WeightSettings("PICU Calculator Lite");
-						trans.Replace(Resource.Id.framlayout_settings, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_settings, newFragment, msTag);
 					}
 
 					if(position == this.miPDFSettingIndex)
 					{
 						newFragment = new PDFSettings("PICU Calculator Lite", "WebPage");
-						trans.Replace(Resource.Id.framlayout_pdf_settings, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_pdf_settings, newFragment, msTag);
 					}
 
 					if(position == this.miDrugLibrarySettingIndex)
 					{
 						newFragment = new DrugLibrarySettings("PICU Calculator Lite");
-						trans.Replace(Resource.Id.framlayout_druglibrary_settings, newFragment, mStrag);
+						trans.Replace(Resource.Id.framlayout_druglibrary_settings, newFragment, msTag);
 					}
 					
 					// Each first load is pushed on the back stack, but OnBackPressed never pops
@@ -496,17 +496,17 @@ namespace jalvera.droidapp.common.activities
 				{
 					bool mcbIsActive = (myDrawerMenuItem.ID == position);
 					
-					System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0}", mStrag);
+					System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0}", msTag);
 					
 					var	 myManager 	= SupportFragmentManager;
-					var myFragment 	= (SupportV4.Fragment)myManager.FindFragmentByTag(mStrag);
+					var myFragment 	= (SupportV4.Fragment)myManager.FindFragmentByTag(msTag);
 
 					// A null result means no fragment with that tag is attached yet, so no flag is
 					// set for it.
 					if(myFragment != null)
-					{System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0} FOUND", mStrag);}
+					{System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0} FOUND", msTag);}
 					else
-					{System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0} NOT FOUND", mStrag);}
+					{System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0} NOT FOUND", msTag);}
 
 					if(myFragment != null)
 					{
