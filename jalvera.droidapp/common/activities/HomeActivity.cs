@@ -499,7 +499,7 @@ namespace jalvera.droidapp.common.activities
 					System.Console.WriteLine("OnCreateOptionsMenu .... Switch on/off gbMenuIsActive for :- {0}", msTag);
 					
 					var	 myManager 	= SupportFragmentManager;
-					var myFragment 	= (SupportV4.Fragment)myManager.FindFragmentByTag(msTag);
+					var myFragment 	= myManager.FindFragmentByTag(msTag);
 
 					// A null result means no fragment with that tag is attached yet, so no flag is
 					// set for it.
