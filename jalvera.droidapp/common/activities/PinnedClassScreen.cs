@@ -321,7 +321,7 @@ namespace jalvera.droidapp.common.activities
                     {
                         HelperDrugsFormulaCalculator.CalculateDosage(true, psDataLocation, "CALC", pdWeightInKgs, pdAgeinDays, psSex,
                                     ref miAdditionalValuePosition, myClassAlgorithm, ref clsDosagePosition, simpleDrug,
-                                    myCalcDosage, myDosage, simpleDrug.Number, pobjAdditionalCriterias, (List<LinkClass>)null, false, false, false, false);
+                                    myCalcDosage, myDosage, simpleDrug.Number, pobjAdditionalCriterias, null, false, false, false, false);
                     }
                     // Drugs that yield no dose text are left out, so header and footer flags below
                     // apply only to the dosages that are shown.
