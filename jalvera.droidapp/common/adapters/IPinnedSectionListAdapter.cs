@@ -10,6 +10,6 @@ namespace jalvera.droidapp.common.adapters
 		/// <summary>
 		/// True when rows of this view type are pinned headers.
 		/// </summary>
-		new bool IsItemViewTypePinned(int viewType);
+		bool IsItemViewTypePinned(int viewType);
 	}
 }
