@@ -130,7 +130,7 @@ namespace jalvera.droidapp.common.activities
             }
 
             // ADDED IN v1.1.0 to make StatusBar the same colour
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop)
             {
                 Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
                 Window.SetStatusBarColor(Color.LightGray);

@@ -286,7 +286,7 @@ namespace jalvera.droidapp.common.activities
 			
 			// SetStatusBarColor exists from API 21, and it paints the bar only when
 			// DrawsSystemBarBackgrounds is set first. Each new window needs it, a recreated one too.
-			if ((int) Android.OS.Build.VERSION.SdkInt >= 21)
+			if ((int) Android.OS.Build.VERSION.SdkInt >= (int) Android.OS.BuildVersionCodes.Lollipop)
 			{
 				Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
 				Window.SetStatusBarColor(Color.LightGray);

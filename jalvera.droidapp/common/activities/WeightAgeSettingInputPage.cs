@@ -257,7 +257,7 @@ namespace jalvera.droidapp.common.activities
             SetWeight();
 
 			// Colouring the status bar needs API 21 or later. On older devices this is skipped.
-			if ((int)Build.VERSION.SdkInt >= 21)
+			if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
 			{
 				Activity.Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
 				Activity.Window.SetStatusBarColor(Android.Graphics.Color.LightGray);

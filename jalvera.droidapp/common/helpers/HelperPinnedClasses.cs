@@ -229,7 +229,7 @@ namespace jalvera.droidapp.common.helpers
                 // On API 22 and above the file is shared through the app's FileProvider instead of
                 // as a raw file URI. The provider authority must be the package name followed by
                 // ".fileprovider".
-                if ((int)Build.VERSION.SdkInt >= 22)
+                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.LollipopMr1)
                 {
                   uri = FileProvider.GetUriForFile(myContext, myContext.PackageName + ".fileprovider", new Java.IO.File(lsOutputPath));
                 }
