@@ -114,12 +114,12 @@ namespace jalvera.droidapp.common.activities
 			editTextYears = view.FindViewById<EditTextInteger>(Resource.Id.editTextYears);
 			editTextYears.Trim = "Yrs";
             editTextYears.EditTextValue.MinValue = 0;
-			editTextYears.EditTextValue.MaxValue = 16;
+			editTextYears.EditTextValue.MaxValue = jalvera.droidapp.local.Constants.Application.MaxAgeYears;
 			editTextYears.EditTextValue.DecimalPlaces = 0;
 			editTextYears.EditTextValue.MaximumLength = 2;
 			editTextYears.EditTextValue.SetOnEditorActionListener(this);
 			editTextYears.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextYears, 40);
+			SetEditTextIntegerParams(editTextYears, jalvera.droidapp.local.Constants.Dimensions.YearsWidthNormal);
 
 			editTextMonths = view.FindViewById<EditTextInteger>(Resource.Id.editTextMonths);
 			editTextMonths.Trim = "Mths";
@@ -129,7 +129,7 @@ namespace jalvera.droidapp.common.activities
 			editTextMonths.EditTextValue.MaximumLength = 2;
 			editTextMonths.EditTextValue.SetOnEditorActionListener(this);
 			editTextMonths.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextMonths, 40);
+			SetEditTextIntegerParams(editTextMonths, jalvera.droidapp.local.Constants.Dimensions.MonthsWidthNormal);
 
 			editTextDays = view.FindViewById<EditTextInteger>(Resource.Id.editTextDays);
 			editTextDays.Trim = "Days";
@@ -140,7 +140,7 @@ namespace jalvera.droidapp.common.activities
 			editTextDays.EditTextValue.MaximumLength = 2;
 			editTextDays.EditTextValue.SetOnEditorActionListener(this);
 			editTextDays.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextDays, 40);
+			SetEditTextIntegerParams(editTextDays, jalvera.droidapp.local.Constants.Dimensions.DaysWidthNormal);
 
 			btnDateOfBirth = view.FindViewById<Button>(Resource.Id.btnDateOfBirth);
 			if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
@@ -192,7 +192,7 @@ namespace jalvera.droidapp.common.activities
 			editTextPounds.EditTextValue.MaximumLength = 3;
 			editTextPounds.EditTextValue.SetOnEditorActionListener(this);
 			editTextPounds.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextPounds, 40);
+			SetEditTextIntegerParams(editTextPounds, jalvera.droidapp.local.Constants.Dimensions.PoundsWidthNormal);
 
 			editTextOunces = view.FindViewById<EditTextInteger>(Resource.Id.editTextOunces);
 			editTextOunces.Trim = "Ozs";
@@ -202,7 +202,7 @@ namespace jalvera.droidapp.common.activities
 			editTextOunces.EditTextValue.MaximumLength = 2;
 			editTextOunces.EditTextValue.SetOnEditorActionListener(this);
 			editTextOunces.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextOunces, 40);
+			SetEditTextIntegerParams(editTextOunces, jalvera.droidapp.local.Constants.Dimensions.OuncesWidthNormal);
 
 			editTextKgs = view.FindViewById<EditTextInteger>(Resource.Id.editTextKgs);
 			editTextKgs.Trim = "Kgs";
@@ -213,7 +213,7 @@ namespace jalvera.droidapp.common.activities
 			editTextKgs.EditTextValue.MaximumLength = 5;
 			editTextKgs.EditTextValue.SetOnEditorActionListener(this);
 			editTextKgs.EditTextValue.ImeOptions = ImeAction.Done;
-			SetEditTextIntegerParams(editTextKgs, 55);
+			SetEditTextIntegerParams(editTextKgs, jalvera.droidapp.local.Constants.Dimensions.KgsWidthNormal);
 
             btnNext = view.FindViewById<Button>(Resource.Id.btnNext);
             btnNext.Click += (object sender, EventArgs e) =>
@@ -582,9 +582,9 @@ namespace jalvera.droidapp.common.activities
 
 			// The age limit is 16 years, counted in days at 365.5 days per year. For example, 16 *
 			// 365.5 = 5848 days. This matches the MaxValue of 16 on editTextYears.
-			if (dAge > (16 * 365.5))
+			if (dAge > (jalvera.droidapp.local.Constants.Application.MaxAgeYears * 365.5))
 			{
-				ShowValidationMessage(string.Format("Maximum age exceeded. Age can not be greater than {0} years.", 16));
+				ShowValidationMessage(string.Format("Maximum age exceeded. Age can not be greater than {0} years.", jalvera.droidapp.local.Constants.Application.MaxAgeYears));
 				return;
 			}
 
@@ -615,7 +615,7 @@ namespace jalvera.droidapp.common.activities
 			// The weight only passes through without a prompt when it is within the 50 tolerance
 			// around the estimate for the child's age and gender. Outside it, LoadResults runs
 			// only if the user answers Yes. No does nothing and leaves the user on this page.
-			if (WeightManager.isOutsideTolerance(GetEstimatedWeightValue(), dAge, sGender, dWeight, 50))
+			if (WeightManager.isOutsideTolerance(GetEstimatedWeightValue(), dAge, sGender, dWeight, jalvera.droidapp.local.Constants.Application.WeightTolerancePercentage))
 			{
 				AlertDialog.Builder alert = new AlertDialog.Builder(Activity);
 				alert.SetMessage(string.Format("The weight {0} Kgs is more than 50% above/below the estimated weight for this child's age.  Are you sure this is correct ?", Math.Round(dWeight, 2)));
@@ -694,7 +694,7 @@ namespace jalvera.droidapp.common.activities
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
                 // Tablets get 1.5 times the dp width. For example, 40 dp becomes 60 dp and 55 dp
                 // becomes 82.5 dp before conversion to pixels.
-                pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(((float)piEditTextWidth) * 1.5f, Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(((float)piEditTextWidth) * jalvera.droidapp.local.Constants.Dimensions.TableToPhoneRatio, Resources.DisplayMetrics.Density));
 				pobjField.TrimSize = 24;
             }
         }
