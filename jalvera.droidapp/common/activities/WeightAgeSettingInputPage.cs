@@ -145,11 +145,11 @@ namespace jalvera.droidapp.common.activities
 			btnDateOfBirth = view.FindViewById<Button>(Resource.Id.btnDateOfBirth);
 			if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
-				btnDateOfBirth.SetTextSize(ComplexUnitType.Sp, 16);
+				btnDateOfBirth.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.PageTrim);
 			}
 			else
 			{
-				btnDateOfBirth.SetTextSize(ComplexUnitType.Sp, 24);
+				btnDateOfBirth.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.PageTrim);
 			}
 			btnDateOfBirth.SetTypeface(typeFace, TypefaceStyle.Normal);
             btnDateOfBirth.Click += (object sender, EventArgs e) =>
@@ -235,15 +235,15 @@ namespace jalvera.droidapp.common.activities
 
 			if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
-				txtGenderTitle.SetTextSize(ComplexUnitType.Sp, 16);
-				txtWeightTitle.SetTextSize(ComplexUnitType.Sp, 16);
-				txtTitleDateOfBirth.SetTextSize(ComplexUnitType.Sp, 16);
+				txtGenderTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.PageTrim);
+				txtWeightTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.PageTrim);
+				txtTitleDateOfBirth.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.PageTrim);
 			}
 			else
 			{
-				txtGenderTitle.SetTextSize(ComplexUnitType.Sp, 24);
-				txtWeightTitle.SetTextSize(ComplexUnitType.Sp, 24);
-				txtTitleDateOfBirth.SetTextSize(ComplexUnitType.Sp, 24);
+				txtGenderTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.PageTrim);
+				txtWeightTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.PageTrim);
+				txtTitleDateOfBirth.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.PageTrim);
 			}
 
 			// Order matters here. Defaults are set first, then any saved values overwrite them.
@@ -685,17 +685,17 @@ namespace jalvera.droidapp.common.activities
         {
 			if (!JALVERA.Droid.Helpers.ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, 16);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, JALVERA.Droid.Constants.FontSizes.Phone.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(piEditTextWidth, Resources.DisplayMetrics.Density));
-				pobjField.TrimSize = 14;
+				pobjField.TrimSize = JALVERA.Droid.Constants.FontSizes.Phone.EditTextValueTrim;
 			}
 			else
 			{
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, JALVERA.Droid.Constants.FontSizes.Tablet.EditTextValueEditText);
                 // Tablets get 1.5 times the dp width. For example, 40 dp becomes 60 dp and 55 dp
                 // becomes 82.5 dp before conversion to pixels.
                 pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(((float)piEditTextWidth) * jalvera.droidapp.local.Constants.Dimensions.TableToPhoneRatio, Resources.DisplayMetrics.Density));
-				pobjField.TrimSize = 24;
+				pobjField.TrimSize = JALVERA.Droid.Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }
 
