@@ -92,11 +92,11 @@ namespace jalvera.droidapp.common.helpers
 
       if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
       {
-        txtHeader.SetTextSize(ComplexUnitType.Sp, 24);
+        txtHeader.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ClassHeader);
       }
       else
       {
-        txtHeader.SetTextSize(ComplexUnitType.Sp, 36);
+        txtHeader.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ClassHeader);
       }
       txtHeader.SetTypeface(myRobotoFont, TypefaceStyle.Normal);
 
@@ -267,13 +267,13 @@ namespace jalvera.droidapp.common.helpers
           txtInformation.Text = lpAlgorithmClass.Text.Replace("|nl|", System.Environment.NewLine);
           if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
           {
-            txtInformation.SetTextSize(ComplexUnitType.Sp, 12);
-            txtType.SetTextSize(ComplexUnitType.Sp, 20);
+            txtInformation.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.AlgorithmText);
+            txtType.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.SectionHeader);
           }
           else
           {
-            txtInformation.SetTextSize(ComplexUnitType.Sp, 18);
-            txtType.SetTextSize(ComplexUnitType.Sp, 30);
+            txtInformation.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.AlgorithmText);
+            txtType.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.SectionHeader);
           }
           txtInformation.SetTypeface(myRobotoFont, TypefaceStyle.Normal);
           txtType.SetTypeface(myRobotoFont, TypefaceStyle.Normal);
@@ -291,11 +291,11 @@ namespace jalvera.droidapp.common.helpers
 
       if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
       {
-        txtAdminInfo.SetTextSize(ComplexUnitType.Sp, 20);
+        txtAdminInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.SectionHeader);
       }
       else
       {
-        txtAdminInfo.SetTextSize(ComplexUnitType.Sp, 30);
+        txtAdminInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.SectionHeader);
       }
       txtAdminInfo.SetTypeface(myRobotoFont, TypefaceStyle.Normal);
 
@@ -311,11 +311,11 @@ namespace jalvera.droidapp.common.helpers
         TextView txtFooter = loPinnedListItemView.FindViewById<TextView>(Resource.Id.txtFooter);
         if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
         {
-          txtFooter.SetTextSize(ComplexUnitType.Sp, 20);
+          txtFooter.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.SectionHeader);
         }
         else
         {
-          txtFooter.SetTextSize(ComplexUnitType.Sp, 30);
+          txtFooter.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.SectionHeader);
         }
         txtFooter.SetTypeface(myRobotoFont, TypefaceStyle.Normal);
 
@@ -337,11 +337,11 @@ namespace jalvera.droidapp.common.helpers
             txtWebsiteLink.Text = myWebLink.Text;
             if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
             {
-              txtWebsiteLink.SetTextSize(ComplexUnitType.Sp, 12);
+              txtWebsiteLink.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.WebLinkText);
             }
             else
             {
-              txtWebsiteLink.SetTextSize(ComplexUnitType.Sp, 18);
+              txtWebsiteLink.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.WebLinkText);
               // On tablets the button is made 1.5 times larger: a 40 px width becomes 60.
               btnWebsiteLink.LayoutParameters.Width = Convert.ToInt32(btnWebsiteLink.LayoutParameters.Width * 1.5);
               btnWebsiteLink.LayoutParameters.Height = Convert.ToInt32(btnWebsiteLink.LayoutParameters.Height * 1.5);
@@ -402,25 +402,25 @@ namespace jalvera.droidapp.common.helpers
 
       if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
       {
-        txtPinnedChildItemTitle.SetTextSize(ComplexUnitType.Sp, 14);
-        txtPinnedChildItemRouteLabel.SetTextSize(ComplexUnitType.Sp, 14);
-        txtPinnedChildItemDose.SetTextSize(ComplexUnitType.Sp, 14);
-        txtPinnedChildCommentInfo.SetTextSize(ComplexUnitType.Sp, 12);
-        txtPinnedChildItemFormulaInfo.SetTextSize(ComplexUnitType.Sp, 12);
-        txtPinnedChildItemAdminInfo.SetTextSize(ComplexUnitType.Sp, 12);
+        txtPinnedChildItemTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListDrug);
+        txtPinnedChildItemRouteLabel.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListRoute);
+        txtPinnedChildItemDose.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListDose);
+        txtPinnedChildCommentInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListComments);
+        txtPinnedChildItemFormulaInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListFormula);
+        txtPinnedChildItemAdminInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ListAdministration);
       }
       else
       {
-        txtPinnedChildItemTitle.SetTextSize(ComplexUnitType.Sp, 21);
-        txtPinnedChildItemRouteLabel.SetTextSize(ComplexUnitType.Sp, 21);
-        txtPinnedChildItemDose.SetTextSize(ComplexUnitType.Sp, 21);
+        txtPinnedChildItemTitle.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListDrug);
+        txtPinnedChildItemRouteLabel.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListRoute);
+        txtPinnedChildItemDose.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListDose);
         // The route label is set to twice the info button's width as it is before that button is
         // enlarged just below. The order matters: moving this line after the enlargement gives
         // three times the original width.
         txtPinnedChildItemRouteLabel.LayoutParameters.Width = Convert.ToInt32(btnInfo.LayoutParameters.Width * 2);
-        txtPinnedChildCommentInfo.SetTextSize(ComplexUnitType.Sp, 18);
-        txtPinnedChildItemFormulaInfo.SetTextSize(ComplexUnitType.Sp, 18);
-        txtPinnedChildItemAdminInfo.SetTextSize(ComplexUnitType.Sp, 18);
+        txtPinnedChildCommentInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListComments);
+        txtPinnedChildItemFormulaInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListFormula);
+        txtPinnedChildItemAdminInfo.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ListAdministration);
         btnReference.LayoutParameters.Width = Convert.ToInt32(btnReference.LayoutParameters.Width * 1.5);
         btnReference.LayoutParameters.Height = Convert.ToInt32(btnReference.LayoutParameters.Height * 1.5);
         btnInfo.LayoutParameters.Width = Convert.ToInt32(btnInfo.LayoutParameters.Width * 1.5);
@@ -513,14 +513,14 @@ namespace jalvera.droidapp.common.helpers
         Button btnNumber1 = AdditionalValueControl1.FindViewById<Button>(Resource.Id.btnNumber);
         if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
         {
-          label1.SetTextSize(ComplexUnitType.Sp, 11);
+          label1.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.AdditionalValueTrim);
           btnNumber1.SetTextSize(ComplexUnitType.Sp, 11);
           btnNumber1.LayoutParameters.Width = ScreenCalculations.ConvertDpsToPixels(50, myContext.Resources.DisplayMetrics.Density);
           btnNumber1.LayoutParameters.Height = ScreenCalculations.ConvertDpsToPixels(24, myContext.Resources.DisplayMetrics.Density);
         }
         else
         {
-          label1.SetTextSize(ComplexUnitType.Sp, 16);
+          label1.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.AdditionalValueTrim);
           // The control is doubled on tablets, so a 100 px width becomes 200.
           AdditionalValueControl1.LayoutParameters.Width = Convert.ToInt32(AdditionalValueControl1.LayoutParameters.Width * 2);
           btnNumber1.SetTextSize(ComplexUnitType.Sp, 16);
@@ -562,14 +562,14 @@ namespace jalvera.droidapp.common.helpers
 
         if (!ScreenCalculations.IsTablet(myContext.Resources.DisplayMetrics))
         {
-          label2.SetTextSize(ComplexUnitType.Sp, 11);
+          label2.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.AdditionalValueTrim);
           btnNumber2.SetTextSize(ComplexUnitType.Sp, 11);
           btnNumber2.LayoutParameters.Width = ScreenCalculations.ConvertDpsToPixels(50, myContext.Resources.DisplayMetrics.Density);
           btnNumber2.LayoutParameters.Height = ScreenCalculations.ConvertDpsToPixels(24, myContext.Resources.DisplayMetrics.Density);
         }
         else
         {
-          label2.SetTextSize(ComplexUnitType.Sp, 16);
+          label2.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.AdditionalValueTrim);
           btnNumber2.SetTextSize(ComplexUnitType.Sp, 16);
           AdditionalValueControl2.LayoutParameters.Width = Convert.ToInt32(AdditionalValueControl2.LayoutParameters.Width * 2);
           btnNumber2.LayoutParameters.Width = ScreenCalculations.ConvertDpsToPixels(75, myContext.Resources.DisplayMetrics.Density);
