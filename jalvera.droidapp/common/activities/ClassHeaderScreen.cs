@@ -73,11 +73,11 @@ namespace jalvera.droidapp.common.activities
 			// Added to calculate the device size
             if (!(ScreenCalculations.IsTablet(this.Resources.DisplayMetrics)))
             {
-                itemText.SetTextSize(ComplexUnitType.Sp, 14);
+                itemText.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.ScreenHeader);
             }
             else
             {
-                itemText.SetTextSize(ComplexUnitType.Sp, 21);
+                itemText.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.ScreenHeader);
             }
 
 			itemText.SetTypeface(RobotoFont, TypefaceStyle.Bold);

@@ -115,11 +115,11 @@ namespace jalvera.droidapp.common.activities
 
             if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
-                actionBarTitle.SetTextSize(ComplexUnitType.Dip, 14);
+                actionBarTitle.SetTextSize(ComplexUnitType.Dip, jalvera.droidapp.local.Constants.FontSizes.Phone.ScreenHeader);
             }
             else
             {
-                actionBarTitle.SetTextSize(ComplexUnitType.Dip, 21);
+                actionBarTitle.SetTextSize(ComplexUnitType.Dip, jalvera.droidapp.local.Constants.FontSizes.Tablet.ScreenHeader);
             }
             actionBarTitle.SetTypeface(tf, TypefaceStyle.Bold);
 

@@ -57,11 +57,11 @@ namespace jalvera.droidapp.common.adapters
             // Added to calculate the device size
             if (!(ScreenCalculations.IsTablet(this.context.Resources.DisplayMetrics)))
             {
-                lblListItemWholeItem.SetTextSize(ComplexUnitType.Sp, 18);
+                lblListItemWholeItem.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Phone.HeaderListName);
             }
             else
             {
-                lblListItemWholeItem.SetTextSize(ComplexUnitType.Sp, 27);
+                lblListItemWholeItem.SetTextSize(ComplexUnitType.Sp, jalvera.droidapp.local.Constants.FontSizes.Tablet.HeaderListName);
             }
 
 			// Only an isActive of exactly "N" greys the row and hides the lock image; any other
