@@ -207,7 +207,7 @@ namespace jalvera.droidapp.common.activities
 			editTextKgs = view.FindViewById<EditTextInteger>(Resource.Id.editTextKgs);
 			editTextKgs.Trim = "Kgs";
             editTextKgs.EditTextValue.MinValue = 0;
-            editTextKgs.EditTextValue.MaxValue = 100;
+            editTextKgs.EditTextValue.MaxValue = JALVERA.Common.Constants.Weight.MaxValue;
 			// Kilograms allow two decimal places. The max length of 5 fits values such as 99.99.
 			editTextKgs.EditTextValue.DecimalPlaces = 2;
 			editTextKgs.EditTextValue.MaximumLength = 5;
@@ -582,7 +582,7 @@ namespace jalvera.droidapp.common.activities
 
 			// The age limit is 16 years, counted in days at 365.5 days per year. For example, 16 *
 			// 365.5 = 5848 days. This matches the MaxValue of 16 on editTextYears.
-			if (dAge > (jalvera.droidapp.local.Constants.Application.MaxAgeYears * 365.5))
+			if (dAge > (jalvera.droidapp.local.Constants.Application.MaxAgeYears * JALVERA.Common.Constants.DateConversion.DaysPerYear))
 			{
 				ShowValidationMessage(string.Format("Maximum age exceeded. Age can not be greater than {0} years.", jalvera.droidapp.local.Constants.Application.MaxAgeYears));
 				return;
@@ -604,7 +604,7 @@ namespace jalvera.droidapp.common.activities
 
 			// 100 kg matches the MaxValue set on editTextKgs. Weight entered in pounds and ounces
 			// is only limited by this check after conversion.
-			if (dWeight > 100)
+			if (dWeight > JALVERA.Common.Constants.Weight.MaxValue)
 			{
 				ShowValidationMessage("Maximum weight exceeded. Weight can not be greater than 100Kgs.");
 				return;
