@@ -47,8 +47,8 @@ namespace JALVERA.Droid.Adapters
             ActionBarMenuItem item = items[position];
             var view = context.LayoutInflater.Inflate(Resource.Layout.actionbaritem, parent, false) as LinearLayout;
 
-            TextView itemTextView = (TextView)view.FindViewById<TextView>(Resource.Id.actionbaritemtext);
-            ImageView iconImageView = (ImageView)view.FindViewById<ImageView>(Resource.Id.actionbaritemicon);
+            TextView itemTextView = view.FindViewById<TextView>(Resource.Id.actionbaritemtext);
+            ImageView iconImageView = view.FindViewById<ImageView>(Resource.Id.actionbaritemicon);
 
             itemTextView.SetText(items[position].Title, TextView.BufferType.Normal);
 

@@ -66,9 +66,9 @@ namespace JALVERA.Droid.Adapters
                 view.SetBackgroundResource(Resource.Drawable.shapelistitem);
             }
 
-            TextView nameTextView = (TextView)view.FindViewById<TextView>(Resource.Id.NameTextView);
-            TextView titleTextView = (TextView)view.FindViewById<TextView>(Resource.Id.TitleTextView);
-            ImageView podcastImageView = (ImageView)view.FindViewById<ImageView>(Resource.Id.OtherAppImageView);
+            TextView nameTextView = view.FindViewById<TextView>(Resource.Id.NameTextView);
+            TextView titleTextView = view.FindViewById<TextView>(Resource.Id.TitleTextView);
+            ImageView podcastImageView = view.FindViewById<ImageView>(Resource.Id.OtherAppImageView);
 
             // The typeface is loaded from assets on every row. Moving it to a field must keep the
             // same asset path.

@@ -61,9 +61,9 @@ namespace JALVERA.Droid.Adapters
                 view.SetBackgroundResource(Resource.Drawable.shapelistitem);
             }
 
-            TextView nameTextView = (TextView)view.FindViewById<TextView>(Resource.Id.NameTextView);
-            TextView titleTextView = (TextView)view.FindViewById<TextView>(Resource.Id.TitleTextView);
-            ImageView podcastImageView = (ImageView)view.FindViewById<ImageView>(Resource.Id.PodcastImageView);
+            TextView nameTextView = view.FindViewById<TextView>(Resource.Id.NameTextView);
+            TextView titleTextView = view.FindViewById<TextView>(Resource.Id.TitleTextView);
+            ImageView podcastImageView = view.FindViewById<ImageView>(Resource.Id.PodcastImageView);
 
             var tf = Typeface.CreateFromAsset(context.Assets, "fonts/Roboto-Light.ttf");
             nameTextView.SetTypeface(tf, TypefaceStyle.Normal);

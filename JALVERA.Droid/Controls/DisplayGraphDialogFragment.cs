@@ -141,9 +141,9 @@ namespace JALVERA.Droid.Controls
             // Size comes from the window layout values set by SetDialogFragmentDimensions; if
             // those are MATCH_PARENT or WRAP_CONTENT (negative) rather than pixels, the result is
             // negative.
-            int liSize = (int)(this.Dialog.Window.Attributes.Width) - ScreenCalculations.ConvertDpsToPixels(50, base.Resources.DisplayMetrics.Density);  // width of graph
+            int liSize = this.Dialog.Window.Attributes.Width - ScreenCalculations.ConvertDpsToPixels(50, base.Resources.DisplayMetrics.Density);  // width of graph
             // E.g. a 1000 px tall window at density 2.0 gives 1000 - 120 = 880 px of graph height.
-            int liDepth = (int)(this.Dialog.Window.Attributes.Height) - ScreenCalculations.ConvertDpsToPixels(60, base.Resources.DisplayMetrics.Density); // height of graph - allowing for label visibility 
+            int liDepth = this.Dialog.Window.Attributes.Height - ScreenCalculations.ConvertDpsToPixels(60, base.Resources.DisplayMetrics.Density); // height of graph - allowing for label visibility 
 
             int liScreenRatio = ScreenCalculations.GetScreenRatio(base.Resources.DisplayMetrics);
             ebGraph graph = new ebGraph();

@@ -305,7 +305,7 @@ namespace JALVERA.Droid.Screens
             spinnerTone.SetSelection(0);
             spinnerRespiration.SetSelection(0);
 
-            ((TextView)textViewResultScore).Text = "";
+            textViewResultScore.Text = "";
             RefreshValues();
         }
         private void RefreshValues()
@@ -421,7 +421,7 @@ namespace JALVERA.Droid.Screens
 
         private void CalculateResults()
         {
-            ((TextView)textViewResultScore).Text = string.Empty;
+            textViewResultScore.Text = string.Empty;
 
             Int32 iColour = 0;
             Int32 iPulse = 0;
@@ -449,11 +449,11 @@ namespace JALVERA.Droid.Screens
                 // sign scores index minus 1, from 0 to 2. Subtracting 5 turns the index sum into
                 // the score. For example, indexes 3,3,2,3,1 sum to 12, giving a score of 7.
                 Int32 piResult = (iColour + iPulse + iReflex + iTone + iRespiration) - 5;
-                ((TextView)textViewResultScore).Text = string.Format("APGAR Score: {0}", piResult);
+                textViewResultScore.Text = string.Format("APGAR Score: {0}", piResult);
             }
-            Console.WriteLine("textViewResultScore.Text: " + ((TextView)textViewResultScore).Text);
+            Console.WriteLine("textViewResultScore.Text: " + textViewResultScore.Text);
 
-            ((View)textViewResultScore).RequestLayout();
+            textViewResultScore.RequestLayout();
         }
         /// <summary>
         /// Returns the index of the first checked item in the spinner's adapter, or 0 when none is
