@@ -239,20 +239,20 @@ namespace JALVERA.Droid.Screens
                 Console.WriteLine("onSuccessfulLogin Cancel();");
                 Cancel.Cancel();
             }
-            onSuccessfulLogin(_downloadPDFService.Success, _downloadPDFService.OutputFile, _downloadPDFService.ErrorMessage);
+            OnDownloadFinished(_downloadPDFService.Success, _downloadPDFService.OutputFile, _downloadPDFService.ErrorMessage);
         }
         private void DownloadManagerServiceFinished(object sender, EventArgs ea)
         {
             Console.WriteLine(">>>>>>>>>>>>> 6 ");
             bool objResult = _downloadManagerService.GetDownloadedStatus();
             Console.WriteLine(">>>>>>>>>>>>> 6 ");
-            onSuccessfulLogin(objResult, _downloadManagerService.OutputFile, _downloadManagerService.ErrorMessage);
+            OnDownloadFinished(objResult, _downloadManagerService.OutputFile, _downloadManagerService.ErrorMessage);
         }
         /// <summary>
         /// Shared end point for both download paths. It hides the loading panel, then opens the
         /// file or explains the failure. Each dialog closes the activity on OK.
         /// </summary>
-        private void onSuccessfulLogin(bool isDownloadSuccessful, string psFileName, string psErrorMessage)
+        private void OnDownloadFinished(bool isDownloadSuccessful, string psFileName, string psErrorMessage)
         {
             Console.WriteLine("OutputFile ...  {0}",  psFileName);
             myLoadingPanel.Visibility = ViewStates.Gone;
