@@ -207,13 +207,13 @@ namespace JALVERA.Droid.Controls
 
             bool hasSavedData = false;
             string editTextValue = string.Empty;
-            int numberPickerDaysValue = 0;
+            int numberPickerValue = 0;
 
             if (savedState != null)
             {
                 string xmlADValue = savedState.GetString("AdditionalValue");
                 editTextValue = savedState.GetString("EditTextValue");
-                numberPickerDaysValue = savedState.GetInt("NumPickerValue");
+                numberPickerValue = savedState.GetInt("NumPickerValue");
 
                 // If deserialising gives null, the constructor value is kept and the saved input
                 // is ignored.
@@ -273,7 +273,7 @@ namespace JALVERA.Droid.Controls
                 if (hasSavedData)
                 {
                     // The saved wheel index wins over the value that was passed in.
-                    _numberPickerValue.Value = numberPickerDaysValue;
+                    _numberPickerValue.Value = numberPickerValue;
                 }
             }
             else

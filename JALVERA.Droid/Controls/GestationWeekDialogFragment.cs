@@ -28,7 +28,7 @@ namespace JALVERA.Droid.Controls
         /// <summary>
         /// -1 means nothing has been clicked yet. OK then reports an empty string.
         /// </summary>
-        private int msSelectedValue = -1;
+        private int miSelectedValue = -1;
 
         public event EventHandler<MyEventArgs> HasChanged;
 
@@ -79,11 +79,11 @@ namespace JALVERA.Droid.Controls
             {
                 try
                 {
-                    msSelectedValue = args.Position;
+                    miSelectedValue = args.Position;
                     msSelectedText = string.Empty;
-                    if (msSelectedValue >= 0)
+                    if (miSelectedValue >= 0)
                     {
-                        msSelectedText = items[msSelectedValue];
+                        msSelectedText = items[miSelectedValue];
                     }
                 }
                 catch
@@ -124,12 +124,12 @@ namespace JALVERA.Droid.Controls
         void ListClicked(object sender, DialogClickEventArgs args)
         {
             AlertDialog alert = (AlertDialog)sender;
-            msSelectedValue = args.Which;
+            miSelectedValue = args.Which;
 
             msSelectedText = string.Empty;
-            if (msSelectedValue >= 0)
+            if (miSelectedValue >= 0)
             {
-                msSelectedText = items[msSelectedValue];
+                msSelectedText = items[miSelectedValue];
             }
         }
         public virtual void OnHasChanged(MyEventArgs e)

@@ -37,7 +37,7 @@ namespace JALVERA.Droid.Controls
 
         private AppListItems appListItems = new AppListItems();
 
-        private Int32 msSelectedValue = -1;
+        private Int32 miSelectedValue = -1;
 
         private string msDialogFragmentName = "SelectionListDialogFragment";
 
@@ -121,16 +121,16 @@ namespace JALVERA.Droid.Controls
             {
                 try
                 {
-                    msSelectedValue = args.Position;
+                    miSelectedValue = args.Position;
                     msSelectedText = string.Empty;
                     msSelectedTextValue = String.Empty;
-                    if (msSelectedValue >= 0)
+                    if (miSelectedValue >= 0)
                     {
                         // Format is "CalledBy|Id|Code|Name|Description", e.g. "Gest|3|37|37
                         // weeks|37 weeks gestation"; a listener splitting on '|' breaks if any
                         // field contains a pipe.
-                        msSelectedText = String.Format("{0}|{1}|{2}|{3}|{4}", CalledBy, appListItems.ListItems[msSelectedValue].Id, appListItems.ListItems[msSelectedValue].Code, appListItems.ListItems[msSelectedValue].Name, appListItems.ListItems[msSelectedValue].Description);
-                        msSelectedTextValue = appListItems.ListItems[msSelectedValue].Code;
+                        msSelectedText = String.Format("{0}|{1}|{2}|{3}|{4}", CalledBy, appListItems.ListItems[miSelectedValue].Id, appListItems.ListItems[miSelectedValue].Code, appListItems.ListItems[miSelectedValue].Name, appListItems.ListItems[miSelectedValue].Description);
+                        msSelectedTextValue = appListItems.ListItems[miSelectedValue].Code;
                     }
                 }
                 catch
@@ -229,11 +229,11 @@ namespace JALVERA.Droid.Controls
         private void ListClicked(object sender, DialogClickEventArgs args)
         {
             AlertDialog dialog = (AlertDialog)sender;
-            msSelectedValue = args.Which;
+            miSelectedValue = args.Which;
             msSelectedText = string.Empty;
-            if (msSelectedValue >= 0)
+            if (miSelectedValue >= 0)
             {
-                msSelectedText = items[msSelectedValue];
+                msSelectedText = items[miSelectedValue];
             }
         }
 
@@ -241,13 +241,13 @@ namespace JALVERA.Droid.Controls
         /// <summary>
         /// Matches on Code, not Description; only the first match counts.
         /// </summary>
-        public static int FindListItemPosition(List<ListItem> myArrayList, string psGestationText)
+        public static int FindListItemPosition(List<ListItem> myArrayList, string psCode)
         {
 
             int liPosition = -1;
             for (int liCounter = 0; liCounter < myArrayList.Count; liCounter++)
             {
-                if (psGestationText == myArrayList[liCounter].Code)
+                if (psCode == myArrayList[liCounter].Code)
                 {
                     liPosition = liCounter;
                     break;
