@@ -520,9 +520,9 @@ namespace JALVERA.Droid.Screens
                         // For example, 20 days old and 53 short gives -33, which splits into -4
                         // weeks and -5 days. Then 280 - 28 - 5 = 247 days, which is 35 weeks 2
                         // days. This matches 32+3 weeks at birth plus 20 days.
-                        double dound = 280 + (liAgeViewBottomWeeks * 7) + liAgeViewBottomDays;
-                        liAgeViewBottomWeeks = Convert.ToInt32(Math.Truncate(dound / 7));
-                        liAgeViewBottomDays = Convert.ToInt32(dound - (liAgeViewBottomWeeks * 7));
+                        double ldGestationDays = 280 + (liAgeViewBottomWeeks * 7) + liAgeViewBottomDays;
+                        liAgeViewBottomWeeks = Convert.ToInt32(Math.Truncate(ldGestationDays / 7));
+                        liAgeViewBottomDays = Convert.ToInt32(ldGestationDays - (liAgeViewBottomWeeks * 7));
                     }
 
                     lsAgeViewBottom = string.Format("{0}{1}", liAgeViewBottomWeeks, GetUnicodeDays(liAgeViewBottomDays));
@@ -535,14 +535,14 @@ namespace JALVERA.Droid.Screens
             }
         }
 
-        private static string GetUnicodeDays(int miAgeViewTopDays)
+        private static string GetUnicodeDays(int piDays)
         {
 
             // The result always starts with the superscript plus sign. Only days 0 to 6 add a
             // digit, so a negative or larger value shows the plus sign alone.
             string sReturn = "⁺";
 
-            switch (miAgeViewTopDays)
+            switch (piDays)
             {
                 case 0:
                     sReturn += "⁰";
