@@ -68,7 +68,7 @@ namespace JALVERA.Droid.Adapters
 
             TextView nameTextView = view.FindViewById<TextView>(Resource.Id.NameTextView);
             TextView titleTextView = view.FindViewById<TextView>(Resource.Id.TitleTextView);
-            ImageView podcastImageView = view.FindViewById<ImageView>(Resource.Id.OtherAppImageView);
+            ImageView otherAppImageView = view.FindViewById<ImageView>(Resource.Id.OtherAppImageView);
 
             // The typeface is loaded from assets on every row. Moving it to a field must keep the
             // same asset path.
@@ -93,15 +93,15 @@ namespace JALVERA.Droid.Adapters
 
             // The image starts hidden and is shown only for rows with an ImageUrl. Header rows
             // therefore take no image space.
-            podcastImageView.Visibility = Android.Views.ViewStates.Gone;
+            otherAppImageView.Visibility = Android.Views.ViewStates.Gone;
             if (otherApps[position].ImageUrl != String.Empty)
             {
-                podcastImageView.Visibility = Android.Views.ViewStates.Visible;
+                otherAppImageView.Visibility = Android.Views.ViewStates.Visible;
                 var imageUri = new Uri(JALVERA.Droid.AL.Helper.GetImageDefaultApplicationLocation(otherApps[position].ImageUrl));
-                var imageViewWrapper = new ImageWrapper(podcastImageView, context);
+                var imageViewWrapper = new ImageWrapper(otherAppImageView, context);
                 // The tag stores the requested URI as a string so that the image belongs to this
                 // view.
-                podcastImageView.Tag = imageUri.ToString();
+                otherAppImageView.Tag = imageUri.ToString();
 
                 try
                 {
@@ -110,7 +110,7 @@ namespace JALVERA.Droid.Adapters
                     var drawable = ImageLoader.DefaultRequestImage(imageUri, imageViewWrapper);
                     if (drawable != null)
                     {
-                        podcastImageView.SetImageDrawable(drawable);
+                        otherAppImageView.SetImageDrawable(drawable);
                     }
                 }
                 catch (Exception ex)
