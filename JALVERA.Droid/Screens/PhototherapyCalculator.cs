@@ -584,7 +584,7 @@ namespace JALVERA.Droid.Screens
 
             // The age must fall between 0 and 168 hours, which is 7 days. That is the same span as
             // the picker maximum and the graph's x axis.
-            if (iAge < 0 || iAge > 168)
+            if (iAge < 0 || iAge > JALVERA.Common.Phototherapy.Constants.Settings.MaxHours)
             {
                 sError = sError + "Please select age" + System.Environment.NewLine;
             }
@@ -660,7 +660,7 @@ namespace JALVERA.Droid.Screens
             int ratio = ScreenCalculations.GetScreenRatio(Resources.DisplayMetrics);
             // 168 is the x-axis span in hours. The scale is 3 on phones and 4 on tablets, and the
             // dialog graph uses the same value.
-            Bitmap bitmap = myGraph.DrawGraph(miGraphWidth, miGraphHeight, 168, GetGraphScale(), myCalculationResult, ratio, false);
+            Bitmap bitmap = myGraph.DrawGraph(miGraphWidth, miGraphHeight, JALVERA.Common.Phototherapy.Constants.Settings.MaxHours, GetGraphScale(), myCalculationResult, ratio, false);
 
             // The layout size matches the bitmap size, and FitXy stretches the bitmap to the view
             // in case they differ.
@@ -680,7 +680,7 @@ namespace JALVERA.Droid.Screens
         private void ShowDialogDisplayGraph()
         {
             //open dialog with graph in
-            var frag = new DisplayGraphDialogFragment(myCalculationResult,168, GetGraphScale());
+            var frag = new DisplayGraphDialogFragment(myCalculationResult,JALVERA.Common.Phototherapy.Constants.Settings.MaxHours, GetGraphScale());
             frag.Show(Activity.SupportFragmentManager, "dialog");
         }
 
@@ -704,7 +704,7 @@ namespace JALVERA.Droid.Screens
             //get ages
             int age = JALVERA.Common.Phototherapy.Calculations.GetAgeInHoursFromText(btnAgePicker.Text);
 
-            var frag = new NumberPickerDialogFragment(168, age, Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok));
+            var frag = new NumberPickerDialogFragment(JALVERA.Common.Phototherapy.Constants.Settings.MaxHours, age, Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok));
             frag.Show(Activity.SupportFragmentManager, "dialog");
             NumberPickerDialogFragment.UpdateFinished -= HandleUpdateFinished;
             NumberPickerDialogFragment.UpdateFinished += HandleUpdateFinished;
@@ -712,7 +712,7 @@ namespace JALVERA.Droid.Screens
 
         private void ShowDialogCalculateAge()
         {
-            var frag = new CalculateAgeDialogFragment( Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok), 168);
+            var frag = new CalculateAgeDialogFragment( Resources.GetString(Resource.String.number_dialog_title), Resources.GetString(Resource.String.dialog_cancel), Resources.GetString(Resource.String.dialog_ok), JALVERA.Common.Phototherapy.Constants.Settings.MaxHours);
             frag.Show(Activity.SupportFragmentManager, "dialog");
             CalculateAgeDialogFragment.UpdateFinished -= HandleUpdateFinished;
             CalculateAgeDialogFragment.UpdateFinished += HandleUpdateFinished;
