@@ -80,13 +80,13 @@ namespace JALVERA.Droid.Adapters
             // 21 sp).
             if (ScreenCalculations.IsTablet(context.Resources.DisplayMetrics) == false)
             {
-                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 14);
+                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyTitle);
+                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyText);
             }
             else
             {
-                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 36);
-                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 21);
+                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyTitle);
+                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyText);
             }
             nameTextView.SetText(otherApps[position].Name, TextView.BufferType.Normal);
             titleTextView.SetText(otherApps[position].Description, TextView.BufferType.Normal);

@@ -72,13 +72,13 @@ namespace JALVERA.Droid.Adapters
             // Tablets get text 1.5 times larger: 24 becomes 36 sp and 14 becomes 21 sp.
             if (ScreenCalculations.IsTablet(context.Resources.DisplayMetrics) == false)
             {
-                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 14);
+                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyTitle);
+                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyText);
             }
             else
             {
-                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 36);
-                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, 21);
+                nameTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyTitle);
+                titleTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyText);
             }
             nameTextView.SetText(podcasts[position].Name, TextView.BufferType.Normal);
             titleTextView.SetText(podcasts[position].Description, TextView.BufferType.Normal);

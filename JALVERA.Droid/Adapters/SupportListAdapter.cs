@@ -71,14 +71,14 @@ namespace JALVERA.Droid.Adapters
 
             if (!ScreenCalculations.IsTablet(context.Resources.DisplayMetrics))
             {
-                name.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                title.SetTextSize(Android.Util.ComplexUnitType.Sp, 14);
+                name.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyTitle);
+                title.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.ListViewBodyText);
             }
             else
             {
                 // Tablet sizes are 1.5 times the phone sizes: 24 to 36 sp, 14 to 21 sp.
-                name.SetTextSize(Android.Util.ComplexUnitType.Sp, 36);
-                title.SetTextSize(Android.Util.ComplexUnitType.Sp, 21);
+                name.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyTitle);
+                title.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.ListViewBodyText);
             }
 
             name.SetText(supports[position].Name, TextView.BufferType.Normal);
