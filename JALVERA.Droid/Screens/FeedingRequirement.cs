@@ -89,7 +89,7 @@ namespace JALVERA.Droid.Screens
 			editTextPounds.EditTextValue.MaximumLength = 3;
 			editTextPounds.EditTextValue.SetOnEditorActionListener(this);
 			editTextPounds.EditTextValue.ImeOptions = Android.Views.InputMethods.ImeAction.Done;
-			SetEditTextIntegerParams(editTextPounds, 40);
+			SetEditTextIntegerParams(editTextPounds, Constants.Dimensions.PoundsWidthNormal);
 
 			editTextOunces = v.FindViewById<JALVERA.Droid.Controls.EditTextInteger>(Resource.Id.EditTextOunces);
 			editTextOunces.Trim = "Ozs";
@@ -99,7 +99,7 @@ namespace JALVERA.Droid.Screens
 			editTextOunces.EditTextValue.MaximumLength = 2;
 			editTextOunces.EditTextValue.SetOnEditorActionListener(this);
 			editTextOunces.EditTextValue.ImeOptions = Android.Views.InputMethods.ImeAction.Done;
-			SetEditTextIntegerParams(editTextOunces, 40);
+			SetEditTextIntegerParams(editTextOunces, Constants.Dimensions.OuncesWidthNormal);
 			
 			editTextKgs = v.FindViewById<JALVERA.Droid.Controls.EditTextInteger>(Resource.Id.EditTextKgs);
 			editTextKgs.Trim = "Kgs";
@@ -109,7 +109,7 @@ namespace JALVERA.Droid.Screens
 			editTextKgs.EditTextValue.MaximumLength = 7;
 			editTextKgs.EditTextValue.SetOnEditorActionListener(this);
 			editTextKgs.EditTextValue.ImeOptions = Android.Views.InputMethods.ImeAction.Done;
-			SetEditTextIntegerParams(editTextKgs, 55);
+			SetEditTextIntegerParams(editTextKgs, Constants.Dimensions.KgsWidthNormal);
 			
 
 			btnCalc = v.FindViewById<Button>(Resource.Id.btncalc);
@@ -419,7 +419,7 @@ namespace JALVERA.Droid.Screens
 			{ 
 				//For Tablets and large Screen (10.1")
 				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, 24);
-				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * (float)1.5), Resources.DisplayMetrics.Density));
+				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), Resources.DisplayMetrics.Density));
 				pobjField.TrimSize = 24;
 			}
 		}

@@ -373,7 +373,7 @@ namespace JALVERA.Droid.Screens
             {
                 // Tablets:
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * 1.5F), this.Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), this.Resources.DisplayMetrics.Density));
 
                 // Trim:
                 pobjField.TrimSize = 24;

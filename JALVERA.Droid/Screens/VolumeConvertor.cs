@@ -366,7 +366,7 @@ namespace JALVERA.Droid.Screens
             else
             {
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24f);
-                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels((float)(piEditTextWidth * 1.5), this.Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TableToPhoneRatio, this.Resources.DisplayMetrics.Density));
                 pobjField.TrimSize = 24;
             }
         }

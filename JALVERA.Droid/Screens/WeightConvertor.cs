@@ -83,7 +83,7 @@ namespace JALVERA.Droid.Screens
             // This sets text size 16 dp (24 on tablets) and trim size 14 (24 on tablets). The
             // phone and tablet block below then overrides the text size, trim size and layout
             // width.
-            SetEditTextIntegerParams(editTextPounds, 40);
+            SetEditTextIntegerParams(editTextPounds, Constants.Dimensions.PoundsWidthNormal);
 
             //  EDIT TEXT OUNCES
             editTextOunces = myView.FindViewById<EditTextInteger>(Resource.Id.EditTextOunces);
@@ -95,7 +95,7 @@ namespace JALVERA.Droid.Screens
             editTextOunces.EditTextValue.MaximumLength = 2;
             editTextOunces.EditTextValue.SetOnEditorActionListener(this);
             editTextOunces.EditTextValue.ImeOptions = ImeAction.Done;
-            SetEditTextIntegerParams(editTextOunces, 40);
+            SetEditTextIntegerParams(editTextOunces, Constants.Dimensions.OuncesWidthNormal);
 
             //  EDIT TEXT KGS
             editTextKgs = myView.FindViewById<EditTextInteger>(Resource.Id.EditTextKgs);
@@ -109,7 +109,7 @@ namespace JALVERA.Droid.Screens
             editTextKgs.EditTextValue.ImeOptions = ImeAction.Done;
             // Kilograms take three decimals and seven characters, e.g. "999.999", while pounds and
             // ounces are whole numbers.
-            SetEditTextIntegerParams(editTextKgs, 55);
+            SetEditTextIntegerParams(editTextKgs, Constants.Dimensions.KgsWidthNormal);
 
             btnCalc = myView.FindViewById<Button>(Resource.Id.btncalc);
             btnCalc.Click += (a, b) => {
@@ -380,7 +380,7 @@ namespace JALVERA.Droid.Screens
             else
             {
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)24);
-                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels((float)(piEditTextWidth * 1.5), Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TableToPhoneRatio, Resources.DisplayMetrics.Density));
                 pobjField.TrimSize = 24;
             }
         }
