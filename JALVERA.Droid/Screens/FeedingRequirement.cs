@@ -409,18 +409,18 @@ namespace JALVERA.Droid.Screens
 			if (!JALVERA.Droid.Helpers.ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
 				//For small Screen
-				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, 16);
+				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.EditTextValueEditText);
 				// ConvertDpsToPixels uses the screen density. For example, 25 dp at a density of
 				// 2.0 gives 50 px.
 				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth), Resources.DisplayMetrics.Density));
-				pobjField.TrimSize = 14;
+				pobjField.TrimSize = Constants.FontSizes.Phone.EditTextValueTrim;
 			}
 			else
 			{ 
 				//For Tablets and large Screen (10.1")
-				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, 24);
+				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.EditTextValueEditText);
 				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), Resources.DisplayMetrics.Density));
-				pobjField.TrimSize = 24;
+				pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
 			}
 		}
 		

@@ -363,20 +363,20 @@ namespace JALVERA.Droid.Screens
             {
 
                 // Mobile (non-tablet):
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels(piEditTextWidth, this.Resources.DisplayMetrics.Density));
 
                 // Trim:
-                pobjField.TrimSize = 14;
+                pobjField.TrimSize = Constants.FontSizes.Phone.EditTextValueTrim;
             }
             else
             {
                 // Tablets:
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), this.Resources.DisplayMetrics.Density));
 
                 // Trim:
-                pobjField.TrimSize = 24;
+                pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }
 

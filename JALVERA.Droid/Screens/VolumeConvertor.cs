@@ -359,15 +359,15 @@ namespace JALVERA.Droid.Screens
         {
             if (ScreenCalculations.IsTablet(this.Resources.DisplayMetrics) == false)
             {
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 16f);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth, this.Resources.DisplayMetrics.Density));
-                pobjField.TrimSize = 14;
+                pobjField.TrimSize = Constants.FontSizes.Phone.EditTextValueTrim;
             }
             else
             {
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24f);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TableToPhoneRatio, this.Resources.DisplayMetrics.Density));
-                pobjField.TrimSize = 24;
+                pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }
         private void Recalculate()

@@ -373,15 +373,15 @@ namespace JALVERA.Droid.Screens
         {
             if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)16);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth, Resources.DisplayMetrics.Density));
-                pobjField.TrimSize = 14;
+                pobjField.TrimSize = Constants.FontSizes.Phone.EditTextValueTrim;
             }
             else
             {
-                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)24);
+                pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.EditTextValueEditText);
                 pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TableToPhoneRatio, Resources.DisplayMetrics.Density));
-                pobjField.TrimSize = 24;
+                pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }
 
