@@ -95,13 +95,13 @@ namespace JALVERA.Droid.Screens
             {
                 // Phone subset of small font
 
-                textViewColourTrim.SetTextSize(ComplexUnitType.Sp, 16);
-                textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, 16);
-                textViewReflexTrim.SetTextSize(ComplexUnitType.Sp, 16);
-                textViewToneTrim.SetTextSize(ComplexUnitType.Sp, 16);
-                textViewRespirationTrim.SetTextSize(ComplexUnitType.Sp, 16);
+                textViewColourTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+                textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+                textViewReflexTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+                textViewToneTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+                textViewRespirationTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
                 
-                textViewResultScore.SetTextSize(ComplexUnitType.Sp, 16);
+                textViewResultScore.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
             }
             else
             {
@@ -112,13 +112,13 @@ namespace JALVERA.Droid.Screens
                 spinnerTone.LayoutParameters.Width = Convert.ToInt32(spinnerTone.LayoutParameters.Width * 1.5);
                 spinnerRespiration.LayoutParameters.Width = Convert.ToInt32(spinnerRespiration.LayoutParameters.Width * 1.5);
 
-                textViewColourTrim.SetTextSize(ComplexUnitType.Sp, 24);
-                textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, 24);
-                textViewReflexTrim.SetTextSize(ComplexUnitType.Sp, 24);
-                textViewToneTrim.SetTextSize(ComplexUnitType.Sp, 24);
-                textViewRespirationTrim.SetTextSize(ComplexUnitType.Sp, 24);
+                textViewColourTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+                textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+                textViewReflexTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+                textViewToneTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+                textViewRespirationTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
                 
-                textViewResultScore.SetTextSize(ComplexUnitType.Sp, 24);
+                textViewResultScore.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
             }
 
 

@@ -133,48 +133,48 @@ namespace JALVERA.Droid.Screens
 			// widths are the ones that take effect.
 			if (!JALVERA.Droid.Helpers.ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
-				textViewDayTrim.SetTextSize(ComplexUnitType.Sp, 16);
-				textViewKgsTrim.SetTextSize(ComplexUnitType.Sp, 16);
-				textViewResultScore.SetTextSize(ComplexUnitType.Sp, 16);
-				textViewLbsTrim.SetTextSize(ComplexUnitType.Sp, 16);
+				textViewDayTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+				textViewKgsTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+				textViewResultScore.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+				textViewLbsTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
 				
 				editTextDays.EditTextValue.SetTextSize(ComplexUnitType.Sp, 14);
-				editTextDays.TrimSize = 14;
+				editTextDays.TrimSize = Constants.FontSizes.Phone.LabelTrim;
 				editTextDays.EditTextValue.LayoutParameters.Width = 80;
 				
 				editTextKgs.EditTextValue.SetTextSize(ComplexUnitType.Sp, 14);
-				editTextKgs.TrimSize = 14;
+				editTextKgs.TrimSize = Constants.FontSizes.Phone.LabelTrim;
 				editTextKgs.EditTextValue.LayoutParameters.Width = 80;
 				
 				editTextPounds.EditTextValue.SetTextSize(ComplexUnitType.Sp, 14);
-				editTextPounds.TrimSize = 14;
+				editTextPounds.TrimSize = Constants.FontSizes.Phone.LabelTrim;
 				editTextPounds.EditTextValue.LayoutParameters.Width = 60;
 				
 				editTextOunces.EditTextValue.SetTextSize(ComplexUnitType.Sp, 14);
-				editTextOunces.TrimSize = 14;
+				editTextOunces.TrimSize = Constants.FontSizes.Phone.LabelTrim;
 				editTextOunces.EditTextValue.LayoutParameters.Width = 50;
 			}
 			else
 			{
-				textViewDayTrim.SetTextSize(ComplexUnitType.Sp, 24);
-				textViewKgsTrim.SetTextSize(ComplexUnitType.Sp, 24);
-				textViewLbsTrim.SetTextSize(ComplexUnitType.Sp, 24);
-				textViewResultScore.SetTextSize(ComplexUnitType.Sp, 24);
+				textViewDayTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+				textViewKgsTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+				textViewLbsTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+				textViewResultScore.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
 				
 				editTextDays.EditTextValue.SetTextSize(ComplexUnitType.Sp, 20);
-				editTextDays.TrimSize = 20;
+				editTextDays.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
 				editTextDays.EditTextValue.LayoutParameters.Width = 75;
 				
 				editTextKgs.EditTextValue.SetTextSize(ComplexUnitType.Sp, 20);
-				editTextKgs.TrimSize = 20;
+				editTextKgs.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
 				editTextKgs.EditTextValue.LayoutParameters.Width = 120;
 				
 				editTextPounds.EditTextValue.SetTextSize(ComplexUnitType.Sp, 20);
-				editTextPounds.TrimSize = 20;
+				editTextPounds.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
 				editTextPounds.EditTextValue.LayoutParameters.Width = 90;
 				
 				editTextOunces.EditTextValue.SetTextSize(ComplexUnitType.Sp, 20);
-				editTextOunces.TrimSize = 20;
+				editTextOunces.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
 				editTextOunces.EditTextValue.LayoutParameters.Width = 75;
 			}
 			// When the system re-creates the fragment, the saved input, if the bundle holds one,

@@ -127,26 +127,26 @@ namespace JALVERA.Droid.Screens
             if (Helpers.ScreenCalculations.IsTablet(this.Resources.DisplayMetrics) == false)
             {
                 // Mobile (non-tablet):
-                btnDateBase.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                btnDateOfBirth.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                tvBasedatetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                tvDateofbirthtrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                tvGestationalagetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                textViewActualAge.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
-                textViewCorrectedAge.SetTextSize(Android.Util.ComplexUnitType.Dip, 16);
+                btnDateBase.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                btnDateOfBirth.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvBasedatetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvDateofbirthtrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvGestationalagetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                textViewActualAge.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                textViewCorrectedAge.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
                 textViewActualAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
                 textViewCorrectedAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
             }
             else
             {
                 // Tablets:
-                btnDateBase.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                btnDateOfBirth.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                tvBasedatetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                tvDateofbirthtrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                tvGestationalagetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                textViewActualAge.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
-                textViewCorrectedAge.SetTextSize(Android.Util.ComplexUnitType.Dip, 24);
+                btnDateBase.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                btnDateOfBirth.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvBasedatetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvDateofbirthtrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvGestationalagetrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                textViewActualAge.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                textViewCorrectedAge.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
                 textViewActualAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 36);
                 textViewCorrectedAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 36);
 

@@ -174,33 +174,33 @@ namespace JALVERA.Droid.Screens
 
             if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
-                tvAgeTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                btnAgePicker.SetTextSize(ComplexUnitType.Dip, (float)16);
+                tvAgeTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                btnAgePicker.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
                 EditTextNumBilirubin.EditTextValue.SetTextSize(ComplexUnitType.Dip, (float)14);
-                EditTextNumBilirubin.TrimSize = 14;
+                EditTextNumBilirubin.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 EditTextNumBilirubin.EditTextValue.LayoutParameters.Width = 70;
-                tvBilirubinTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvGestationTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvRiskFactorsTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvRequiresPhototherapyTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvRequiresPhototherapy.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvRiskTrim.SetTextSize(ComplexUnitType.Dip, (float)16);
-                tvRisk.SetTextSize(ComplexUnitType.Dip, (float)16);
+                tvBilirubinTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvGestationTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvRiskFactorsTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvRequiresPhototherapyTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvRequiresPhototherapy.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvRiskTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvRisk.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
             }
             else
             {
-                tvAgeTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                btnAgePicker.SetTextSize(ComplexUnitType.Dip, (float)24);
+                tvAgeTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                btnAgePicker.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
                 EditTextNumBilirubin.EditTextValue.SetTextSize(ComplexUnitType.Dip, (float)20);
-                EditTextNumBilirubin.TrimSize = 20;
+                EditTextNumBilirubin.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 EditTextNumBilirubin.EditTextValue.LayoutParameters.Width = 105;
-                tvBilirubinTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvGestationTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvRiskFactorsTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvRequiresPhototherapyTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvRequiresPhototherapy.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvRiskTrim.SetTextSize(ComplexUnitType.Dip, (float)24);
-                tvRisk.SetTextSize(ComplexUnitType.Dip, (float)24);
+                tvBilirubinTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvGestationTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvRiskFactorsTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvRequiresPhototherapyTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvRequiresPhototherapy.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvRiskTrim.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvRisk.SetTextSize(ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
             }
         }
 

@@ -125,34 +125,34 @@ namespace JALVERA.Droid.Screens
 
             if (ScreenCalculations.IsTablet(this.Resources.DisplayMetrics) == false)
             {
-                this.tvMillilitrestrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 16f);
-                this.tvEsttrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 16f);
-				this.textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, 16f);
+                this.tvMillilitrestrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                this.tvEsttrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+				this.textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
 
                 this.editTextFluidOunces.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 14f);
-                this.editTextFluidOunces.TrimSize = 14;
+                this.editTextFluidOunces.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 // This width is applied to the layout parameters in pixels, not dp. It is set
                 // after SetEditTextIntegerParams, so it takes effect on top of the SetWidth made
                 // there.
                 this.editTextFluidOunces.EditTextValue.LayoutParameters.Width = 80;
 
                 this.editTextMilliLitres.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 14f);
-                this.editTextMilliLitres.TrimSize = 14;
+                this.editTextMilliLitres.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 this.editTextMilliLitres.EditTextValue.LayoutParameters.Width = 80;
             }
             else
             {
-                this.tvEsttrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 24f);
-                this.tvMillilitrestrim.SetTextSize(Android.Util.ComplexUnitType.Dip, 24f);
-                this.textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, 24f);
+                this.tvEsttrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                this.tvMillilitrestrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                this.textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
 
 
                 this.editTextFluidOunces.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 20f);
-                this.editTextFluidOunces.TrimSize = 20;
+                this.editTextFluidOunces.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 this.editTextFluidOunces.EditTextValue.LayoutParameters.Width = 120;
 
                 this.editTextMilliLitres.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 20f);
-                this.editTextMilliLitres.TrimSize = 20;
+                this.editTextMilliLitres.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 this.editTextMilliLitres.EditTextValue.LayoutParameters.Width = 120;
             }
 

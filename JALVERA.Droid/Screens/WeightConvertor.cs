@@ -126,38 +126,38 @@ namespace JALVERA.Droid.Screens
             // at 14 dp text; on tablets at 20 dp.
             if (!ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
-                tvKgstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)16);
-                tvLbstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)16);
-                textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)16);
+                tvKgstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                tvLbstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
+                textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Phone.PageTrim);
                 
                 editTextKgs.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)14);
-                editTextKgs.TrimSize = 14;
+                editTextKgs.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 editTextKgs.EditTextValue.LayoutParameters.Width = 80;
 
                 editTextPounds.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)14);
-                editTextPounds.TrimSize = 14;
+                editTextPounds.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 editTextPounds.EditTextValue.LayoutParameters.Width = 60;
 
                 editTextOunces.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)14);
-                editTextOunces.TrimSize = 14;
+                editTextOunces.TrimSize = Constants.FontSizes.Phone.LabelTrim;
                 editTextOunces.EditTextValue.LayoutParameters.Width = 50;
             }
             else
             {
-                tvKgstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)24);
-                tvLbstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)24);
-                textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)24);
+                tvKgstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                tvLbstrim.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
+                textViewResultScore.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.PageTrim);
 
                 editTextKgs.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)20);
-                editTextKgs.TrimSize = 20;
+                editTextKgs.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 editTextKgs.EditTextValue.LayoutParameters.Width = 120;
 
                 editTextPounds.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)20);
-                editTextPounds.TrimSize = 20;
+                editTextPounds.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 editTextPounds.EditTextValue.LayoutParameters.Width = 90;
 
                 editTextOunces.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, (float)20);
-                editTextOunces.TrimSize = 20;
+                editTextOunces.TrimSize = Constants.FontSizes.Tablet.LabelTrim;
                 editTextOunces.EditTextValue.LayoutParameters.Width = 75;
             }
 
