@@ -73,13 +73,13 @@ namespace JALVERA.Droid.Screens
             // Both labels are 24sp on tablets and 16sp on phones.
             if (ScreenCalculations.IsTablet(Resources.DisplayMetrics))
             {
-                textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
-                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
+                textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
+                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
             }
             else
             {
-                textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, 16);
-                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, 16);
+                textDefault.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
+                textSytezo.SetTextSize(Android.Util.ComplexUnitType.Sp, Constants.FontSizes.Phone.PageTrim);
             }
 
             // Must run after both check boxes are found, because it writes to both fields.

@@ -66,7 +66,7 @@ namespace JALVERA.Droid.Screens
             textWebPage.SetTypeface(type, TypefaceStyle.Normal);
             textInternalApp.SetTypeface(type, TypefaceStyle.Normal);
 
-            int iTextSize = ScreenCalculations.IsTablet(Resources.DisplayMetrics) ? 24 : 16;
+            int iTextSize = ScreenCalculations.IsTablet(Resources.DisplayMetrics) ? Constants.FontSizes.Tablet.PageTrim : Constants.FontSizes.Phone.PageTrim;
             textWebPage.SetTextSize(Android.Util.ComplexUnitType.Sp, iTextSize);
             textInternalApp.SetTextSize(Android.Util.ComplexUnitType.Sp, iTextSize);
 

@@ -66,7 +66,7 @@ namespace JALVERA.Droid.Screens
             textAPLS.SetTypeface(type, TypefaceStyle.Normal);
             textWHO.SetTypeface(type, TypefaceStyle.Normal);
 
-            int iTextSize = ScreenCalculations.IsTablet(Resources.DisplayMetrics) ? 24 : 16;
+            int iTextSize = ScreenCalculations.IsTablet(Resources.DisplayMetrics) ? Constants.FontSizes.Tablet.PageTrim : Constants.FontSizes.Phone.PageTrim;
             textAPLS.SetTextSize(Android.Util.ComplexUnitType.Sp, iTextSize);
             textWHO.SetTextSize(Android.Util.ComplexUnitType.Sp, iTextSize);
 
