@@ -106,11 +106,11 @@ namespace JALVERA.Droid.Screens
             else
             {
                 // Tablet subset of larger font
-                spinnerColour.LayoutParameters.Width = Convert.ToInt32(spinnerColour.LayoutParameters.Width * 1.5);
-                spinnerPulse.LayoutParameters.Width = Convert.ToInt32(spinnerPulse.LayoutParameters.Width * 1.5);
-                spinnerReflex.LayoutParameters.Width = Convert.ToInt32(spinnerReflex.LayoutParameters.Width * 1.5);
-                spinnerTone.LayoutParameters.Width = Convert.ToInt32(spinnerTone.LayoutParameters.Width * 1.5);
-                spinnerRespiration.LayoutParameters.Width = Convert.ToInt32(spinnerRespiration.LayoutParameters.Width * 1.5);
+                spinnerColour.LayoutParameters.Width = Convert.ToInt32(spinnerColour.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                spinnerPulse.LayoutParameters.Width = Convert.ToInt32(spinnerPulse.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                spinnerReflex.LayoutParameters.Width = Convert.ToInt32(spinnerReflex.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                spinnerTone.LayoutParameters.Width = Convert.ToInt32(spinnerTone.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                spinnerRespiration.LayoutParameters.Width = Convert.ToInt32(spinnerRespiration.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
 
                 textViewColourTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
                 textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);

@@ -151,11 +151,11 @@ namespace JALVERA.Droid.Screens
                 textViewCorrectedAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 36);
 
                 // Ensure width is increased to cater for the larger font size on tablets.
-                editTextWks.LayoutParameters.Width = Convert.ToInt32(editTextWks.LayoutParameters.Width * 1.5);
-                editTextDays.LayoutParameters.Width = Convert.ToInt32(editTextDays.LayoutParameters.Width * 1.5);
+                editTextWks.LayoutParameters.Width = Convert.ToInt32(editTextWks.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                editTextDays.LayoutParameters.Width = Convert.ToInt32(editTextDays.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
 
-                btnDateBase.LayoutParameters.Width = Convert.ToInt32(btnDateBase.LayoutParameters.Width * 1.5);
-                btnDateOfBirth.LayoutParameters.Width = Convert.ToInt32(btnDateOfBirth.LayoutParameters.Width * 1.5);
+                btnDateBase.LayoutParameters.Width = Convert.ToInt32(btnDateBase.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                btnDateOfBirth.LayoutParameters.Width = Convert.ToInt32(btnDateOfBirth.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
             }
 
             btnDateBase.SetTypeface(mTypeface, TypefaceStyle.Normal);
