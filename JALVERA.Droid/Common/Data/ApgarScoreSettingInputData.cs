@@ -3,8 +3,8 @@ using System;
 namespace JALVERA.Droid.Common.Data
 {
 	/// <summary>
-	/// The inputs of the ApgarScore screen, saved with PutSerializable in
-	/// OnSaveInstanceState and given back to the screen when it is built again.
+	/// The inputs of the ApgarScore screen, kept by the retained fragment across a rotation.
+	/// OnCreateView looks for a copy in the saved state under the class name, but no code puts one there.
 	/// </summary>
 	[Serializable]
 	public class ApgarScoreSettingInputData : Java.Lang.Object, Java.IO.ISerializable
