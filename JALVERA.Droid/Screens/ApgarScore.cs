@@ -64,28 +64,28 @@ namespace JALVERA.Droid.Screens
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             // The layout is inflated without a parent and this view is returned. The view from
             // base.OnCreateView is unused.
-            var ignore = inflater.Inflate(Resource.Layout.apgarscore, null);
+            var myView = inflater.Inflate(Resource.Layout.apgarscore, null);
 
             var typeface = Typeface.CreateFromAsset(Activity.Assets, "fonts/Roboto-Light.ttf");
 
-            textViewColourTrim = ignore.FindViewById<TextView>(Resource.Id.colourtrim);
-            textViewPulseTrim = ignore.FindViewById<TextView>(Resource.Id.pulsetrim);
-            textViewReflexTrim = ignore.FindViewById<TextView>(Resource.Id.reflextrim);
-            textViewToneTrim = ignore.FindViewById<TextView>(Resource.Id.tonetrim);
-            textViewRespirationTrim = ignore.FindViewById<TextView>(Resource.Id.respirationtrim);
+            textViewColourTrim = myView.FindViewById<TextView>(Resource.Id.colourtrim);
+            textViewPulseTrim = myView.FindViewById<TextView>(Resource.Id.pulsetrim);
+            textViewReflexTrim = myView.FindViewById<TextView>(Resource.Id.reflextrim);
+            textViewToneTrim = myView.FindViewById<TextView>(Resource.Id.tonetrim);
+            textViewRespirationTrim = myView.FindViewById<TextView>(Resource.Id.respirationtrim);
             
-            spinnerColour = ignore.FindViewById<Spinner>(Resource.Id.spinnercolour);
-            spinnerPulse = ignore.FindViewById<Spinner>(Resource.Id.spinnerpulse);
-            spinnerReflex = ignore.FindViewById<Spinner>(Resource.Id.spinnerreflex);
-            spinnerTone = ignore.FindViewById<Spinner>(Resource.Id.spinnertone);
-            spinnerRespiration = ignore.FindViewById<Spinner>(Resource.Id.spinnerrespiration);
+            spinnerColour = myView.FindViewById<Spinner>(Resource.Id.spinnercolour);
+            spinnerPulse = myView.FindViewById<Spinner>(Resource.Id.spinnerpulse);
+            spinnerReflex = myView.FindViewById<Spinner>(Resource.Id.spinnerreflex);
+            spinnerTone = myView.FindViewById<Spinner>(Resource.Id.spinnertone);
+            spinnerRespiration = myView.FindViewById<Spinner>(Resource.Id.spinnerrespiration);
            
-            btnCalc = ignore.FindViewById<Button>(Resource.Id.btncalc);
+            btnCalc = myView.FindViewById<Button>(Resource.Id.btncalc);
             btnCalc.Click += (a, b) => {
                 this.Recalculate();
             };
 
-            textViewResultScore = ignore.FindViewById<TextView>(Resource.Id.TextViewResultScore);
+            textViewResultScore = myView.FindViewById<TextView>(Resource.Id.TextViewResultScore);
 
             textViewResultScore.Text = "";
             textViewResultScore.SetTypeface(typeface, TypefaceStyle.Normal);
@@ -160,7 +160,7 @@ namespace JALVERA.Droid.Screens
             RestoreInputValues();
             RefreshValues();
 
-            return ignore;
+            return myView;
         }
 
         public override void OnSaveInstanceState(Bundle outState)

@@ -50,12 +50,12 @@ namespace JALVERA.Droid.Screens
             HasOptionsMenu = true;
             var view = base.OnCreateView(inflater, container, savedInstanceState);
 
-            var ignore = inflater.Inflate(Resource.Layout.gestationalage, null);
+            var myView = inflater.Inflate(Resource.Layout.gestationalage, null);
 
             var mTypeface = Typeface.CreateFromAsset(Activity.Assets, "fonts/Roboto-Light.ttf");
 
-            btnDateBase = ignore.FindViewById<Button>(Resource.Id.btndatebase);
-            btnDateOfBirth = ignore.FindViewById<Button>(Resource.Id.btndateofbirth);
+            btnDateBase = myView.FindViewById<Button>(Resource.Id.btndatebase);
+            btnDateOfBirth = myView.FindViewById<Button>(Resource.Id.btndateofbirth);
 
             btnDateBase.SetTypeface(mTypeface, TypefaceStyle.Normal);
             btnDateOfBirth.SetTypeface(mTypeface, TypefaceStyle.Normal);
@@ -68,7 +68,7 @@ namespace JALVERA.Droid.Screens
                 ShowDatePickerDOB();
             };
 
-            editTextWks = ignore.FindViewById<EditTextInteger>(Resource.Id.EditTextWks);
+            editTextWks = myView.FindViewById<EditTextInteger>(Resource.Id.EditTextWks);
             editTextWks.Trim = "Wks";
             editTextWks.EditTextValue.MinValue = 0;
             // Weeks are limited to 0 to 53 with at most two digits, and days below to 0 to 6 with
@@ -83,7 +83,7 @@ namespace JALVERA.Droid.Screens
             // times larger on tablets.
             SetEditTextIntegerParams(editTextWks, 40);
 
-            editTextDays = ignore.FindViewById<EditTextInteger>(Resource.Id.EditTextDays);
+            editTextDays = myView.FindViewById<EditTextInteger>(Resource.Id.EditTextDays);
             editTextDays.Trim = "Days";
             editTextDays.EditTextValue.MinValue = 0;
             editTextDays.EditTextValue.MaxValue = 6;
@@ -94,27 +94,27 @@ namespace JALVERA.Droid.Screens
 
             SetEditTextIntegerParams(editTextDays, 25);
 
-            btnCalc = ignore.FindViewById<Button>(Resource.Id.btncalc);
+            btnCalc = myView.FindViewById<Button>(Resource.Id.btncalc);
             btnCalc.Click += delegate
             {
                 Recalculate();
             };
 
-            tvBasedatetrim = ignore.FindViewById<TextView>(Resource.Id.basedatetrim);
-            tvDateofbirthtrim = ignore.FindViewById<TextView>(Resource.Id.dateofbirthtrim);
-            tvGestationalagetrim = ignore.FindViewById<TextView>(Resource.Id.gestationalagetrim);
+            tvBasedatetrim = myView.FindViewById<TextView>(Resource.Id.basedatetrim);
+            tvDateofbirthtrim = myView.FindViewById<TextView>(Resource.Id.dateofbirthtrim);
+            tvGestationalagetrim = myView.FindViewById<TextView>(Resource.Id.gestationalagetrim);
 
             tvBasedatetrim.SetTypeface(mTypeface, TypefaceStyle.Normal);
             tvDateofbirthtrim.SetTypeface(mTypeface, TypefaceStyle.Normal);
             tvGestationalagetrim.SetTypeface(mTypeface, TypefaceStyle.Normal);
 
-            textViewActualAge = ignore.FindViewById<TextView>(Resource.Id.TextViewActualAge);
+            textViewActualAge = myView.FindViewById<TextView>(Resource.Id.TextViewActualAge);
             textViewActualAge.Text = "";
-            textViewActualAgeValue = ignore.FindViewById<TextView>(Resource.Id.TextViewActualAgeValue);
+            textViewActualAgeValue = myView.FindViewById<TextView>(Resource.Id.TextViewActualAgeValue);
             textViewActualAgeValue.Text = "";
-            textViewCorrectedAge = ignore.FindViewById<TextView>(Resource.Id.TextViewCorrectedAge);
+            textViewCorrectedAge = myView.FindViewById<TextView>(Resource.Id.TextViewCorrectedAge);
             textViewCorrectedAge.Text = "";
-            textViewCorrectedAgeValue = ignore.FindViewById<TextView>(Resource.Id.TextViewCorrectedAgeValue);
+            textViewCorrectedAgeValue = myView.FindViewById<TextView>(Resource.Id.TextViewCorrectedAgeValue);
             textViewCorrectedAgeValue.Text = "";
 
             textViewActualAge.SetTypeface(mTypeface, TypefaceStyle.Normal);
@@ -180,7 +180,7 @@ namespace JALVERA.Droid.Screens
 
             // The inflated layout is returned, not the base view, because every field above refers
             // to controls inside it.
-            return ignore;
+            return myView;
         }
 
         public override void OnSaveInstanceState(Bundle outState)
