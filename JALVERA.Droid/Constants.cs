@@ -16,7 +16,7 @@ namespace JALVERA.Droid
 			/// but ListViewDetailsTitle (30 to 44) and EditTextValueTrim (14 to 24) do not. The
 			/// tablet values are literals, so changing the ratio does not rescale them.
 			/// </summary>
-			public const float TableToPhoneRatio = 1.5f;
+			public const float TabletToPhoneRatio = 1.5f;
 			public const int YearsWidthNormal = 40;
 			public const int MonthsWidthNormal = 40;
 			public const int DaysWidthNormal = 40;

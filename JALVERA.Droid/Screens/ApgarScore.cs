@@ -106,11 +106,11 @@ namespace JALVERA.Droid.Screens
             else
             {
                 // Tablet subset of larger font
-                spinnerColour.LayoutParameters.Width = Convert.ToInt32(spinnerColour.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                spinnerPulse.LayoutParameters.Width = Convert.ToInt32(spinnerPulse.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                spinnerReflex.LayoutParameters.Width = Convert.ToInt32(spinnerReflex.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                spinnerTone.LayoutParameters.Width = Convert.ToInt32(spinnerTone.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                spinnerRespiration.LayoutParameters.Width = Convert.ToInt32(spinnerRespiration.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                spinnerColour.LayoutParameters.Width = Convert.ToInt32(spinnerColour.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                spinnerPulse.LayoutParameters.Width = Convert.ToInt32(spinnerPulse.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                spinnerReflex.LayoutParameters.Width = Convert.ToInt32(spinnerReflex.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                spinnerTone.LayoutParameters.Width = Convert.ToInt32(spinnerTone.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                spinnerRespiration.LayoutParameters.Width = Convert.ToInt32(spinnerRespiration.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
 
                 textViewColourTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);
                 textViewPulseTrim.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.PageTrim);

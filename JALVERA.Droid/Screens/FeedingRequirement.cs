@@ -419,7 +419,7 @@ namespace JALVERA.Droid.Screens
 			{ 
 				//For Tablets and large Screen (10.1")
 				pobjField.EditTextValue.SetTextSize(ComplexUnitType.Sp, Constants.FontSizes.Tablet.EditTextValueEditText);
-				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), Resources.DisplayMetrics.Density));
+				pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TabletToPhoneRatio), Resources.DisplayMetrics.Density));
 				pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
 			}
 		}

@@ -151,11 +151,11 @@ namespace JALVERA.Droid.Screens
                 textViewCorrectedAgeValue.SetTextSize(Android.Util.ComplexUnitType.Dip, 36);
 
                 // Ensure width is increased to cater for the larger font size on tablets.
-                editTextWks.LayoutParameters.Width = Convert.ToInt32(editTextWks.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                editTextDays.LayoutParameters.Width = Convert.ToInt32(editTextDays.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                editTextWks.LayoutParameters.Width = Convert.ToInt32(editTextWks.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                editTextDays.LayoutParameters.Width = Convert.ToInt32(editTextDays.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
 
-                btnDateBase.LayoutParameters.Width = Convert.ToInt32(btnDateBase.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
-                btnDateOfBirth.LayoutParameters.Width = Convert.ToInt32(btnDateOfBirth.LayoutParameters.Width * Constants.Dimensions.TableToPhoneRatio);
+                btnDateBase.LayoutParameters.Width = Convert.ToInt32(btnDateBase.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
+                btnDateOfBirth.LayoutParameters.Width = Convert.ToInt32(btnDateOfBirth.LayoutParameters.Width * Constants.Dimensions.TabletToPhoneRatio);
             }
 
             btnDateBase.SetTypeface(mTypeface, TypefaceStyle.Normal);
@@ -373,7 +373,7 @@ namespace JALVERA.Droid.Screens
             {
                 // Tablets:
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.EditTextValueEditText);
-                pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TableToPhoneRatio), this.Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(Helpers.ScreenCalculations.ConvertDpsToPixels((piEditTextWidth * Constants.Dimensions.TabletToPhoneRatio), this.Resources.DisplayMetrics.Density));
 
                 // Trim:
                 pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;

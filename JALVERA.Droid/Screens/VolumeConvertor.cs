@@ -366,7 +366,7 @@ namespace JALVERA.Droid.Screens
             else
             {
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Dip, Constants.FontSizes.Tablet.EditTextValueEditText);
-                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TableToPhoneRatio, this.Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(ScreenCalculations.ConvertDpsToPixels(piEditTextWidth * Constants.Dimensions.TabletToPhoneRatio, this.Resources.DisplayMetrics.Density));
                 pobjField.TrimSize = Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }

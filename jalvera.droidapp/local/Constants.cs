@@ -30,7 +30,7 @@ namespace jalvera.droidapp.local
 			/// 14 * 1.5 = 21, AdditionalValueTrim 11 * 1.5 = 16.5, stored as 16. Keep both tables
 			/// in step when changing either.
 			/// </summary>
-			public const float TableToPhoneRatio = 1.5f;
+			public const float TabletToPhoneRatio = 1.5f;
 			/// <summary>
 			/// Widths of the age and weight entry fields; kilograms are wider than the other units.
 			/// </summary>

@@ -694,7 +694,7 @@ namespace jalvera.droidapp.common.activities
                 pobjField.EditTextValue.SetTextSize(Android.Util.ComplexUnitType.Sp, JALVERA.Droid.Constants.FontSizes.Tablet.EditTextValueEditText);
                 // Tablets get 1.5 times the dp width. For example, 40 dp becomes 60 dp and 55 dp
                 // becomes 82.5 dp before conversion to pixels.
-                pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(((float)piEditTextWidth) * jalvera.droidapp.local.Constants.Dimensions.TableToPhoneRatio, Resources.DisplayMetrics.Density));
+                pobjField.EditTextValue.SetWidth(JALVERA.Droid.Helpers.ScreenCalculations.ConvertDpsToPixels(((float)piEditTextWidth) * jalvera.droidapp.local.Constants.Dimensions.TabletToPhoneRatio, Resources.DisplayMetrics.Density));
 				pobjField.TrimSize = JALVERA.Droid.Constants.FontSizes.Tablet.EditTextValueTrim;
             }
         }
