@@ -19,7 +19,7 @@ namespace JALVERA.Common.DAL
         public static AppClassSettings GetClassSettings(string psDirectoryPrefix)
         {
 
-            AppClassSettings lobjAppClasses = new AppClassSettings();
+            AppClassSettings lobjAppClassSettings = new AppClassSettings();
 
 			string lClassSettingsFile = string.Format ("{0}{1}", psDirectoryPrefix, "classsettings.xml");
             try
@@ -27,15 +27,15 @@ namespace JALVERA.Common.DAL
 				using (TextReader reader = new StreamReader(lClassSettingsFile))
                 {
                     XmlSerializer xs = new XmlSerializer(typeof(AppClassSettings));
-                    lobjAppClasses = (AppClassSettings)xs.Deserialize(reader);
+                    lobjAppClassSettings = (AppClassSettings)xs.Deserialize(reader);
                 }
             }
             catch (Exception ex)
             {
-                lobjAppClasses.ErrorMessage = Helper.GetFullExceptionMessage(ex);
+                lobjAppClassSettings.ErrorMessage = Helper.GetFullExceptionMessage(ex);
             }
 
-            return lobjAppClasses;
+            return lobjAppClassSettings;
         }
 
         /// <summary>
@@ -47,10 +47,10 @@ namespace JALVERA.Common.DAL
 
             ClassSetting lobjSetting = new ClassSetting();
 
-            AppClassSettings lobjAppClasses = GetClassSettings(psDirectoryPrefix);
-            lobjSetting.ErrorMessage = lobjAppClasses.ErrorMessage;
+            AppClassSettings lobjAppClassSettings = GetClassSettings(psDirectoryPrefix);
+            lobjSetting.ErrorMessage = lobjAppClassSettings.ErrorMessage;
 
-            foreach (ClassSetting nextObj in lobjAppClasses.ClassSettings)
+            foreach (ClassSetting nextObj in lobjAppClassSettings.ClassSettings)
             {
                 if (nextObj.Id == piID)
                 {
