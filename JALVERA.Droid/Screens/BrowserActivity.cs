@@ -236,7 +236,7 @@ namespace JALVERA.Droid.Screens
         {
             if (Cancel != null)
             {
-                Console.WriteLine("onSuccessfulLogin Cancel();");
+                Console.WriteLine("OnDownloadFinished Cancel();");
                 Cancel.Cancel();
             }
             OnDownloadFinished(_downloadPDFService.Success, _downloadPDFService.OutputFile, _downloadPDFService.ErrorMessage);
